@@ -1,0 +1,469 @@
+using System;
+using System.Globalization;
+using Microsoft.Win32;
+using StringTables;
+
+namespace A
+{
+    /// <summary>
+    /// Quản lý cấu hình lề, font và cỡ chữ: lưu/đọc Registry HKCU (theo người dùng).
+    /// </summary>
+    public static class AppSettings
+    {
+        public const float PointsPerMillimetre = 2.83465f;
+        public const float DefaultTopMargin = 2.0f;
+        public const float MaxTopMargin = 2.5f;
+        public const float DefaultBottomMargin = 2.0f;
+        public const float MaxBottomMargin = 2.5f;
+        public const float DefaultLeftMargin = 3.0f;
+        public const float MaxLeftMargin = 3.5f;
+        public const float MinRightMargin = 1.5f;
+        public const float DefaultRightMargin = 2.0f;
+        public const float DefaultHeaderMargin = 2.0f;
+        public const float DefaultFooterMargin = 2.0f;
+        public const float MaxFooterMargin = 3.0f;
+        public const float DefaultSpacing = 2.0f;
+        public const float DefaultIndent = 2.0f;
+        public const float DefaultLineGap = 2.0f;
+        public const float MaxLineGap = 3.0f;
+        public const float MinLineGap = 1.5f;
+
+        private static bool loaded = false;
+        private static float topMargin = 2.0f;
+        private static float bottomMargin = 2.0f;
+        private static float leftMargin = 3.0f;
+        private static float rightMargin = 2.0f;
+        private static bool showBorder = true;
+        private static Toggle mode = Toggle.Off;
+        private static bool autoSave = false;
+        private static int opacity = 0;                // 0-100
+        private static float fontSize = 13.0f;         // pt
+
+        public static float FontSize
+        {
+            get { EnsureLoaded(); return fontSize; }
+            set { fontSize = value; }
+        }
+
+        public static bool AutoSave
+        {
+            get { EnsureLoaded(); return autoSave; }
+            set { autoSave = value; }
+        }
+
+        /// <summary>Tỷ lệ (0-100%)</summary>
+        public static int Opacity
+        {
+            get { EnsureLoaded(); return opacity; }
+            set { opacity = value; }
+        }
+
+        /// <summary>
+        /// Font preference hiện tại (load từ Registry lần đầu; cache cho lần sau).
+        /// Khi đặt giá trị thì ghi Registry ngay.
+        /// </summary>
+        public static Toggle Mode
+        {
+            get
+            {
+                EnsureLoaded();
+                return mode;
+            }
+            set
+            {
+                mode = value;
+                StoreMode(value);
+            }
+        }
+
+        public static bool IsAlternateMode
+        {
+            get { return Mode == Toggle.On; }
+        }
+
+        /// <summary>
+        /// Tên font mặc định theo preference.
+        /// </summary>
+        public static string ModeLabel
+        {
+            get { return IsAlternateMode ? StringTable.AlternateFontName() : StringTable.PrimaryFontName(); }
+        }
+
+        /// <summary>
+        /// Nếu chế độ thay thế → 2.0 (bỏ qua cấu hình). Ngược lại → giá trị đã cấu hình.
+        /// </summary>
+        public static float TopMargin
+        {
+            get
+            {
+                EnsureLoaded();
+                return IsAlternateMode ? DefaultTopMargin : topMargin;
+            }
+            set
+            {
+                topMargin = value;
+            }
+        }
+
+        public static float BottomMargin
+        {
+            get
+            {
+                EnsureLoaded();
+                return IsAlternateMode ? DefaultBottomMargin : bottomMargin;
+            }
+            set
+            {
+                bottomMargin = value;
+            }
+        }
+
+        public static float LeftMargin
+        {
+            get
+            {
+                EnsureLoaded();
+                return IsAlternateMode ? DefaultLeftMargin : leftMargin;
+            }
+            set
+            {
+                leftMargin = value;
+            }
+        }
+
+        public static float RightMargin
+        {
+            get
+            {
+                EnsureLoaded();
+                return IsAlternateMode ? MinRightMargin : rightMargin;
+            }
+            set
+            {
+                rightMargin = value;
+            }
+        }
+
+        /// <summary>
+        /// Cờ bật/tắt (luôn tắt ở chế độ thay thế).
+        /// </summary>
+        public static bool ShowBorder
+        {
+            get
+            {
+                EnsureLoaded();
+                return IsAlternateMode ? false : showBorder;
+            }
+            set
+            {
+                showBorder = value;
+            }
+        }
+
+        /// <summary>
+        /// Giá trị lề × 10 (cm → mm).
+        /// </summary>
+        public static float TopMarginMm
+        {
+            get { return TopMargin * 10f; }
+        }
+
+        public static float BottomMarginMm
+        {
+            get { return BottomMargin * 10f; }
+        }
+
+        public static float LeftMarginMm
+        {
+            get { return LeftMargin * 10f; }
+        }
+
+        public static float RightMarginMm
+        {
+            get { return RightMargin * 10f; }
+        }
+
+        /// <summary>
+        /// Giá trị lề tính theo points (mm × 2.83465).
+        /// </summary>
+        public static float TopMarginPoints
+        {
+            get { return TopMarginMm * 2.83465f; }
+        }
+
+        public static float BottomMarginPoints
+        {
+            get { return BottomMarginMm * 2.83465f; }
+        }
+
+        public static float LeftMarginPoints
+        {
+            get { return LeftMarginMm * 2.83465f; }
+        }
+
+        public static float RightMarginPoints
+        {
+            get { return RightMarginMm * 2.83465f; }
+        }
+
+        /// <summary>
+        /// Đảm bảo giá trị trên RAM đã load từ Registry lần đầu (hoặc default).
+        /// Bắt lỗi Registry truy cập → fallback default, KHÔNG crash.
+        /// </summary>
+        public static void EnsureLoaded()
+        {
+            if (!loaded) LoadFromRegistry();
+        }
+
+        public static void LoadFromRegistry()
+        {
+            try
+            {
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StringTable.SettingsKeyPath()))
+                {
+                    if (key != null)
+                    {
+                        string s1 = key.GetValue(StringTable.TopMarginValueName()) as string;
+                        string s2 = key.GetValue(StringTable.BottomMarginValueName()) as string;
+                        string s3 = key.GetValue(StringTable.LeftMarginValueName()) as string;
+                        string s4 = key.GetValue(StringTable.RightMarginValueName()) as string;
+                        object o5 = key.GetValue(StringTable.ShowBorderValueName());
+                        float tmp;
+                        if (float.TryParse(s1, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 2.0f && tmp <= 2.5f)
+                            topMargin = tmp; else topMargin = DefaultTopMargin;
+                        if (float.TryParse(s2, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 2.0f && tmp <= 2.5f)
+                            bottomMargin = tmp; else bottomMargin = DefaultBottomMargin;
+                        if (float.TryParse(s3, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 3.0f && tmp <= 3.5f)
+                            leftMargin = tmp; else leftMargin = DefaultLeftMargin;
+                        if (float.TryParse(s4, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 1.5f && tmp <= 2.0f)
+                            rightMargin = tmp; else rightMargin = DefaultRightMargin;
+                        if (o5 != null)
+                            showBorder = Convert.ToInt32(o5) != 0;
+                        object o6 = key.GetValue(StringTable.ModeValueName());
+                        if (o6 != null)
+                        {
+                            try { int fp = Convert.ToInt32(o6);
+                                mode = fp == 1 ? Toggle.On : Toggle.Off;
+                            } catch { mode = Toggle.Off; }
+                        }
+                        object o7 = key.GetValue(StringTable.AutoSaveValueName());
+                        if (o7 != null) autoSave = Convert.ToInt32(o7) != 0;
+                        object o8 = key.GetValue(StringTable.OpacityValueName());
+                        int shrink;
+                        if (o8 != null && int.TryParse(o8.ToString(), out shrink) && shrink >= 0 && shrink <= 100) opacity = shrink;
+                        object o9 = key.GetValue(StringTable.FontSizeValueName());
+                        float minSizeVal;
+                        if (o9 != null && float.TryParse(o9.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out minSizeVal) && minSizeVal >= 8f && minSizeVal <= 30f)
+                            fontSize = minSizeVal;
+                    }
+                }
+            }
+            catch
+            {
+                // Giữ nguyên giá trị hiện có khi không đọc được Registry
+            }
+            finally
+            {
+                loaded = true; // Đánh dấu 1 lần để tránh retry liên tục
+            }
+        }
+
+        /// <summary>
+        /// Ghi font preference hiện tại xuống Registry HKCU.
+        /// </summary>
+        public static void SaveMode()
+        {
+            StoreMode(mode);
+        }
+
+        /// <summary>
+        /// Ghi riêng giá trị Font preference xuống Registry.
+        /// </summary>
+        public static void StoreMode(Toggle value)
+        {
+            try
+            {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(StringTable.SettingsKeyPath()))
+                {
+                    if (key != null)
+                        key.SetValue(StringTable.ModeValueName(), (int)value, RegistryValueKind.DWord);
+                }
+            }
+            catch
+            {
+                // Silently ignore Registry write error
+            }
+        }
+
+        public static void SaveViewOptions(bool enabled, int percent)
+        {
+            autoSave = enabled;
+            opacity = percent;
+            try
+            {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(StringTable.SettingsKeyPath()))
+                {
+                    if (key != null)
+                    {
+                        key.SetValue(StringTable.AutoSaveValueName(), enabled ? 1 : 0, RegistryValueKind.DWord);
+                        key.SetValue(StringTable.OpacityValueName(), percent, RegistryValueKind.DWord);
+                    }
+                }
+            }
+            catch { }
+        }
+
+        /// <summary>
+        /// Ghi riêng cỡ chữ xuống Registry.
+        /// </summary>
+        public static void SaveFontSize(float value)
+        {
+            fontSize = value;
+            try
+            {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(StringTable.SettingsKeyPath()))
+                {
+                    if (key != null)
+                        key.SetValue(StringTable.FontSizeValueName(), value.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Validate + ghi Registry. Trả false nếu validation fail hoặc Registry write fail.
+        /// </summary>
+        public static bool SaveMargins(float top, float bottom, float left, float right, bool border, out string error)
+        {
+            if (!ValidateMargins(top, bottom, left, right, out error))
+                return false;
+
+            try
+            {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(StringTable.SettingsKeyPath()))
+                {
+                    if (key != null)
+                    {
+                        key.SetValue(StringTable.TopMarginValueName(), top.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
+                        key.SetValue(StringTable.BottomMarginValueName(), bottom.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
+                        key.SetValue(StringTable.LeftMarginValueName(), left.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
+                        key.SetValue(StringTable.RightMarginValueName(), right.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
+                        key.SetValue(StringTable.ShowBorderValueName(), border ? 1 : 0);
+                        key.SetValue(StringTable.AutoSaveValueName(), autoSave ? 1 : 0, RegistryValueKind.DWord);
+                        key.SetValue(StringTable.OpacityValueName(), opacity, RegistryValueKind.DWord);
+                        key.SetValue(StringTable.FontSizeValueName(), fontSize.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
+                    }
+                }
+                topMargin = top;
+                bottomMargin = bottom;
+                leftMargin = left;
+                rightMargin = right;
+                showBorder = border;
+                loaded = true;
+                error = null;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                error = StringTable.SaveErrorPrefix() + ex.Message;
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Ghi giá trị hiện tại xuống Registry.
+        /// </summary>
+        public static void SaveCurrent()
+        {
+            string tmp;
+            SaveMargins(topMargin, bottomMargin, leftMargin, rightMargin, showBorder, out tmp);
+        }
+
+        /// <summary>
+        /// Khôi phục giá trị default xuống Registry.
+        /// </summary>
+        public static void ResetDefaults()
+        {
+            string tmp;
+            SaveMargins(DefaultTopMargin, DefaultBottomMargin, DefaultLeftMargin, DefaultRightMargin, true, out tmp);
+        }
+
+        /// <summary>
+        /// Validate giá trị lề. Trả false nếu fail, lý do trong out.
+        /// Range params:
+        ///   top      ∈ [2.0, 2.5]
+        ///   bottom   ∈ [2.0, 2.5]
+        ///   left     ∈ [3.0, 3.5]
+        ///   right    ∈ [1.5, 2.0]
+        /// </summary>
+        public static bool ValidateMargins(float top, float bottom, float left, float right, out string error)
+        {
+            if (top < DefaultTopMargin || top > MaxTopMargin) 
+            {
+                error = string.Format(StringTable.TopMarginRangeError(), top, DefaultTopMargin, MaxTopMargin);
+                return false;
+            }
+            if (bottom < DefaultBottomMargin || bottom > MaxBottomMargin) 
+            {
+                error = string.Format(StringTable.BottomMarginRangeError(), bottom, DefaultBottomMargin, MaxBottomMargin);
+                return false;
+            }
+            if (left < DefaultLeftMargin || left > MaxLeftMargin) 
+            {
+                error = string.Format(StringTable.LeftMarginRangeError(), left, DefaultLeftMargin, MaxLeftMargin);
+                return false;
+            }
+            if (right < MinRightMargin || right > DefaultRightMargin) 
+            {
+                error = string.Format(StringTable.RightMarginRangeError(), right, MinRightMargin, DefaultRightMargin);
+                return false;
+            }
+            error = null;
+            return true;
+        }
+
+    }
+
+    public class HeaderFooterSettings
+    {
+        public string Title { get; set; }
+        public string Subtitle { get; set; }
+        public string Author { get; set; }
+        public float TitleSize { get; set; }
+        public string HeaderText { get; set; }
+        public float HeaderSize { get; set; }
+        public string FooterText { get; set; }
+        public float FooterSize { get; set; }
+        public string Notes { get; set; }
+        public float NotesSize { get; set; }
+    }
+
+    public class CaptionSettings
+    {
+        public string Caption { get; set; }
+        public string Label { get; set; }
+        public string Tag { get; set; }
+        public float CaptionSize { get; set; }
+        public string Summary { get; set; }
+        public float SummarySize { get; set; }
+        public string Remark { get; set; }
+        public float RemarkSize { get; set; }
+        public string Comment { get; set; }
+        public float CommentSize { get; set; }
+    }
+
+    public class ItemSettings
+    {
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public string Category { get; set; }
+        public float Weight { get; set; }
+        public string Code { get; set; }
+        public float Rank { get; set; }
+        public string Group { get; set; }
+        public float Priority { get; set; }
+        public string Extra { get; set; }
+    }
+}
