@@ -1,27 +1,34 @@
 namespace A {
     public class Record {
-        public string FirstValue { get; set; }
+        private string firstField;
+        public string FirstValue() { return firstField; }
 
-        public string SecondValue { get; set; }
+        private string secondField;
+        public string SecondValue() { return secondField; }
 
-        public string ThirdValue { get; set; }
+        private string thirdField;
+        public string ThirdValue() { return thirdField; }
 
-        public string FourthValue { get; set; }
+        private string fourthField;
+        public string FourthValue() { return fourthField; }
 
-        public string FifthValue { get; set; }
+        private string fifthField;
+        public string FifthValue() { return fifthField; }
 
-        public string SixthValue { get; set; }
+        private string sixthField;
+        public string SixthValue() { return sixthField; }
 
-        public string SeventhValue { get; set; }
+        private string seventhField;
+        public string SeventhValue() { return seventhField; }
 
         public Record(string first, string second, string third, string fourth, string fifth = "", string sixth = "", string seventh = "") {
-            FirstValue = first;
-            SecondValue = second;
-            ThirdValue = third;
-            FourthValue = fourth;
-            FifthValue = fifth;
-            SixthValue = sixth;
-            SeventhValue = seventh;
+            firstField = first;
+            secondField = second;
+            thirdField = third;
+            fourthField = fourth;
+            fifthField = fifth;
+            sixthField = sixth;
+            seventhField = seventh;
         }
     }
 }

@@ -28,9 +28,8 @@ namespace A
             }
         }
 
-        public static LayoutConfig Instance
+        public static LayoutConfig Instance()
         {
-            get
             {
                 if (_cache == null)
                 {
@@ -238,7 +237,7 @@ namespace A
             {
                 var duongDan = _duongDanFileThietLapRoaming();
                 var boLuuTru = new JavaScriptSerializer();
-                var noiDungJson = boLuuTru.Serialize(Instance);
+                var noiDungJson = boLuuTru.Serialize(Instance());
                 File.WriteAllText(duongDan, noiDungJson, Encoding.UTF8);
             }
             catch { }
@@ -294,5 +293,30 @@ namespace A
             ApplyMinimumSizes(goc);
             return goc;
         }
+    }
+
+    public class LayoutConfig
+    {
+        public List<HeaderFooterSettings> HeaderFooters { get; set; }
+        public List<CaptionSettings> Captions { get; set; }
+        public List<ItemSettings> Items { get; set; }
+        public List<GroupInfo> Groups { get; set; }
+
+        public LayoutConfig()
+        {
+            HeaderFooters = new List<HeaderFooterSettings>();
+            Captions = new List<CaptionSettings>();
+            Items = new List<ItemSettings>();
+            Groups = new List<GroupInfo>();
+        }
+    }
+
+    public class GroupInfo
+    {
+        public string Name { get; set; }
+        public string Label { get; set; }
+        public string Description { get; set; }
+        public float PrimarySize { get; set; }
+        public float SecondarySize { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using DALNELOR.TheThucVanBan;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -11,50 +12,50 @@ namespace A
     {
         private ListView listView; private Button selectAllButton, deselectAllButton, okButton, cancelButton; private Label titleLabel, hintLabel, countLabel;
         public List<Record> GetSelectedItems() { return selectedItems; } private void SetSelectedItems(List<Record> items) { selectedItems = items; } private List<Record> selectedItems;
-        public BitFlags GetSelectedCategory() { return selectedCategory; } private void SetSelectedCategory(BitFlags category) { selectedCategory = category; } private BitFlags selectedCategory;
+        public FixOptions GetSelectedCategory() { return selectedCategory; } private void SetSelectedCategory(FixOptions category) { selectedCategory = category; } private FixOptions selectedCategory;
 
         public SelectionDialog(List<Record> records = null)
         {
             this.BuildLayout(records);
         }
-        public static BitFlags ClassifyItem(Record record)
+        public static FixOptions ClassifyItem(Record record)
         {
-            if (record == null) return BitFlags.None;
+            if (record == null) return FixOptions.None;
             string code = (record.ThirdValue() ?? StringTable.A());
             code = code.ToUpper();
             string text = (record.FourthValue() ?? StringTable.A());
             text = text.ToLower();
             if (code.StartsWith(StringTable.Jn()) || code.StartsWith(StringTable.JO()) || text.Contains(StringTable.Jo()) || text.Contains(StringTable.JP()) || text.Contains(StringTable.Jp()))
             {
-                if (code == StringTable.JQ() || code == StringTable.ao() || text.Contains(StringTable.Jq()) || text.Contains(StringTable.Iy())) return BitFlags.Bit10;
-                return BitFlags.Bit0;
+                if (code == StringTable.JQ() || code == StringTable.ao() || text.Contains(StringTable.Jq()) || text.Contains(StringTable.Iy())) return FixOptions.BangTranLe;
+                return FixOptions.PageSetup;
             }
-            if (code.StartsWith(StringTable.Ix()) || code.StartsWith(StringTable.r()) || text.Contains(StringTable.IX())) return BitFlags.Bit15;
-            if (code == StringTable.aP()) return BitFlags.Bit0;
-            if (code.StartsWith(StringTable.JR())) return BitFlags.Bit2;
-            if (code.StartsWith(StringTable.Jr())) return BitFlags.Bit3;
-            if (code.StartsWith(StringTable.JS()) || code == StringTable.BZ()) return BitFlags.Bit4;
-            if (code.StartsWith(StringTable.ib()) || code.StartsWith(StringTable.ic()) || code.StartsWith(StringTable.iC())) return BitFlags.Bit5;
-            if (code.StartsWith(StringTable.Js())) return BitFlags.Bit11;
-            if (code == StringTable.DX() || code == StringTable.Dy()) return BitFlags.Bit6;
-            if (code == StringTable.DL()) return BitFlags.Bit11;
-            if (code.StartsWith(StringTable.ia())) return BitFlags.Bit1;
-            if (code.StartsWith(StringTable.iG())) return BitFlags.Bit8;
-            if (code == StringTable.ff()) return BitFlags.Bit0;
-            if (code.StartsWith(StringTable.JT()) || code == StringTable.bT() || text.Contains(StringTable.Jt()) || text.Contains(StringTable.IY())) return BitFlags.Bit2;
-            if (code.StartsWith(StringTable.JU()) || text.Contains(StringTable.Iw()) || text.Contains(StringTable.Ju()) || text.Contains(StringTable.JV())) return BitFlags.Bit3;
-            if (code.StartsWith(StringTable.Jv()) || code.StartsWith(StringTable.JW()) || code.StartsWith(StringTable.Jw()) || text.Contains(StringTable.JX()) || text.Contains(StringTable.Jx())) return BitFlags.Bit4;
-            if (code.StartsWith(StringTable.iB()) || code.StartsWith(StringTable.JY()) || text.Contains(StringTable.id())) return BitFlags.Bit5;
-            if (code.StartsWith(StringTable.Jy()) || text.Contains(StringTable.FW())) return BitFlags.Bit6;
-            if (code.StartsWith(StringTable.iA()) || text.Contains(StringTable.FX())) return BitFlags.Bit1;
-            if (code.StartsWith(StringTable.iF()) || code.StartsWith(StringTable.@if()) || code.StartsWith(StringTable.JZ()) || text.Contains(StringTable.Jz()) || text.Contains(StringTable.jA()) || text.Contains(StringTable.ja()) || text.Contains(StringTable.jB())) return BitFlags.Bit8;
-            if (code.StartsWith(StringTable.jb()) || code.StartsWith(StringTable.jC()) || text.Contains(StringTable.jc()) || text.Contains(StringTable.jD())) return BitFlags.Bit7;
-            if (code.StartsWith(StringTable.jd()) || code.StartsWith(StringTable.jE()) || text.Contains(StringTable.je()) || text.Contains(StringTable.jF())) return BitFlags.Bit11;
-            if (code.StartsWith(StringTable.jf()) || code.StartsWith(StringTable.jG()) || code.Contains(StringTable.jg()) || text.Contains(StringTable.jH()) || text.Contains(StringTable.jh())) return BitFlags.Bit9;
-            if (code.StartsWith(StringTable.gZ()) || text.Contains(StringTable.jI())) return BitFlags.Bit12;
-            if (code.StartsWith(StringTable.iE()) || code.StartsWith(StringTable.ie()) || code.StartsWith(StringTable.iD()) || text.Contains(StringTable.ji()) || text.Contains(StringTable.fq())) return BitFlags.Bit13;
-            if (code.StartsWith(StringTable.jJ()) || code == StringTable.jj() || text.Contains(StringTable.ig()) || text.Contains(StringTable.iH()) || text.Contains(StringTable.jK())) return BitFlags.Bit14;
-            return BitFlags.None;
+            if (code.StartsWith(StringTable.Ix()) || code.StartsWith(StringTable.r()) || text.Contains(StringTable.IX())) return FixOptions.DuongKe;
+            if (code == StringTable.aP()) return FixOptions.PageSetup;
+            if (code.StartsWith(StringTable.JR())) return FixOptions.QuocHieuTieuNgu;
+            if (code.StartsWith(StringTable.Jr())) return FixOptions.TenCoQuan;
+            if (code.StartsWith(StringTable.JS()) || code == StringTable.BZ()) return FixOptions.SoNgayThang;
+            if (code.StartsWith(StringTable.ib()) || code.StartsWith(StringTable.ic()) || code.StartsWith(StringTable.iC())) return FixOptions.TrichYeu;
+            if (code.StartsWith(StringTable.Js())) return FixOptions.CanDeuJustify;
+            if (code == StringTable.DX() || code == StringTable.Dy()) return FixOptions.CanCu;
+            if (code == StringTable.DL()) return FixOptions.CanDeuJustify;
+            if (code.StartsWith(StringTable.ia())) return FixOptions.NoiNhan;
+            if (code.StartsWith(StringTable.iG())) return FixOptions.ChuKyBangKy;
+            if (code == StringTable.ff()) return FixOptions.PageSetup;
+            if (code.StartsWith(StringTable.JT()) || code == StringTable.bT() || text.Contains(StringTable.Jt()) || text.Contains(StringTable.IY())) return FixOptions.QuocHieuTieuNgu;
+            if (code.StartsWith(StringTable.JU()) || text.Contains(StringTable.Iw()) || text.Contains(StringTable.Ju()) || text.Contains(StringTable.JV())) return FixOptions.TenCoQuan;
+            if (code.StartsWith(StringTable.Jv()) || code.StartsWith(StringTable.JW()) || code.StartsWith(StringTable.Jw()) || text.Contains(StringTable.JX()) || text.Contains(StringTable.Jx())) return FixOptions.SoNgayThang;
+            if (code.StartsWith(StringTable.iB()) || code.StartsWith(StringTable.JY()) || text.Contains(StringTable.id())) return FixOptions.TrichYeu;
+            if (code.StartsWith(StringTable.Jy()) || text.Contains(StringTable.FW())) return FixOptions.CanCu;
+            if (code.StartsWith(StringTable.iA()) || text.Contains(StringTable.FX())) return FixOptions.NoiNhan;
+            if (code.StartsWith(StringTable.iF()) || code.StartsWith(StringTable.@if()) || code.StartsWith(StringTable.JZ()) || text.Contains(StringTable.Jz()) || text.Contains(StringTable.jA()) || text.Contains(StringTable.ja()) || text.Contains(StringTable.jB())) return FixOptions.ChuKyBangKy;
+            if (code.StartsWith(StringTable.jb()) || code.StartsWith(StringTable.jC()) || text.Contains(StringTable.jc()) || text.Contains(StringTable.jD())) return FixOptions.DauKetThuc;
+            if (code.StartsWith(StringTable.jd()) || code.StartsWith(StringTable.jE()) || text.Contains(StringTable.je()) || text.Contains(StringTable.jF())) return FixOptions.CanDeuJustify;
+            if (code.StartsWith(StringTable.jf()) || code.StartsWith(StringTable.jG()) || code.Contains(StringTable.jg()) || text.Contains(StringTable.jH()) || text.Contains(StringTable.jh())) return FixOptions.KhoangTrangThua;
+            if (code.StartsWith(StringTable.gZ()) || text.Contains(StringTable.jI())) return FixOptions.ChinhTa;
+            if (code.StartsWith(StringTable.iE()) || code.StartsWith(StringTable.ie()) || code.StartsWith(StringTable.iD()) || text.Contains(StringTable.ji()) || text.Contains(StringTable.fq())) return FixOptions.QuyetDinhPhuLuc;
+            if (code.StartsWith(StringTable.jJ()) || code == StringTable.jj() || text.Contains(StringTable.ig()) || text.Contains(StringTable.iH()) || text.Contains(StringTable.jK())) return FixOptions.XoaTrangTrang;
+            return FixOptions.None;
         }
         protected override void OnShown(EventArgs e)
         {
@@ -220,7 +221,7 @@ namespace A
         private void OkButton_Click(object sender, EventArgs e)
         {
             this.SetSelectedItems(new List<Record>());
-            BitFlags category = BitFlags.None;
+            FixOptions category = FixOptions.None;
             foreach (ListViewItem item in listView.Items)
             {
                 Record record = item.Tag as Record;

@@ -39,109 +39,90 @@ namespace A
         private static int opacity = 0;                // 0-100
         private static float fontSize = 13.0f;         // pt
 
-        public static float FontSize
-        {
-            get { EnsureLoaded(); return fontSize; }
-            set { fontSize = value; }
-        }
+        public static float FontSize() { EnsureLoaded(); return fontSize; }
+        public static void FontSize(float value) { fontSize = value; }
 
-        public static bool AutoSave
-        {
-            get { EnsureLoaded(); return autoSave; }
-            set { autoSave = value; }
-        }
+        public static bool AutoSave() { EnsureLoaded(); return autoSave; }
+        public static void AutoSave(bool value) { autoSave = value; }
 
         /// <summary>Tỷ lệ (0-100%)</summary>
-        public static int Opacity
-        {
-            get { EnsureLoaded(); return opacity; }
-            set { opacity = value; }
-        }
+        public static int Opacity() { EnsureLoaded(); return opacity; }
+        public static void Opacity(int value) { opacity = value; }
 
         /// <summary>
         /// Font preference hiện tại (load từ Registry lần đầu; cache cho lần sau).
         /// Khi đặt giá trị thì ghi Registry ngay.
         /// </summary>
-        public static Toggle Mode
+        public static Toggle Mode()
         {
-            get
-            {
                 EnsureLoaded();
                 return mode;
-            }
-            set
-            {
-                mode = value;
-                StoreMode(value);
-            }
         }
 
-        public static bool IsAlternateMode
+        public static void Mode(Toggle value)
         {
-            get { return Mode == Toggle.On; }
+                mode = value;
+                StoreMode(value);
+        }
+
+        public static bool IsAlternateMode()
+        {
+            return Mode() == Toggle.On;
         }
 
         /// <summary>
         /// Tên font mặc định theo preference.
         /// </summary>
-        public static string ModeLabel
+        public static string ModeLabel()
         {
-            get { return IsAlternateMode ? StringTable.AlternateFontName() : StringTable.PrimaryFontName(); }
+            return IsAlternateMode() ? StringTable.AlternateFontName() : StringTable.PrimaryFontName();
         }
 
         /// <summary>
         /// Nếu chế độ thay thế → 2.0 (bỏ qua cấu hình). Ngược lại → giá trị đã cấu hình.
         /// </summary>
-        public static float TopMargin
+        public static float TopMargin()
         {
-            get
-            {
                 EnsureLoaded();
-                return IsAlternateMode ? DefaultTopMargin : topMargin;
-            }
-            set
-            {
+                return IsAlternateMode() ? DefaultTopMargin : topMargin;
+        }
+
+        public static void TopMargin(float value)
+        {
                 topMargin = value;
-            }
         }
 
-        public static float BottomMargin
+        public static float BottomMargin()
         {
-            get
-            {
                 EnsureLoaded();
-                return IsAlternateMode ? DefaultBottomMargin : bottomMargin;
-            }
-            set
-            {
+                return IsAlternateMode() ? DefaultBottomMargin : bottomMargin;
+        }
+
+        public static void BottomMargin(float value)
+        {
                 bottomMargin = value;
-            }
         }
 
-        public static float LeftMargin
+        public static float LeftMargin()
         {
-            get
-            {
                 EnsureLoaded();
-                return IsAlternateMode ? DefaultLeftMargin : leftMargin;
-            }
-            set
-            {
+                return IsAlternateMode() ? DefaultLeftMargin : leftMargin;
+        }
+
+        public static void LeftMargin(float value)
+        {
                 leftMargin = value;
-            }
         }
 
-        public static float RightMargin
+        public static float RightMargin()
         {
-            get
-            {
                 EnsureLoaded();
-                return IsAlternateMode ? MinRightMargin : rightMargin;
-            }
-            set
-            {
+                return IsAlternateMode() ? MinRightMargin : rightMargin;
+        }
+
+        public static void RightMargin(float value)
+        {
                 rightMargin = value;
-            }
         }
 
         /// <summary>
@@ -152,7 +133,7 @@ namespace A
             get
             {
                 EnsureLoaded();
-                return IsAlternateMode ? false : showBorder;
+                return IsAlternateMode() ? false : showBorder;
             }
             set
             {
@@ -165,22 +146,22 @@ namespace A
         /// </summary>
         public static float TopMarginMm
         {
-            get { return TopMargin * 10f; }
+            get { return TopMargin() * 10f; }
         }
 
         public static float BottomMarginMm
         {
-            get { return BottomMargin * 10f; }
+            get { return BottomMargin() * 10f; }
         }
 
         public static float LeftMarginMm
         {
-            get { return LeftMargin * 10f; }
+            get { return LeftMargin() * 10f; }
         }
 
         public static float RightMarginMm
         {
-            get { return RightMargin * 10f; }
+            get { return RightMargin() * 10f; }
         }
 
         /// <summary>
@@ -465,5 +446,12 @@ namespace A
         public string Group { get; set; }
         public float Priority { get; set; }
         public string Extra { get; set; }
+    }
+
+    /// <summary>Chế độ tiêu chuẩn: Off = ND30, On = HD05 (giá trị ghi Registry).</summary>
+    public enum Toggle
+    {
+        Off = 0,
+        On = 1
     }
 }

@@ -669,18 +669,18 @@ namespace A
         private void OnHeaderFooterSelected(object sender, EventArgs e)
         {
             int selectedIndex = headerFooterCombo.SelectedIndex;
-            if (selectedIndex >= 0 && selectedIndex < LayoutStore.Instance().HeaderFooters().Count)
+            if (selectedIndex >= 0 && selectedIndex < LayoutStore.Instance().HeaderFooters.Count)
             {
-                HeaderFooterSettings settings = LayoutStore.Instance().HeaderFooters()[selectedIndex];
-                subtitleBox.Text = settings.Subtitle() ?? StringTable.A();
-                headerTextBox.Text = settings.HeaderText() ?? StringTable.A();
-                headerSizeInput.Value = (decimal)((settings.HeaderSize() > 0f) ? settings.HeaderSize() : 12f);
-                authorBox.Text = settings.Author() ?? StringTable.A();
-                titleSizeInput.Value = (decimal)((settings.TitleSize() > 0f) ? settings.TitleSize() : 12f);
-                footerTextBox.Text = settings.FooterText() ?? StringTable.A();
-                footerSizeInput.Value = (decimal)((settings.FooterSize() > 0f) ? settings.FooterSize() : 13f);
-                notesBox.Text = settings.Notes() ?? StringTable.A();
-                notesSizeInput.Value = (decimal)((settings.NotesSize() > 0f) ? settings.NotesSize() : 12f);
+                HeaderFooterSettings settings = LayoutStore.Instance().HeaderFooters[selectedIndex];
+                subtitleBox.Text = settings.Subtitle ?? StringTable.A();
+                headerTextBox.Text = settings.HeaderText ?? StringTable.A();
+                headerSizeInput.Value = (decimal)((settings.HeaderSize > 0f) ? settings.HeaderSize : 12f);
+                authorBox.Text = settings.Author ?? StringTable.A();
+                titleSizeInput.Value = (decimal)((settings.TitleSize > 0f) ? settings.TitleSize : 12f);
+                footerTextBox.Text = settings.FooterText ?? StringTable.A();
+                footerSizeInput.Value = (decimal)((settings.FooterSize > 0f) ? settings.FooterSize : 13f);
+                notesBox.Text = settings.Notes ?? StringTable.A();
+                notesSizeInput.Value = (decimal)((settings.NotesSize > 0f) ? settings.NotesSize : 12f);
             }
         }
 
@@ -832,18 +832,18 @@ namespace A
         private void OnCaptionSelected(object sender, EventArgs e)
         {
             int selectedIndex = captionCombo.SelectedIndex;
-            if (selectedIndex >= 0 && selectedIndex < LayoutStore.Instance().Captions().Count)
+            if (selectedIndex >= 0 && selectedIndex < LayoutStore.Instance().Captions.Count)
             {
-                CaptionSettings settings = LayoutStore.Instance().Captions()[selectedIndex];
-                labelBox.Text = settings.Label() ?? StringTable.A();
-                summaryBox.Text = settings.Summary() ?? StringTable.A();
-                summarySizeInput.Value = (decimal)((settings.SummarySize() > 0f) ? settings.SummarySize() : 14f);
-                tagBox.Text = settings.Tag() ?? StringTable.A();
-                captionSizeInput.Value = (decimal)((settings.CaptionSize() > 0f) ? settings.CaptionSize() : 14f);
-                remarkBox.Text = settings.Remark() ?? StringTable.A();
-                remarkSizeInput.Value = (decimal)((settings.RemarkSize() > 0f) ? settings.RemarkSize() : 13f);
-                commentBox.Text = settings.Comment() ?? StringTable.A();
-                commentSizeInput.Value = (decimal)((settings.CommentSize() > 0f) ? settings.CommentSize() : 13f);
+                CaptionSettings settings = LayoutStore.Instance().Captions[selectedIndex];
+                labelBox.Text = settings.Label ?? StringTable.A();
+                summaryBox.Text = settings.Summary ?? StringTable.A();
+                summarySizeInput.Value = (decimal)((settings.SummarySize > 0f) ? settings.SummarySize : 14f);
+                tagBox.Text = settings.Tag ?? StringTable.A();
+                captionSizeInput.Value = (decimal)((settings.CaptionSize > 0f) ? settings.CaptionSize : 14f);
+                remarkBox.Text = settings.Remark ?? StringTable.A();
+                remarkSizeInput.Value = (decimal)((settings.RemarkSize > 0f) ? settings.RemarkSize : 13f);
+                commentBox.Text = settings.Comment ?? StringTable.A();
+                commentSizeInput.Value = (decimal)((settings.CommentSize > 0f) ? settings.CommentSize : 13f);
             }
         }
 
@@ -970,16 +970,16 @@ namespace A
         private void OnItemSelected(object sender, EventArgs e)
         {
             int selectedIndex = itemCombo.SelectedIndex;
-            if (selectedIndex >= 0 && selectedIndex < LayoutStore.Instance().Items().Count)
+            if (selectedIndex >= 0 && selectedIndex < LayoutStore.Instance().Items.Count)
             {
-                ItemSettings item = LayoutStore.Instance().Items()[selectedIndex];
-                descriptionBox.Text = item.Description() ?? StringTable.A();
-                categoryBox.Text = item.Category() ?? StringTable.A();
-                weightInput.Value = (decimal)((item.Weight() > 0f) ? item.Weight() : 14f);
-                codeBox.Text = item.Code() ?? StringTable.A();
-                rankInput.Value = (decimal)((item.Rank() > 0f) ? item.Rank() : 14f);
-                groupTextBox.Text = item.Group() ?? StringTable.A();
-                priorityInput.Value = (decimal)((item.Priority() > 0f) ? item.Priority() : 14f);
+                ItemSettings item = LayoutStore.Instance().Items[selectedIndex];
+                descriptionBox.Text = item.Description ?? StringTable.A();
+                categoryBox.Text = item.Category ?? StringTable.A();
+                weightInput.Value = (decimal)((item.Weight > 0f) ? item.Weight : 14f);
+                codeBox.Text = item.Code ?? StringTable.A();
+                rankInput.Value = (decimal)((item.Rank > 0f) ? item.Rank : 14f);
+                groupTextBox.Text = item.Group ?? StringTable.A();
+                priorityInput.Value = (decimal)((item.Priority > 0f) ? item.Priority : 14f);
             }
         }
 
@@ -1080,13 +1080,13 @@ namespace A
         private void OnGroupSelected(object sender, EventArgs e)
         {
             int selectedIndex = groupInfoCombo.SelectedIndex;
-            if (selectedIndex >= 0 && selectedIndex < LayoutStore.Instance().Groups().Count)
+            if (selectedIndex >= 0 && selectedIndex < LayoutStore.Instance().Groups.Count)
             {
-                GroupInfo info = LayoutStore.Instance().Groups()[selectedIndex];
-                headingBox.Text = info.Heading() ?? StringTable.A();
-                headingSizeInput.Value = (decimal)((info.HeadingSize() > 0f) ? info.HeadingSize() : 12f);
-                contentBox.Text = info.Content() ?? StringTable.A();
-                contentSizeInput.Value = (decimal)((info.ContentSize() > 0f) ? info.ContentSize() : 11f);
+                GroupInfo info = LayoutStore.Instance().Groups[selectedIndex];
+                headingBox.Text = info.Label ?? StringTable.A();
+                headingSizeInput.Value = (decimal)((info.PrimarySize > 0f) ? info.PrimarySize : 12f);
+                contentBox.Text = info.Description ?? StringTable.A();
+                contentSizeInput.Value = (decimal)((info.SecondarySize > 0f) ? info.SecondarySize : 11f);
             }
         }
 
@@ -1127,34 +1127,34 @@ namespace A
         private void FillCombos()
         {
             headerFooterCombo.Items.Clear();
-            for (int index = 0; index < LayoutStore.Instance().HeaderFooters().Count; index++)
+            for (int index = 0; index < LayoutStore.Instance().HeaderFooters.Count; index++)
             {
-                HeaderFooterSettings settings = LayoutStore.Instance().HeaderFooters()[index];
-                headerFooterCombo.Items.Add(string.Format(StringTable.Jj(), index + 1, settings.Subtitle()));
+                HeaderFooterSettings settings = LayoutStore.Instance().HeaderFooters[index];
+                headerFooterCombo.Items.Add(string.Format(StringTable.Jj(), index + 1, settings.Subtitle));
             }
             if (headerFooterCombo.Items.Count > 0) headerFooterCombo.SelectedIndex = 0;
 
             captionCombo.Items.Clear();
-            for (int index = 0; index < LayoutStore.Instance().Captions().Count; index++)
+            for (int index = 0; index < LayoutStore.Instance().Captions.Count; index++)
             {
-                CaptionSettings settings = LayoutStore.Instance().Captions()[index];
-                captionCombo.Items.Add(string.Format(StringTable.Jj(), index + 1, settings.Label()));
+                CaptionSettings settings = LayoutStore.Instance().Captions[index];
+                captionCombo.Items.Add(string.Format(StringTable.Jj(), index + 1, settings.Label));
             }
             if (captionCombo.Items.Count > 0) captionCombo.SelectedIndex = 0;
 
             itemCombo.Items.Clear();
-            for (int index = 0; index < LayoutStore.Instance().Items().Count; index++)
+            for (int index = 0; index < LayoutStore.Instance().Items.Count; index++)
             {
-                ItemSettings item = LayoutStore.Instance().Items()[index];
-                itemCombo.Items.Add(string.Format(StringTable.Jj(), index + 1, item.Description()));
+                ItemSettings item = LayoutStore.Instance().Items[index];
+                itemCombo.Items.Add(string.Format(StringTable.Jj(), index + 1, item.Description));
             }
             if (itemCombo.Items.Count > 0) itemCombo.SelectedIndex = 0;
 
             groupInfoCombo.Items.Clear();
-            for (int index = 0; index < LayoutStore.Instance().Groups().Count; index++)
+            for (int index = 0; index < LayoutStore.Instance().Groups.Count; index++)
             {
-                GroupInfo info = LayoutStore.Instance().Groups()[index];
-                groupInfoCombo.Items.Add(string.Format(StringTable.Jj(), index + 1, info.Heading()));
+                GroupInfo info = LayoutStore.Instance().Groups[index];
+                groupInfoCombo.Items.Add(string.Format(StringTable.Jj(), index + 1, info.Label));
             }
             if (groupInfoCombo.Items.Count > 0) groupInfoCombo.SelectedIndex = 0;
         }
@@ -1179,56 +1179,56 @@ namespace A
                 AppSettings.SaveFontSize((float)fontSizeInput.Value);
 
                 int selectedIndex = headerFooterCombo.SelectedIndex;
-                if (selectedIndex >= 0 && selectedIndex < LayoutStore.Instance().HeaderFooters().Count)
+                if (selectedIndex >= 0 && selectedIndex < LayoutStore.Instance().HeaderFooters.Count)
                 {
-                    HeaderFooterSettings settings = LayoutStore.Instance().HeaderFooters()[selectedIndex];
-                    settings.Subtitle(subtitleBox.Text.Trim());
-                    settings.HeaderText(headerTextBox.Text.Trim());
-                    settings.HeaderSize((float)headerSizeInput.Value);
-                    settings.Author(authorBox.Text.Trim());
-                    settings.TitleSize((float)titleSizeInput.Value);
-                    settings.FooterText(footerTextBox.Text.Trim());
-                    settings.FooterSize((float)footerSizeInput.Value);
-                    settings.Notes(notesBox.Text.Trim());
-                    settings.NotesSize((float)notesSizeInput.Value);
+                    HeaderFooterSettings settings = LayoutStore.Instance().HeaderFooters[selectedIndex];
+                    settings.Subtitle = subtitleBox.Text.Trim();
+                    settings.HeaderText = headerTextBox.Text.Trim();
+                    settings.HeaderSize = (float)headerSizeInput.Value;
+                    settings.Author = authorBox.Text.Trim();
+                    settings.TitleSize = (float)titleSizeInput.Value;
+                    settings.FooterText = footerTextBox.Text.Trim();
+                    settings.FooterSize = (float)footerSizeInput.Value;
+                    settings.Notes = notesBox.Text.Trim();
+                    settings.NotesSize = (float)notesSizeInput.Value;
                 }
 
                 int selectedIndex2 = captionCombo.SelectedIndex;
-                if (selectedIndex2 >= 0 && selectedIndex2 < LayoutStore.Instance().Captions().Count)
+                if (selectedIndex2 >= 0 && selectedIndex2 < LayoutStore.Instance().Captions.Count)
                 {
-                    CaptionSettings caption = LayoutStore.Instance().Captions()[selectedIndex2];
-                    caption.Label(labelBox.Text.Trim());
-                    caption.Summary(summaryBox.Text.Trim());
-                    caption.SummarySize((float)summarySizeInput.Value);
-                    caption.Tag(tagBox.Text.Trim());
-                    caption.CaptionSize((float)captionSizeInput.Value);
-                    caption.Remark(remarkBox.Text.Trim());
-                    caption.RemarkSize((float)remarkSizeInput.Value);
-                    caption.Comment(commentBox.Text.Trim());
-                    caption.CommentSize((float)commentSizeInput.Value);
+                    CaptionSettings caption = LayoutStore.Instance().Captions[selectedIndex2];
+                    caption.Label = labelBox.Text.Trim();
+                    caption.Summary = summaryBox.Text.Trim();
+                    caption.SummarySize = (float)summarySizeInput.Value;
+                    caption.Tag = tagBox.Text.Trim();
+                    caption.CaptionSize = (float)captionSizeInput.Value;
+                    caption.Remark = remarkBox.Text.Trim();
+                    caption.RemarkSize = (float)remarkSizeInput.Value;
+                    caption.Comment = commentBox.Text.Trim();
+                    caption.CommentSize = (float)commentSizeInput.Value;
                 }
 
                 int selectedIndex3 = itemCombo.SelectedIndex;
-                if (selectedIndex3 >= 0 && selectedIndex3 < LayoutStore.Instance().Items().Count)
+                if (selectedIndex3 >= 0 && selectedIndex3 < LayoutStore.Instance().Items.Count)
                 {
-                    ItemSettings item = LayoutStore.Instance().Items()[selectedIndex3];
-                    item.Description(descriptionBox.Text.Trim());
-                    item.Category(categoryBox.Text.Trim());
-                    item.Weight((float)weightInput.Value);
-                    item.Code(codeBox.Text.Trim());
-                    item.Rank((float)rankInput.Value);
-                    item.Group(groupTextBox.Text.Trim());
-                    item.Priority((float)priorityInput.Value);
+                    ItemSettings item = LayoutStore.Instance().Items[selectedIndex3];
+                    item.Description = descriptionBox.Text.Trim();
+                    item.Category = categoryBox.Text.Trim();
+                    item.Weight = (float)weightInput.Value;
+                    item.Code = codeBox.Text.Trim();
+                    item.Rank = (float)rankInput.Value;
+                    item.Group = groupTextBox.Text.Trim();
+                    item.Priority = (float)priorityInput.Value;
                 }
 
                 int selectedIndex4 = groupInfoCombo.SelectedIndex;
-                if (selectedIndex4 >= 0 && selectedIndex4 < LayoutStore.Instance().Groups().Count)
+                if (selectedIndex4 >= 0 && selectedIndex4 < LayoutStore.Instance().Groups.Count)
                 {
-                    GroupInfo info = LayoutStore.Instance().Groups()[selectedIndex4];
-                    info.Heading(headingBox.Text.Trim());
-                    info.HeadingSize((float)headingSizeInput.Value);
-                    info.Content(contentBox.Text);
-                    info.ContentSize((float)contentSizeInput.Value);
+                    GroupInfo info = LayoutStore.Instance().Groups[selectedIndex4];
+                    info.Label = headingBox.Text.Trim();
+                    info.PrimarySize = (float)headingSizeInput.Value;
+                    info.Description = contentBox.Text;
+                    info.SecondarySize = (float)contentSizeInput.Value;
                 }
 
                 LayoutStore.SaveSettings();

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TheThucVanBan.Tests
+{
+    /// <summary>Trả lời thay người dùng các hộp thoại (MessageBox, form modal) và đọc nội dung của chúng.</summary>
+    public static class Ui
+    {
+        public static List<string> Answer(DialogResult answer, Action action)
+        {
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 30 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in new List<Form>(CollectionOf(Application.OpenForms)))
+                {
+                    if (!form.Modal || !form.Visible) continue;
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    seen.Add(form.Text + "|" + (text != null ? text.GetValue(form) : null));
+                    form.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+
+        private static IEnumerable<Form> CollectionOf(FormCollection forms)
+        {
+            foreach (Form f in forms) yield return f;
+        }
+
+        public static T Get<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>Xoá cấu hình đã lưu (Registry và file JSON) để mỗi test bắt đầu từ mặc định.</summary>
+        public static void ResetStoredSettings()
+        {
+            try { Registry.CurrentUser.DeleteSubKeyTree(StringTables.StringTable.SettingsKeyPath(), false); } catch { }
+            string dir = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), StringTables.StringTable.QB());
+            try { System.IO.File.Delete(System.IO.Path.Combine(dir, StringTables.StringTable.Qb())); } catch { }
+            A.AppSettings.Mode(A.Toggle.Off);
+            A.AppSettings.SaveViewOptions(false, 0);
+            A.AppSettings.SaveFontSize(13f);
+            A.AppSettings.ResetDefaults();
+            A.LayoutStore.ResetSettings();
+        }
+    }
+}
