@@ -101,7 +101,7 @@ namespace TheThucVanBan.Tests
             Assert.Equal(new[] { 2f, 2f, 3f, 1.5f }, new[] { AppSettings.TopMargin(), AppSettings.BottomMargin(), AppSettings.LeftMargin(), AppSettings.RightMargin() });
             Assert.False(AppSettings.ShowBorder);
             AppSettings.Mode(Toggle.Off);
-            Assert.Equal(25f, AppSettings.TopMarginMm, 3);
+            Assert.Equal(25f, AppSettings.TopMarginMm(), 3);
             Assert.Equal(20f * AppSettings.PointsPerMillimetre, AppSettings.RightMarginPoints, 2);
         }
 

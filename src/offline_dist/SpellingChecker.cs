@@ -202,3 +202,18 @@ namespace DALNELOR.TheThucVanBan
         }
     }
 }
+
+namespace A
+{
+    /// <summary>Soát chính tả cho DocumentChecker: quy tắc của SpellingChecker, kết quả dạng Record.</summary>
+    public static class ProofReader
+    {
+        public static void a(Microsoft.Office.Interop.Word.Document doc, List<Record> findings)
+        {
+            List<DALNELOR.TheThucVanBan.ErrorInfo> errors = new List<DALNELOR.TheThucVanBan.ErrorInfo>();
+            DALNELOR.TheThucVanBan.SpellingChecker.CheckSpelling(doc, errors);
+            foreach (DALNELOR.TheThucVanBan.ErrorInfo e in errors)
+                findings.Add(new Record(e.Type, e.Target, e.Code, e.Desc, e.Expected, e.Actual, e.Location));
+        }
+    }
+}

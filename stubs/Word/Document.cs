@@ -1,8 +1,320 @@
 // Stand-in for Microsoft Word's object model (Microsoft.Office.Interop.Word): not Word itself.
-// Only what the add-in's in-build code calls; see ../shared/standin.md and README.md.
+// Application, documents, sections, tables, bookmarks, shapes and undo over the in-memory store.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
 namespace Microsoft.Office.Interop.Word
 {
-    public class Document
+    public class Application
     {
+        internal List<Glyph> clipboard;
+        public Application() { Documents = new Documents(this); Selection = new Selection(this); UndoRecord = new UndoRecord(this); }
+        public Documents Documents { get; private set; }
+        public Document ActiveDocument { get { return active ?? (Documents.Count > 0 ? Documents[Documents.Count] : null); } internal set { active = value; } }
+        private Document active;
+        public Selection Selection { get; private set; }
+        public UndoRecord UndoRecord { get; private set; }
+        public string StatusBar { get; set; }
+        public bool ScreenUpdating { get; set; } = true;
+        public Window ActiveWindow { get { return ActiveDocument != null ? ActiveDocument.ActiveWindow : null; } }
+        public string Version { get { return "16.0"; } }
+        public void ScreenRefresh() { }
+    }
+
+    public class Documents : IEnumerable
+    {
+        private readonly Application app;
+        internal readonly List<Document> list = new List<Document>();
+        internal Documents(Application a) { app = a; }
+        public int Count { get { return list.Count; } }
+        public Document this[int index] { get { return list[index - 1]; } }
+        public IEnumerator GetEnumerator() { return list.GetEnumerator(); }
+
+        public Document Add(object Template = null, object NewTemplate = null, object DocumentType = null, object Visible = null)
+        {
+            Document d = new Document(app, new Store(), "Document" + (list.Count + 1));
+            list.Add(d);
+            app.ActiveDocument = d;
+            return d;
+        }
+
+        public Document Open(object FileName, object ConfirmConversions = null, object ReadOnly = null, object AddToRecentFiles = null,
+            object PasswordDocument = null, object PasswordTemplate = null, object Revert = null, object WritePasswordDocument = null,
+            object WritePasswordTemplate = null, object Format = null, object Encoding = null, object Visible = null)
+        {
+            string path = Convert.ToString(FileName);
+            Document d = new Document(app, DocxReader.Read(path), System.IO.Path.GetFileName(path)) { FullName = System.IO.Path.GetFullPath(path) };
+            list.Add(d);
+            if (!(Visible is bool) || (bool)Visible) app.ActiveDocument = d;
+            return d;
+        }
+    }
+
+    public interface _Document
+    {
+        Items<Range> StoryRanges { get; }
+    }
+
+    public class Document : _Document
+    {
+        internal Store store;
+        private readonly List<Store> undo = new List<Store>();
+        internal Document(Application a, Store s, string name) { Application = a; store = s; Name = name; FullName = name; ActiveWindow = new Window(this); }
+
+        public Application Application { get; private set; }
+        public string Name { get; private set; }
+        public string FullName { get; internal set; }
+        public string Path { get { return System.IO.Path.GetDirectoryName(FullName) ?? ""; } }
+        public bool Saved { get; set; }
+        public Window ActiveWindow { get; private set; }
+        public Range Content { get { return new Range(this, store, 0, store.Count); } }
+        public Range Range(object Start = null, object End = null)
+        {
+            int s = Start == null ? 0 : Convert.ToInt32(Start);
+            int e = End == null ? store.Count : Convert.ToInt32(End);
+            return new Range(this, store, s, e);
+        }
+        public Items<Paragraph> Paragraphs { get { return Content.Paragraphs; } }
+        public Tables Tables { get { return new Tables(this, store, store.Tables(0, store.Count)); } }
+        public Items<Section> Sections { get { return new Items<Section>(store.Sections().ConvertAll(s => new Section(this, store, s))); } }
+        public PageSetup PageSetup { get { return new PageSetup(store, store.SectionAt(0)); } }
+        public Bookmarks Bookmarks { get { return new Bookmarks(this); } }
+        public Shapes Shapes { get { return new Shapes(this); } }
+        public InlineShapes InlineShapes { get { return new InlineShapes(); } }
+        public Items<Range> StoryRanges { get { return new Items<Range>(new List<Range> { Content }); } }
+        public Items<Range> Words { get { return Content.Words; } }
+        public Characters Characters { get { return Content.Characters; } }
+
+        public int ComputeStatistics(WdStatistic Statistic, object IncludeFootnotesAndEndnotes = null)
+        {
+            switch (Statistic)
+            {
+                case WdStatistic.wdStatisticPages: store.Layout(); return store.Pages;
+                case WdStatistic.wdStatisticParagraphs: return Paragraphs.Count;
+                case WdStatistic.wdStatisticCharacters: return store.Text(0, store.Count).Replace("\r", "").Replace("\a", "").Length;
+                default: return Content.Words.Count;
+            }
+        }
+
+        public void Activate() { Application.ActiveDocument = this; }
+        public void Select() { Application.Selection.Set(Content); }
+
+        public void Close(object SaveChanges = null, object OriginalFormat = null, object RouteDocument = null)
+        {
+            Application.Documents.list.Remove(this);
+            if (Application.ActiveDocument == this) Application.ActiveDocument = null;
+        }
+
+        internal void KeepUndo() { undo.Add(store.Copy()); }
+
+        /// <summary>Hoàn tác: trả lại bản sao đã giữ lúc bắt đầu bản ghi hoàn tác gần nhất.</summary>
+        public bool Undo(object Times = null)
+        {
+            int n = Times == null ? 1 : Convert.ToInt32(Times);
+            bool done = false;
+            for (int i = 0; i < n && undo.Count > 0; i++)
+            {
+                Store back = undo[undo.Count - 1];
+                undo.RemoveAt(undo.Count - 1);
+                store.G = back.G; store.Last = back.Last; store.Lines.Clear(); store.Lines.AddRange(back.Lines);
+                store.Bookmarks.Clear();
+                foreach (KeyValuePair<string, Range> b in back.Bookmarks) store.Bookmarks[b.Key] = new Range(this, store, b.Value.start, b.Value.end);
+                done = true;
+            }
+            return done;
+        }
+    }
+
+    public class Window
+    {
+        private readonly Document doc;
+        internal Window(Document d) { doc = d; }
+        public Document Document { get { return doc; } }
+        public int Hwnd { get { return 0; } }
+        public string Caption { get { return doc.Name; } }
+        public void Activate() { doc.Activate(); }
+    }
+
+    public class Selection
+    {
+        private readonly Application app;
+        private Range range;
+        internal Selection(Application a) { app = a; }
+        internal void Set(Range r) { range = r.Duplicate; }
+        public Range Range
+        {
+            get
+            {
+                Document d = app.ActiveDocument;
+                if (range == null || (d != null && range.Document != d)) range = d != null ? d.Range(0, 0) : null;
+                return range;
+            }
+        }
+        public int Start { get { return Range.Start; } set { Range.Start = value; } }
+        public int End { get { return Range.End; } set { Range.End = value; } }
+        public string Text { get { return Range.Text; } set { Range.Text = value; } }
+        public Tables Tables { get { return Range.Tables; } }
+        public Items<Paragraph> Paragraphs { get { return Range.Paragraphs; } }
+        public Font Font { get { return Range.Font; } }
+        public ParagraphFormat ParagraphFormat { get { return Range.ParagraphFormat; } }
+        public object get_Information(WdInformation Type) { return Range.get_Information(Type); }
+        public void Collapse(object Direction = null) { Range.Collapse(Direction); }
+        public void TypeText(string Text) { Range r = Range; r.Text = Text; r.Collapse(WdCollapseDirection.wdCollapseEnd); }
+        public void TypeParagraph() { TypeText("\r"); }
+        public void Paste() { Range r = Range; r.Paste(); r.Collapse(WdCollapseDirection.wdCollapseEnd); }
+        public void InsertBreak(object Type = null) { Range r = Range; r.InsertBreak(Type); r.Collapse(WdCollapseDirection.wdCollapseEnd); }
+        public void HomeKey(object Unit = null, object Extend = null) { range = app.ActiveDocument.Range(0, 0); }
+        public void EndKey(object Unit = null, object Extend = null) { int e = app.ActiveDocument.Content.End - 1; range = app.ActiveDocument.Range(e, e); }
+    }
+
+    /// <summary>Bản ghi hoàn tác: StartCustomRecord giữ một bản sao văn bản; Document.Undo đặt lại bản sao đó.</summary>
+    public class UndoRecord
+    {
+        private readonly Application app;
+        internal UndoRecord(Application a) { app = a; }
+        public bool IsRecordingCustomRecord { get; private set; }
+        public string CustomRecordName { get; private set; }
+        public void StartCustomRecord(string Name = "")
+        {
+            if (IsRecordingCustomRecord) return;
+            if (app.ActiveDocument != null) app.ActiveDocument.KeepUndo();
+            IsRecordingCustomRecord = true; CustomRecordName = Name;
+        }
+        public void EndCustomRecord() { IsRecordingCustomRecord = false; }
+    }
+
+    public class Section
+    {
+        private readonly Document doc; private readonly Store store; internal readonly SectionData data;
+        internal Section(Document d, Store s, SectionData sd) { doc = d; store = s; data = sd; }
+        public PageSetup PageSetup { get { return new PageSetup(store, data); } }
+        public Range Range
+        {
+            get
+            {
+                List<SectionData> all = store.Sections();
+                int s = 0, i = 0;
+                for (; i < store.Count; i++) { if (store.G[i].S == data) return new Range(doc, store, s, i + 1); if (store.G[i].S != null) s = i + 1; }
+                return new Range(doc, store, s, store.Count);
+            }
+        }
+        public Items<HeaderFooter> Headers { get { return new Items<HeaderFooter>(new List<HeaderFooter> { new HeaderFooter(data) }); } }
+    }
+
+    public class HeaderFooter
+    {
+        private readonly SectionData data;
+        internal HeaderFooter(SectionData d) { data = d; }
+        public PageNumbers PageNumbers { get { return new PageNumbers(data); } }
+    }
+
+    public class PageNumbers
+    {
+        private readonly SectionData data;
+        internal PageNumbers(SectionData d) { data = d; }
+        public int Count { get { return data.PageNumbers; } }
+        public void Add(object PageNumberAlignment = null, object FirstPage = null) { data.PageNumbers++; }
+    }
+
+    public class PageSetup
+    {
+        private readonly Store store; private readonly SectionData d;
+        internal PageSetup(Store s, SectionData data) { store = s; d = data; }
+        public float PageWidth { get { return d.PageWidth; } set { d.PageWidth = value; } }
+        public float PageHeight { get { return d.PageHeight; } set { d.PageHeight = value; } }
+        public float TopMargin { get { return d.TopMargin; } set { d.TopMargin = value; } }
+        public float BottomMargin { get { return d.BottomMargin; } set { d.BottomMargin = value; } }
+        public float LeftMargin { get { return d.LeftMargin; } set { d.LeftMargin = value; } }
+        public float RightMargin { get { return d.RightMargin; } set { d.RightMargin = value; } }
+        public WdOrientation Orientation
+        {
+            get { return d.PageWidth > d.PageHeight ? WdOrientation.wdOrientLandscape : WdOrientation.wdOrientPortrait; }
+            set { if (value != Orientation) { float w = d.PageWidth; d.PageWidth = d.PageHeight; d.PageHeight = w; } }
+        }
+    }
+
+    public class Bookmark
+    {
+        private readonly Range range;
+        internal Bookmark(string name, Range r) { Name = name; range = r; }
+        public string Name { get; private set; }
+        public Range Range { get { return range.Duplicate; } }
+        public void Delete() { range.store.Bookmarks.Remove(Name); }
+    }
+
+    public class Bookmarks : IEnumerable
+    {
+        private readonly Document doc;
+        internal Bookmarks(Document d) { doc = d; }
+        public int Count { get { return doc.store.Bookmarks.Count; } }
+        public bool Exists(string Name) { return doc.store.Bookmarks.ContainsKey(Name); }
+        public Bookmark this[object Index] { get { string n = Convert.ToString(Index); return new Bookmark(n, doc.store.Bookmarks[n]); } }
+        public Bookmark Add(string Name, object Range = null)
+        {
+            Range r = (Range as Range) ?? doc.Range(0, 0);
+            doc.store.Bookmarks[Name] = new Range(doc, doc.store, r.Start, r.End);
+            return this[Name];
+        }
+        public IEnumerator GetEnumerator()
+        {
+            List<Bookmark> list = new List<Bookmark>();
+            foreach (KeyValuePair<string, Range> b in doc.store.Bookmarks) list.Add(new Bookmark(b.Key, b.Value));
+            return list.GetEnumerator();
+        }
+    }
+
+    public class InlineShapes : IEnumerable
+    {
+        public int Count { get { return 0; } }
+        public IEnumerator GetEnumerator() { return new List<object>().GetEnumerator(); }
+    }
+
+    /// <summary>Hình vẽ trôi: chỉ đường kẻ (AddLine), neo vào một đoạn.</summary>
+    public class Shape
+    {
+        private readonly Document doc; internal readonly Line line;
+        internal Shape(Document d, Line l) { doc = d; line = l; }
+        public Microsoft.Office.Core.MsoShapeType Type { get { return Microsoft.Office.Core.MsoShapeType.msoLine; } }
+        public Range Anchor { get { int p = doc.store.ParaStart(line.Anchor); return new Range(doc, doc.store, p, doc.store.ParaEnd(p)); } }
+        public float Left { get { return line.X1; } set { float w = Width; line.X1 = value; line.X2 = value + w; } }
+        public float Width { get { return line.X2 - line.X1; } set { line.X2 = line.X1 + value; } }
+        public float Top { get { return line.Top; } set { line.Top = value; } }
+        public float Height { get { return 0f; } set { } }
+        public string Name { get; set; }
+        public WdRelativeHorizontalPosition RelativeHorizontalPosition { get; set; }
+        public WdRelativeVerticalPosition RelativeVerticalPosition { get; set; }
+        public LineFormat Line { get { return new LineFormat(); } }
+        public void Delete() { doc.store.Lines.Remove(line); }
+    }
+
+    public class LineFormat
+    {
+        public float Weight { get; set; }
+        public ColorFormat ForeColor { get { return new ColorFormat(); } }
+        public int Visible { get; set; }
+    }
+
+    public class ColorFormat
+    {
+        public int RGB { get; set; }
+    }
+
+    public class Shapes : IEnumerable
+    {
+        private readonly Document doc;
+        internal Shapes(Document d) { doc = d; }
+        public int Count { get { return doc.store.Lines.Count; } }
+        public Shape this[object Index] { get { return new Shape(doc, doc.store.Lines[Convert.ToInt32(Index) - 1]); } }
+        public IEnumerator GetEnumerator() { return doc.store.Lines.ConvertAll(l => new Shape(doc, l)).GetEnumerator(); }
+
+        /// <summary>Đường kẻ từ (x1, y) tới (x2, y); neo vào đoạn của Anchor (hoặc đầu văn bản).</summary>
+        public Shape AddLine(float BeginX, float BeginY, float EndX, float EndY, object Anchor = null)
+        {
+            Range a = Anchor as Range;
+            Line l = new Line { Kind = Mark.None, X1 = Math.Min(BeginX, EndX), X2 = Math.Max(BeginX, EndX), Top = BeginY, Anchor = a != null ? a.Start : 0 };
+            doc.store.Lines.Add(l);
+            return new Shape(doc, l);
+        }
     }
 }

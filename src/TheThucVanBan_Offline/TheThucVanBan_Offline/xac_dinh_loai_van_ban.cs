@@ -144,24 +144,24 @@ namespace A
         /// <summary>
         /// Giá trị lề × 10 (cm → mm).
         /// </summary>
-        public static float TopMarginMm
+        public static float TopMarginMm()
         {
-            get { return TopMargin() * 10f; }
+            return TopMargin() * 10f;
         }
 
-        public static float BottomMarginMm
+        public static float BottomMarginMm()
         {
-            get { return BottomMargin() * 10f; }
+            return BottomMargin() * 10f;
         }
 
-        public static float LeftMarginMm
+        public static float LeftMarginMm()
         {
-            get { return LeftMargin() * 10f; }
+            return LeftMargin() * 10f;
         }
 
-        public static float RightMarginMm
+        public static float RightMarginMm()
         {
-            get { return RightMargin() * 10f; }
+            return RightMargin() * 10f;
         }
 
         /// <summary>
@@ -169,22 +169,22 @@ namespace A
         /// </summary>
         public static float TopMarginPoints
         {
-            get { return TopMarginMm * 2.83465f; }
+            get { return TopMarginMm() * 2.83465f; }
         }
 
         public static float BottomMarginPoints
         {
-            get { return BottomMarginMm * 2.83465f; }
+            get { return BottomMarginMm() * 2.83465f; }
         }
 
         public static float LeftMarginPoints
         {
-            get { return LeftMarginMm * 2.83465f; }
+            get { return LeftMarginMm() * 2.83465f; }
         }
 
         public static float RightMarginPoints
         {
-            get { return RightMarginMm * 2.83465f; }
+            get { return RightMarginMm() * 2.83465f; }
         }
 
         /// <summary>

@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using System.Linq;
+using A;
+using Microsoft.Office.Interop.Word;
+using Xunit;
+using Record = A.Record;
+
+namespace TheThucVanBan.Tests
+{
+    /// <summary>Soát lỗi thể thức: Check, HighlightFindings, AppendReport, ClearHighlights như add-in gọi.</summary>
+    public class DocumentCheckerTests
+    {
+        public DocumentCheckerTests() { Ui.ResetStoredSettings(); }
+
+        private static string Row(Record r) { return r.ThirdValue() + " | " + r.FifthValue() + " | " + r.SixthValue(); }
+
+        [Fact]
+        public void FaultyDocumentGivesEachRuleItsRecord()
+        {
+            List<Record> found = DocumentChecker.Check(Docs.Open("congvan_sai.docx"));
+            string[] rows = found.Select(Row).ToArray();
+            Assert.Contains("P02 | 30.0mm | 25.0mm (lệch 5.0mm)", rows);
+            Assert.Contains("P04 | 20.0mm | 15.0mm (lệch 5.0mm)", rows);
+            Assert.Contains("QH02 | 12 - 13pt | 11pt", rows);
+            Assert.Contains("QH08 | Độc lập - Tự do - Hạnh phúc | Độc lập - Tự do - Hạnh Phúc", rows);
+            Assert.Contains("SK05 | In nghiêng | Không in nghiêng", rows);
+            Assert.Contains(found, r => r.ThirdValue() == "CQ02" && r.FirstValue() == "HEADER");
+            Assert.Contains("F01 | Times New Roman | Arial", rows);
+            Assert.Contains("CT01 | xử lý | sử lý", rows);
+            Assert.Equal(8, found.Count);
+
+            Assert.Empty(DocumentChecker.Check(Docs.Open("congvan_dung.docx")));
+        }
+
+        [Fact]
+        public void Hd05ModeChecksHd05Margins()
+        {
+            AppSettings.Mode(Toggle.On);
+            List<Record> found = DocumentChecker.Check(Docs.Open("congvan_dung.docx"));
+            Assert.Contains("P03B | 15.0mm | 20.0mm (lệch 5.0mm)", found.Select(Row));
+            Assert.Contains(found, r => r.ThirdValue() == "DQH00");
+        }
+
+        [Fact]
+        public void LongDocumentWithoutPageNumbersIsReported()
+        {
+            Document doc = Docs.Open("congvan_dung.docx");
+            Range end = doc.Content;
+            end.Collapse(WdCollapseDirection.wdCollapseEnd);
+            end.InsertBreak(WdBreakType.wdPageBreak);
+            end.InsertAfter("Phụ lục kèm theo.");
+            Assert.Contains(DocumentChecker.Check(doc), r => r.ThirdValue() == "ST01");
+            doc.Sections[1].Headers[1].PageNumbers.Add();
+            Assert.DoesNotContain(DocumentChecker.Check(doc), r => r.ThirdValue() == "ST01");
+        }
+
+        [Fact]
+        public void HighlightReportAndClear()
+        {
+            Document doc = Docs.Open("congvan_sai.docx");
+            string original = doc.Content.Text;
+            List<Record> found = DocumentChecker.Check(doc);
+
+            int count = DocumentChecker.HighlightFindings(doc, found);
+            Assert.True(count >= 5);
+            Range slip = doc.Content;
+            Assert.True(slip.Find.Execute("sử lý"));
+            Assert.Equal(WdColorIndex.wdYellow, slip.HighlightColorIndex);
+
+            DocumentChecker.AppendReport(doc, found);
+            Assert.Equal(3, doc.Tables.Count);
+            Table report = doc.Tables[3];
+            Assert.True(DocumentChecker.IsReportTable(report));
+            Assert.Equal(found.Count + 1, report.Rows.Count);
+            Assert.Equal("CT01", DocumentChecker.CleanText(report.Cell(found.Count + 1, 2).Range.Text));
+            Assert.Contains("\fBẢNG TỔNG HỢP LỖI", doc.Content.Text);
+            Assert.True(DocumentChecker.IsInReportArea(report.Range));
+            Assert.Equal(2, (int)report.Range.get_Information(WdInformation.wdActiveEndPageNumber));
+
+            DocumentChecker.AppendReport(doc, found);
+            Assert.Equal(3, doc.Tables.Count);
+
+            DocumentChecker.ClearHighlights(doc);
+            Assert.Equal(2, doc.Tables.Count);
+            Assert.Equal(original, doc.Content.Text);
+            Assert.Equal(WdColorIndex.wdNoHighlight, doc.Content.HighlightColorIndex);
+        }
+    }
+}
