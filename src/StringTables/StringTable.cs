@@ -851,8 +851,74 @@ namespace StringTables
         public static string jo() { return "Nội dung thực tế trong văn bản"; }
         public static string jP() { return "Đã chọn: {0} / {1} lỗi"; }
         public static string jp() { return "Vui lòng tích chọn ít nhất 1 lỗi để sửa!"; }
+        public static string PJ() { return "DALNELOR_VB mẫu dọc ok.docx"; }
+        public static string Pj() { return "DALNELOR_VB mẫu ngang ok.docx"; }
+        public static string PK() { return "DALNELOR_VB mẫu ok.docx"; }
+        public static string Pk() { return "e:\\CODE\\03. the thuc van ban"; }
+        public static string PL() { return "DALNELOR_WordAddin_DLL_Online"; }
+        public static string Pl() { return "DALNELOR_WordAddin_DLL_Offline"; }
+        public static string PM() { return "\v"; }
+        public static string Pm() { return "^l"; }
+        public static string PN() { return "^p"; }
+        public static string Pn() { return "***"; }
+        public static string PO() { return "* * *"; }
+        public static string Po() { return "ĐIỆN LỰC"; }
+        public static string PP() { return "MIỀN"; }
+        public static string Pp() { return "TỈNH"; }
+        public static string PQ() { return "THÀNH PHỐ"; }
+        public static string Pq() { return "TỔNG CÔNG TY"; }
+        public static string PR() { return "CHI NHÁNH"; }
+        public static string Pr() { return "BAN"; }
+        public static string PS() { return "PHÒNG"; }
+        public static string Ps() { return "TRUNG TÂM"; }
+        public static string PT() { return "XÍ NGHIỆP"; }
+        public static string Pt() { return "ĐỘI"; }
+        public static string PU() { return "NHÀ MÁY"; }
+        public static string Pu() { return "VĂN PHÒNG"; }
+        public static string PV() { return "CỘNG HÒA XÃ HỘI CHỦ NGHĨA VIỆT NAM\rĐộc lập - Tự do - Hạnh phúc"; }
+        public static string Pv() { return "Vui lòng mở một tài liệu Word để chèn bảng mẫu!"; }
+        public static string PW() { return "DALNELOR: Đã chèn bảng Quốc hiệu & Cơ quan chuẩn file mẫu DALNELOR_VB mẫu dọc ok thành công!"; }
+        public static string Pw() { return "DALNELOR: Đã chèn bảng Quốc hiệu & Cơ quan chuẩn file mẫu DALNELOR_VB mẫu ngang ok thành công!"; }
+        public static string PX() { return "CƠ QUAN CHỦ QUẢN\rTẬP ĐOÀN MẪU\rĐƠN VỊ VÍ DỤ"; }
+        public static string Px() { return "Số:       /DALNELOR-KT\rV/v góp ý dự thảo yêu cầu kỹ thuật"; }
+        public static string PY() { return "/DALNELOR-KT"; }
+        public static string Py() { return "Thành Mẫu, ngày {0:D2} tháng {1:D2} năm {2}"; }
+        public static string PZ() { return "DALNELOR: Đã chèn bảng Quốc hiệu & Cơ quan (Chuẩn lề 2-2-3-2) cho KHỔ {0} thành công!"; }
+        public static string Pz() { return "DỌC (16.0cm)"; }
+        public static string pA() { return "NGANG (24.7cm)"; }
+        public static string pa() { return "Có lỗi khi chèn bảng Quốc hiệu/Cơ quan:\n"; }
+        public static string pB() { return "Lỗi chèn bảng"; }
+        public static string pb() { return "DALNELOR: Đã chèn bảng Nơi nhận & Ký tên chuẩn file mẫu DALNELOR_VB mẫu dọc ok thành công!"; }
+        public static string pC() { return "DALNELOR: Đã chèn bảng Nơi nhận & Ký tên chuẩn file mẫu DALNELOR_VB mẫu ngang ok thành công!"; }
+        public static string pc() { return "Nơi nhận:\r- Như trên;\r- Giám đốc Công ty (để b/c);\r- Các Phó Giám đốc Công ty (để p/h c/đ);\r- Lưu: VT, KT."; }
+        public static string pD() { return "KT. GIÁM ĐỐC\rPHÓ GIÁM ĐỐC\r\r\r\r\r\r\r\rNguyễn Văn A"; }
+        public static string pd() { return "DALNELOR: Đã chèn bảng Nơi nhận & Ký tên (Chuẩn lề 2-2-3-2) cho KHỔ {0} thành công!"; }
+        public static string pE() { return "Có lỗi khi chèn bảng Nơi nhận & Ký tên:\n"; }
+        public static string pe() { return "ĐẢNG BỘ TẬP ĐOÀN MẪU\rĐẢNG ỦY ĐƠN VỊ VÍ DỤ\r*"; }
+        public static string pF() { return "Số      -CV/ĐU\rV/v góp ý dự thảo yêu cầu kỹ thuật"; }
+        public static string pf() { return "Thành Mẫu, ngày {0} tháng {1} năm {2}"; }
+        public static string pG() { return "Nơi nhận:\r- Như trên,\r- Lưu Văn phòng Đảng ủy."; }
+        public static string pg() { return "T/M ĐẢNG ỦY\rBÍ THƯ\r\r\r\r\r\r\r\rNguyễn Văn A"; }
+        public static string pH() { return "TCT ĐIỆN LỰC MIỀN BẮC"; }
         public static string ph() { return "TỔNG CÔNG TY\rĐIỆN LỰC MIỀN BẮC"; }
+        public static string pI() { return "TĐ ĐIỆN LỰC VIỆT NAM"; }
+        public static string pi() { return "TẬP ĐOÀN\rĐIỆN LỰC VIỆT NAM"; }
+        public static string pJ() { return "Số:       /"; }
+        public static string pj() { return "-KT\rV/v góp ý dự thảo yêu cầu kỹ thuật"; }
+        public static string pK() { return "{0}, ngày {1:D2} tháng {2:D2} năm {3}"; }
+        public static string pk() { return "Số      -CV/"; }
+        public static string pL() { return "ĐU"; }
+        public static string pl() { return "\rV/v góp ý dự thảo yêu cầu kỹ thuật"; }
+        public static string pM() { return "- Như trên;\r- Lưu: VT."; }
+        public static string pm() { return "Nơi nhận:\r"; }
+        public static string pN() { return "\r\n"; }
         public static string pn() { return "Nguyễn Văn A"; }
+        public static string pO() { return "\n\r"; }
+        public static string po() { return "DALNELOR: Đã chèn Quốc hiệu - Tiêu ngữ ({0}) vào ô bảng thành công!"; }
+        public static string pP() { return "TÊN LOẠI VĂN BẢN\rTrích yếu nội dung văn bản"; }
+        public static string pp() { return "SAO Y"; }
+        public static string pQ() { return "\rSố:       /SY"; }
+        public static string pq() { return "..., ngày {0:D2} tháng {1:D2} năm {2}"; }
         public static string QB() { return "DALNELOR_TheThucVanBan"; }
         public static string Qb() { return "ThietLapMau.json"; }
         public static string QC() { return "Trần Văn Hùng"; }
@@ -898,7 +964,7 @@ namespace StringTables
         public static string QW() { return "Đảng ủy xã (thuộc Đảng bộ tỉnh)"; }
         public static string Qw() { return "ĐẢNG BỘ TỈNH ..."; }
         public static string QX() { return "ĐẢNG ỦY XÃ ..."; }
-        public static string Qx() { return "ĐU"; }
+        public static string Qx() { return "ĐUX"; }
         public static string QY() { return "HD05_CQ_DangUyKhoi"; }
         public static string Qy() { return "Đảng ủy Khối các cơ quan tỉnh"; }
         public static string QZ() { return "ĐẢNG ỦY KHỐI CÁC CƠ QUAN TỈNH"; }

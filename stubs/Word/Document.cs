@@ -75,7 +75,7 @@ namespace Microsoft.Office.Interop.Word
             int e = End == null ? store.Count : Convert.ToInt32(End);
             return new Range(this, store, s, e);
         }
-        public Items<Paragraph> Paragraphs { get { return Content.Paragraphs; } }
+        public Paragraphs Paragraphs { get { return Content.Paragraphs; } }
         public Tables Tables { get { return new Tables(this, store, store.Tables(0, store.Count)); } }
         public Items<Section> Sections { get { return new Items<Section>(store.Sections().ConvertAll(s => new Section(this, store, s))); } }
         public PageSetup PageSetup { get { return new PageSetup(store, store.SectionAt(0)); } }
@@ -155,7 +155,21 @@ namespace Microsoft.Office.Interop.Word
         public int End { get { return Range.End; } set { Range.End = value; } }
         public string Text { get { return Range.Text; } set { Range.Text = value; } }
         public Tables Tables { get { return Range.Tables; } }
-        public Items<Paragraph> Paragraphs { get { return Range.Paragraphs; } }
+        public Paragraphs Paragraphs { get { return Range.Paragraphs; } }
+        public PageSetup PageSetup { get { Range r = Range; return new PageSetup(r.store, r.store.SectionAt(r.Start)); } }
+
+        /// <summary>Tách bảng ngay trước hàng chứa vùng chọn: chèn một đoạn trống giữa hai phần.</summary>
+        public void SplitTable()
+        {
+            Range r = Range;
+            Glyph g = r.store.G[Math.Min(r.Start, r.store.Count - 1)];
+            if (g.T == null) return;
+            int rowStart = r.store.G.FindIndex(x => x.T == g.T && x.Row == g.Row);
+            TableData top = g.T.Clone();
+            for (int i = 0; i < rowStart; i++) if (r.store.G[i].T == g.T) r.store.G[i].T = top;
+            r.store.InsertGlyphs(rowStart, new List<Glyph> { new Glyph { C = '\r', M = Mark.Para, P = new ParaFmt() } });
+            range = new Range(r.Document, r.store, rowStart, rowStart);
+        }
         public Font Font { get { return Range.Font; } }
         public ParagraphFormat ParagraphFormat { get { return Range.ParagraphFormat; } }
         public object get_Information(WdInformation Type) { return Range.get_Information(Type); }
@@ -309,7 +323,7 @@ namespace Microsoft.Office.Interop.Word
         public IEnumerator GetEnumerator() { return doc.store.Lines.ConvertAll(l => new Shape(doc, l)).GetEnumerator(); }
 
         /// <summary>Đường kẻ từ (x1, y) tới (x2, y); neo vào đoạn của Anchor (hoặc đầu văn bản).</summary>
-        public Shape AddLine(float BeginX, float BeginY, float EndX, float EndY, object Anchor = null)
+        public Shape AddLine(float BeginX, float BeginY, float EndX, float EndY, ref object Anchor)
         {
             Range a = Anchor as Range;
             Line l = new Line { Kind = Mark.None, X1 = Math.Min(BeginX, EndX), X2 = Math.Max(BeginX, EndX), Top = BeginY, Anchor = a != null ? a.Start : 0 };

@@ -163,7 +163,7 @@ namespace Microsoft.Office.Interop.Word
                 case WdInformation.wdActiveEndAdjustedPageNumber: store.Layout(); return store.Page[end > start ? last : at];
                 case WdInformation.wdNumberOfPagesInDocument: store.Layout(); return store.Pages;
                 case WdInformation.wdHorizontalPositionRelativeToTextBoundary: store.Layout(); return store.X[at];
-                case WdInformation.wdHorizontalPositionRelativeToPage: store.Layout(); return store.X[at] + store.SectionAt(at).LeftMargin;
+                case WdInformation.wdHorizontalPositionRelativeToPage: store.Layout(); return store.X[at] + store.XOff[at] + store.SectionAt(at).LeftMargin;
                 case WdInformation.wdVerticalPositionRelativeToTextBoundary: store.Layout(); return store.Y[at];
                 case WdInformation.wdVerticalPositionRelativeToPage: store.Layout(); return store.Y[at] + store.SectionAt(at).TopMargin;
                 case WdInformation.wdStartOfRangeRowNumber: return store.G[at].T != null ? store.G[at].Row : -1;
@@ -174,9 +174,9 @@ namespace Microsoft.Office.Interop.Word
             return 0;
         }
 
-        public Items<Paragraph> Paragraphs
+        public Paragraphs Paragraphs
         {
-            get { return new Items<Paragraph>(store.Paragraphs(start, end).ConvertAll(p => new Paragraph(new Range(doc, store, p[0], p[1])))); }
+            get { return new Paragraphs(doc, store.Paragraphs(start, end).ConvertAll(p => new Paragraph(new Range(doc, store, p[0], p[1])))); }
         }
 
         public Characters Characters
@@ -254,6 +254,22 @@ namespace Microsoft.Office.Interop.Word
 
     public class Sentence : Range { internal Sentence(Range r) : base(r.doc, r.store, r.start, r.end) { } }
 
+    public class Paragraphs : Items<Paragraph>
+    {
+        private readonly Document doc;
+        internal Paragraphs(Document d, List<Paragraph> items) : base(items) { doc = d; }
+
+        /// <summary>Đoạn mới trước Range (hoặc cuối văn bản): chèn một dấu đoạn.</summary>
+        public Paragraph Add(ref object Range)
+        {
+            Range at = Range as Range;
+            int pos = at != null ? at.Start : doc.Content.End - 1;
+            Range r = doc.Range(pos, pos);
+            r.InsertBefore("\r");
+            return new Paragraph(doc.Range(r.Start, r.Start + 1));
+        }
+    }
+
     public class Characters : Items<Range>
     {
         internal Characters(List<Range> items) : base(items) { }
@@ -313,7 +329,15 @@ namespace Microsoft.Office.Interop.Word
         public int AllCaps { get { return 0; } set { } }
     }
 
-    public class ParagraphFormat
+    public interface _ParagraphFormat
+    {
+        WdLineSpacing LineSpacingRule { get; set; }
+        float LeftIndent { get; set; }
+        float RightIndent { get; set; }
+        float FirstLineIndent { get; set; }
+    }
+
+    public class ParagraphFormat : _ParagraphFormat
     {
         private readonly Range range;
         internal ParagraphFormat(Range r) { range = r; }

@@ -97,6 +97,7 @@ namespace Microsoft.Office.Interop.Word
         public int AllowBreakAcrossPages { get; set; }
         public WdRowHeightRule HeightRule { get; set; }
         public float Height { get; set; }
+        public float LeftIndent { get { return table.data.RowsLeftIndent; } set { table.data.RowsLeftIndent = value; } }
         public void Delete() { Range r = Range; table.store.Delete(r.start, r.end); }
     }
 

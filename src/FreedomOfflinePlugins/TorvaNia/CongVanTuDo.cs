@@ -358,7 +358,7 @@ namespace A
                 if (cell.Range.Paragraphs.Count >= 2)
                 {
                     string firstParaRaw = cell.Range.Paragraphs[1].Range.Text ?? StringTables.StringTable.A();
-                    string firstParaFix = DocumentChecker.A(firstParaRaw);
+                    string firstParaFix = DocumentChecker.CleanText(firstParaRaw);
                     if (firstParaFix.IndexOf(StringTables.StringTable.BI(), StringComparison.OrdinalIgnoreCase) >= 0 &&
                         firstParaFix.IndexOf(StringTables.StringTable.O(), StringComparison.OrdinalIgnoreCase) < 0)
                     {
@@ -371,7 +371,7 @@ namespace A
                 foreach (Microsoft.Office.Interop.Word.Paragraph para in cell.Range.Paragraphs)
                 {
                     string rawPara = para.Range.Text ?? StringTables.StringTable.A();
-                    string paraText = DocumentChecker.A(rawPara).Replace(StringTables.StringTable.PM(), StringTables.StringTable.B()).Replace(StringTables.StringTable.a(), StringTables.StringTable.B()).Replace(StringTables.StringTable.aS(), StringTables.StringTable.B()).Replace(StringTables.StringTable.b(), StringTables.StringTable.B()).Trim();
+                    string paraText = DocumentChecker.CleanText(rawPara).Replace(StringTables.StringTable.PM(), StringTables.StringTable.B()).Replace(StringTables.StringTable.a(), StringTables.StringTable.B()).Replace(StringTables.StringTable.aS(), StringTables.StringTable.B()).Replace(StringTables.StringTable.b(), StringTables.StringTable.B()).Trim();
                     if (string.IsNullOrEmpty(paraText)) continue;
 
                     para.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
@@ -975,7 +975,7 @@ namespace A
                 try
                 {
                     float y3 = 0f, h3 = 0f, yearLen = 0f;
-                    bool isTNDetected = DocumentChecker.A(cell3Para2, out y3, out h3, out yearLen);
+                    bool isTNDetected = DocumentChecker.TryGetTextBounds(cell3Para2, out y3, out h3, out yearLen);
                     float lineList = isTNDetected ? yearLen : 158.5f;
 
                     float startX2;
@@ -1491,12 +1491,12 @@ namespace A
 
             try
             {
-                var yeuTuList = LayoutStore.Instance().A();
+                var yeuTuList = LayoutStore.Instance().HeaderFooters;
 
                 HeaderFooterSettings item = null;
                 if (!string.IsNullOrEmpty(ndsq))
                 {
-                    item = yeuTuList.Find(x => x.Title() == ndsq);
+                    item = yeuTuList.Find(x => x.Title == ndsq);
                 }
                 if (item == null && newsIndex >= 0 && newsIndex < yeuTuList.Count)
                 {
@@ -1505,7 +1505,7 @@ namespace A
 
                 if (item == null) return false;
 
-                return InsertEntryTable(WordApp, item.Author(), item.HeaderText(), item.Notes(), item.FooterText(), item.TitleSize(), item.HeaderSize(), item.NotesSize(), item.FooterSize());
+                return InsertEntryTable(WordApp, item.Author, item.HeaderText, item.Notes, item.FooterText, item.TitleSize, item.HeaderSize, item.NotesSize, item.FooterSize);
             }
             catch
             {
@@ -1522,12 +1522,12 @@ namespace A
 
             try
             {
-                var yeuTuList = LayoutStore.Instance().a();
+                var yeuTuList = LayoutStore.Instance().Captions;
 
                 CaptionSettings item = null;
                 if (!string.IsNullOrEmpty(ndsq))
                 {
-                    item = yeuTuList.Find(x => x.Caption() == ndsq);
+                    item = yeuTuList.Find(x => x.Caption == ndsq);
                 }
                 if (item == null && newsIndex >= 0 && newsIndex < yeuTuList.Count)
                 {
@@ -1536,7 +1536,7 @@ namespace A
 
                 if (item == null) return false;
 
-                return InsertTitleBlock(WordApp, item.Tag(), item.Summary(), item.Comment(), item.Remark(), item.CaptionSize(), item.SummarySize(), item.CommentSize(), item.RemarkSize());
+                return InsertTitleBlock(WordApp, item.Tag, item.Summary, item.Comment, item.Remark, item.CaptionSize, item.SummarySize, item.CommentSize, item.RemarkSize);
             }
             catch
             {
@@ -1704,7 +1704,7 @@ namespace A
                 try
                 {
                     float y3 = 0f, h3 = 0f, yearLen = 0f;
-                    bool isTN = DocumentChecker.A(c3p2, out y3, out h3, out yearLen);
+                    bool isTN = DocumentChecker.TryGetTextBounds(c3p2, out y3, out h3, out yearLen);
                     float lineWidth = isTN ? yearLen : 158.5f;
                     float startX = isTN ? y3 : (isSuChung ? (col2W - lineWidth) / 2f : 41.55f);
                     object lRange = c3p2.Range;
@@ -2046,13 +2046,13 @@ namespace A
 
             try
             {
-                var itemList = LayoutStore.Instance().B();
-                var groupList = LayoutStore.Instance().b();
+                var itemList = LayoutStore.Instance().Items;
+                var groupList = LayoutStore.Instance().Groups;
 
                 ItemSettings item = null;
                 if (!string.IsNullOrEmpty(itemName))
                 {
-                    item = itemList.Find(x => x.Name() == itemName);
+                    item = itemList.Find(x => x.Name == itemName);
                 }
                 if (item == null && itemIndex >= 0 && itemIndex < itemList.Count)
                 {
@@ -2060,10 +2060,10 @@ namespace A
                 }
 
                 GroupInfo group = groupIndex >= 0 && groupIndex < groupList.Count ? groupList[groupIndex] : null;
-                string quocHieu = item != null ? item.Category() : StringTables.StringTable.Cv();
-                string tieuNgu = item != null ? item.Group() : StringTables.StringTable.pn();
-                float fQuocHieu = item != null && item.Weight() > 0f ? item.Weight() : 14f;
-                float fTieuNgu = item != null && item.Priority() > 0f ? item.Priority() : 14f;
+                string quocHieu = item != null ? item.Category : StringTables.StringTable.Cv();
+                string tieuNgu = item != null ? item.Group : StringTables.StringTable.pn();
+                float fQuocHieu = item != null && item.Weight > 0f ? item.Weight : 14f;
+                float fTieuNgu = item != null && item.Priority > 0f ? item.Priority : 14f;
 
                 var selection = WordApp.Selection;
                 if (selection != null && selection.Range != null &&
@@ -2141,9 +2141,9 @@ namespace A
                     }
                 }
 
-                string donVi = group != null ? group.b() : StringTables.StringTable.pM();
-                float fDonVi = group != null && group.B() > 0f ? group.B() : 12f;
-                float fPhu = group != null && group.C() > 0f ? group.C() : 11f;
+                string donVi = group != null ? group.Description : StringTables.StringTable.pM();
+                float fDonVi = group != null && group.PrimarySize > 0f ? group.PrimarySize : 12f;
+                float fPhu = group != null && group.SecondarySize > 0f ? group.SecondarySize : 11f;
                 return InsertFormalTitle(WordApp, donVi, quocHieu, tieuNgu, fQuocHieu, fTieuNgu, fDonVi, fPhu);
             }
             catch
@@ -2161,12 +2161,12 @@ namespace A
 
             try
             {
-                var groupList = LayoutStore.Instance().b();
+                var groupList = LayoutStore.Instance().Groups;
 
                 GroupInfo group = null;
                 if (!string.IsNullOrEmpty(groupName))
                 {
-                    group = groupList.Find(x => x.A() == groupName);
+                    group = groupList.Find(x => x.Name == groupName);
                 }
                 if (group == null && groupIndex >= 0 && groupIndex < groupList.Count)
                 {
@@ -2175,11 +2175,11 @@ namespace A
 
                 if (group != null)
                 {
-                    float fDonVi = group.B() > 0f ? group.B() : 12f;
-                    float fPhu = group.C() > 0f ? group.C() : 11f;
+                    float fDonVi = group.PrimarySize > 0f ? group.PrimarySize : 12f;
+                    float fPhu = group.SecondarySize > 0f ? group.SecondarySize : 11f;
                     var selection = WordApp.Selection;
                     var range = selection.Range;
-                    range.Text = StringTables.StringTable.pm() + group.b() + StringTables.StringTable.a();
+                    range.Text = StringTables.StringTable.pm() + group.Description + StringTables.StringTable.a();
                     range.Font.Name = StringTables.StringTable.eT();
                     int count = range.Paragraphs.Count;
                     if (count >= 1)
