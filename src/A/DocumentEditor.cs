@@ -1,5 +1,6 @@
 using Microsoft.Office.Interop.Word;
 using System;
+using DALNELOR.TheThucVanBan;
 using System.Drawing;
 using System.Linq;
 using Microsoft.Win32;
@@ -14,10 +15,10 @@ namespace A
 
         public static int CountMatches(Document l)
         {
-            return CountMatches(l, BitFlags.AllBits);
+            return CountMatches(l, FixOptions.All);
         }
 
-        public static int CountMatches(Document l, BitFlags m)
+        public static int CountMatches(Document l, FixOptions m)
         {
             return CountMatches(l, null, m);
         }

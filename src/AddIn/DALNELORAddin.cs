@@ -364,7 +364,7 @@ namespace DALNELOR.TheThucVanBan
 
                     try
                     {
-                        fixedCount = DocumentEditor.ApplySelectedErrors(doc, report.GetSelectedItems(), report.GetSelectedCategory());
+                        fixedCount = DocumentEditor.CountMatches(doc, report.GetSelectedItems(), report.GetSelectedCategory());
                         System.Windows.Forms.Application.DoEvents();
                         
                         DocumentChecker.RemoveAllHighlights(doc);

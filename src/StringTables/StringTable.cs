@@ -710,11 +710,14 @@ namespace StringTables
         public static string gY() { return "\rChú thích màu: ĐỎ = Bôi màu trực tiếp  |  XANH = Chỉ báo trong bảng\r"; }
         public static string gy() { return "..."; }
         public static string gZ() { return "CT"; }
+        public static string IW() { return "lề phải"; }
         public static string Iw() { return "cơ quan"; }
         public static string IX() { return "đường kẻ"; }
         public static string Ix() { return "QH07"; }
         public static string IY() { return "tiêu ngữ"; }
         public static string Iy() { return "lấn lề"; }
+        public static string IZ() { return "tràn lề"; }
+        public static string Iz() { return "Bảng"; }
         public static string iA() { return "NN"; }
         public static string ia() { return "KG"; }
         public static string iB() { return "VV"; }
@@ -1078,6 +1081,19 @@ namespace StringTables
         public static string ShowBorderValueName() { return "UseCustomMargins"; }
         public static string TopMarginRangeError() { return "Lề Trên ({0:F1} cm) không hợp lệ!\nQuy định Nghị định 30: từ {1:F1} cm đến {2:F1} cm."; }
         public static string TopMarginValueName() { return "MarginTop_cm"; }
+        public static string DoubleSpace() { return "  "; }
+        public static string FormatBold() { return "đậm"; }
+        public static string FormatCenter() { return "căn giữa"; }
+        public static string FormatFlushLeft() { return "sát lề trái"; }
+        public static string FormatItalic() { return "nghiêng"; }
+        public static string FormatJustify() { return "căn đều"; }
+        public static string FormatNotBold() { return "không (được )?in đậm|không đậm|bị in đậm|in thường"; }
+        public static string FormatNotItalic() { return "không (được )?in nghiêng|in đứng|chữ đứng|, đứng|không nghiêng|bị in nghiêng"; }
+        public static string FormatNotUpper() { return "không được in hoa|chữ cái đầu|hoa/thường"; }
+        public static string FormatSize() { return "(\\d+(?:[.,]\\d+)?)\\s*(?:-\\s*\\d+(?:[.,]\\d+)?\\s*)?pt|cỡ (\\d+)"; }
+        public static string FormatUnderline() { return "gạch chân"; }
+        public static string FormatUpper() { return "in hoa"; }
+        public static string FormatWords() { return "đậm|nghiêng|gạch chân|in hoa|in thường|\\d\\s*pt|cỡ|căn|justify|sát lề|đứng|thụt|dòng trống|có dòng|không có|chứa|thiếu"; }
         public static string PageNumberActual() { return "{0} trang, không có số trang"; }
         public static string PageNumberExpected() { return "Số trang bằng chữ số Ả Rập, giữa lề trên, không hiện ở trang đầu"; }
         public static string PageNumberLocation() { return "Đầu trang"; }

@@ -54,6 +54,7 @@ namespace Microsoft.Office.Interop.Word
     public interface _Document
     {
         Items<Range> StoryRanges { get; }
+        Range Content { get; }
     }
 
     public class Document : _Document

@@ -58,9 +58,10 @@ namespace Microsoft.Office.Interop.Word
             get { return store.Text(start, end); }
             set
             {
+                CharFmt like = start < end && start < store.Count && store.G[start].M == Mark.None ? store.G[start].F.Clone() : null;
                 store.Delete(start, end);
                 end = start;
-                int pos = store.Insert(start, value ?? "", this);
+                int pos = store.Insert(start, value ?? "", this, like);
                 start = pos; end = pos + CountGlyphs(value);
             }
         }
@@ -301,7 +302,12 @@ namespace Microsoft.Office.Interop.Word
         }
     }
 
-    public class Font
+    public interface _Font
+    {
+        int Italic { get; set; }
+    }
+
+    public class Font : _Font
     {
         private readonly Range range;
         internal Font(Range r) { range = r; }
@@ -442,7 +448,8 @@ namespace Microsoft.Office.Interop.Word
 
         public bool Execute(object FindText = null, object MatchCase = null, object MatchWholeWord = null, object MatchWildcards = null,
             object MatchSoundsLike = null, object MatchAllWordForms = null, object Forward = null, object Wrap = null, object Format = null,
-            object ReplaceWith = null, object Replace = null)
+            object ReplaceWith = null, object Replace = null,
+            object MatchKashida = null, object MatchDiacritics = null, object MatchAlefHamza = null, object MatchControl = null)
         {
             if (FindText is string) Text = (string)FindText;
             if (MatchCase is bool) this.MatchCase = (bool)MatchCase;

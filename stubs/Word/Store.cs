@@ -131,11 +131,11 @@ namespace Microsoft.Office.Interop.Word
         }
 
         /// <summary>Insert text at pos (before the final paragraph mark at most); returns where it went.</summary>
-        public int Insert(int pos, string text, Range by)
+        public int Insert(int pos, string text, Range by, CharFmt like = null)
         {
             pos = Math.Max(0, Math.Min(pos, Count - 1));
             Glyph at = G[pos];
-            Glyph fmtFrom = pos > 0 && G[pos - 1].M == Mark.None ? G[pos - 1] : at;
+            Glyph fmtFrom = like != null ? new Glyph { F = like } : pos > 0 && G[pos - 1].M == Mark.None ? G[pos - 1] : at;
             Glyph paraMark = at;
             for (int i = pos; i < Count; i++) if (G[i].M != Mark.None) { paraMark = G[i]; break; }
             TableData table = at.M == Mark.Row ? null : at.T;

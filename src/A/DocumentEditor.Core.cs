@@ -1,0 +1,283 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using DALNELOR.TheThucVanBan;
+using Microsoft.Office.Interop.Word;
+using StringTables;
+
+namespace A
+{
+    #region ChuanHoaVanBanPhatHanh
+    public partial class DocumentEditor
+    {
+        /// <summary>
+        /// Sửa các lỗi đã chọn thuộc các nhóm trong m (items null → soát lại cả văn bản). Trả về số lỗi đã sửa.
+        /// </summary>
+        public static int CountMatches(Document l, List<Record> items, FixOptions m)
+        {
+            if (l == null || m == FixOptions.None) return 0;
+            if (items == null) items = DocumentChecker.Check(l);
+            int count = 0;
+            foreach (Record item in items)
+            {
+                FixOptions kind = SelectionDialog.ClassifyItem(item);
+                if (item == null || (kind & m) == 0) continue;
+                try
+                {
+                    if (FixItem(l, item, kind)) count++;
+                }
+                catch { }
+            }
+            if ((m & FixOptions.TenCoQuan) != 0) ItalicizeMatches(l);
+            return count;
+        }
+
+        private static bool FixItem(Document l, Record item, FixOptions kind)
+        {
+            string code = item.ThirdValue() ?? StringTable.A();
+            string content = l.Content.Text;
+            if (MatchesRule8(item) || kind == FixOptions.BangTranLe) return FixTableWidths(l);
+            if (kind == FixOptions.PageSetup || MatchesRule1(item))
+            {
+                if (code == StringTable.ff())
+                {
+                    l.Sections[1].Headers[1].PageNumbers.Add();
+                    return true;
+                }
+                if (code == StringTable.eS())
+                {
+                    ForEachBodyParagraph(l, p => p.Range.Font.Name = StringTable.eT());
+                    return true;
+                }
+                FixPageSetup(l);
+                return true;
+            }
+            if (MatchesRule14(item) || kind == FixOptions.XoaTrangTrang) return RemoveTrailingBlanks(l);
+            if (MatchesRule4(item) || MatchesRule6(item) || kind == FixOptions.DuongKe) return RedrawHeaderLines(l);
+            if (code == StringTable.cv()) return NormalizeSigningAuthority(l, content);
+            if (code == StringTable.eD() || code == StringTable.eF()) return FixSignatureGap(l, item.SecondValue());
+            if (kind == FixOptions.KhoangTrangThua || item.FifthValue() == StringTable.cy())
+            {
+                while (l.Content.Text.Contains(StringTable.DoubleSpace())) ReplaceExact(l, StringTable.DoubleSpace(), StringTable.B());
+                return true;
+            }
+            string expected = item.FifthValue() ?? StringTable.A();
+            string actual = item.SixthValue() ?? StringTable.A();
+            if (kind == FixOptions.ChinhTa || (!IsFormatDescription(expected) && actual.Length > 0 && content.Contains(actual)))
+            {
+                if (actual.Length == 0 || expected.Length == 0 || !content.Contains(actual)) return false;
+                ReplaceExact(l, actual, expected, content);
+                return true;
+            }
+            return ApplyFormat(l, item);
+        }
+
+        // ── Khổ giấy và lề theo cấu hình (hoặc cố định theo HD05) ──
+        private static void FixPageSetup(Document l)
+        {
+            AppSettings.EnsureLoaded();
+            bool alternate = AppSettings.IsAlternateMode();
+            foreach (Section section in l.Sections)
+            {
+                PageSetup setup = section.PageSetup;
+                bool landscape = setup.PageWidth > setup.PageHeight;
+                setup.PageWidth = (landscape ? 297f : 210f) * PointsPerCentimeter;
+                setup.PageHeight = (landscape ? 210f : 297f) * PointsPerCentimeter;
+                setup.TopMargin = (alternate ? 20f : AppSettings.TopMarginMm()) * PointsPerCentimeter;
+                setup.BottomMargin = (alternate ? 20f : AppSettings.BottomMarginMm()) * PointsPerCentimeter;
+                setup.LeftMargin = (alternate ? 30f : AppSettings.LeftMarginMm()) * PointsPerCentimeter;
+                setup.RightMargin = (alternate ? 15f : AppSettings.RightMarginMm()) * PointsPerCentimeter;
+            }
+        }
+
+        // ── Bảng tràn lề: thu các cột theo tỉ lệ cho vừa chiều rộng vùng chữ ──
+        private static bool FixTableWidths(Document l)
+        {
+            bool changed = false;
+            for (int i = 1; i <= l.Tables.Count; i++)
+            {
+                Table table = l.Tables[i];
+                if (DocumentChecker.IsReportTable(table)) continue;
+                PageSetup setup = table.Range.Sections[1].PageSetup;
+                float available = setup.PageWidth - setup.LeftMargin - setup.RightMargin;
+                float total = 0f;
+                for (int c = 1; c <= table.Columns.Count; c++) total += table.Columns[c].Width;
+                if (total - available <= 3.0f) continue;
+                float scale = available / total;
+                table.AllowAutoFit = false;
+                table.Rows.LeftIndent = 0f;
+                for (int c = 1; c <= table.Columns.Count; c++) table.Columns[c].Width = table.Columns[c].Width * scale;
+                changed = true;
+            }
+            return changed;
+        }
+
+        // ── Trang trắng thừa cuối văn bản: xoá các đoạn trống và ngắt trang ở cuối ──
+        private static bool RemoveTrailingBlanks(Document l)
+        {
+            bool changed = false;
+            int reportStart = DocumentChecker.GetReportStart(l);
+            for (int i = l.Paragraphs.Count; i >= 2; i--)
+            {
+                Range range = l.Paragraphs[i].Range;
+                if (range.Start >= reportStart) continue;
+                if ((bool)range.get_Information(WdInformation.wdWithInTable)) break;
+                string text = range.Text.Replace(StringTable.a(), StringTable.A()).Replace(StringTable.aT(), StringTable.A()).Replace(StringTable.aS(), StringTable.A()).Trim();
+                if (text.Length > 0) break;
+                range.Delete();
+                changed = true;
+            }
+            return changed;
+        }
+
+        // ── Đường kẻ dưới tên cơ quan (1/3 - 1/2 độ dài) và dưới tiêu ngữ (bằng độ dài tiêu ngữ) ──
+        private static bool RedrawHeaderLines(Document l)
+        {
+            if (l.Tables.Count < 1 || l.Tables[1].Columns.Count < 2) return false;
+            Table table = l.Tables[1];
+            for (int i = l.Shapes.Count; i >= 1; i--)
+            {
+                Shape shape = l.Shapes[i];
+                if (shape.Type == Microsoft.Office.Core.MsoShapeType.msoLine && shape.Anchor.Start >= table.Range.Start && shape.Anchor.End <= table.Range.End) shape.Delete();
+            }
+            Paragraph issuer = LastTextParagraph(table.Cell(1, 1).Range);
+            Paragraph motto = null;
+            foreach (Paragraph p in table.Cell(1, 2).Range.Paragraphs)
+            {
+                string text = DocumentChecker.CleanText(p.Range.Text);
+                if (text.Contains(StringTable.f()) || text.Contains(StringTable.G())) motto = p;
+            }
+            float left, right, width;
+            if (issuer != null)
+            {
+                float size = issuer.Range.Font.Size;
+                float lineWidth = Math.Min(85f, Math.Max(40f, DocumentChecker.CleanText(issuer.Range.Text).Length * (size >= 12.5f ? 7.0f : 6.4f) * 0.4f));
+                Characters chars = issuer.Range.Characters;
+                left = Convert.ToSingle(chars[1].get_Information(WdInformation.wdHorizontalPositionRelativeToTextBoundary));
+                right = Convert.ToSingle(chars[chars.Count - 1].get_Information(WdInformation.wdHorizontalPositionRelativeToTextBoundary)) + 8f;
+                AddLine(l, issuer, right > left ? left + (right - left - lineWidth) / 2f : (table.Cell(1, 1).Width - lineWidth) / 2f, lineWidth);
+            }
+            if (motto != null && DocumentChecker.TryGetTextBounds(motto, out left, out right, out width)) AddLine(l, motto, left, width);
+            return true;
+        }
+
+        private static Paragraph LastTextParagraph(Range cell)
+        {
+            Paragraph last = null;
+            foreach (Paragraph p in cell.Paragraphs)
+                if (DocumentChecker.CleanText(p.Range.Text).Length > 0) last = p;
+            return last;
+        }
+
+        private static void AddLine(Document l, Paragraph anchor, float left, float width)
+        {
+            object range = anchor.Range;
+            Shape line = l.Shapes.AddLine(0, 0, width, 0, ref range);
+            line.RelativeHorizontalPosition = WdRelativeHorizontalPosition.wdRelativeHorizontalPositionColumn;
+            line.RelativeVerticalPosition = WdRelativeVerticalPosition.wdRelativeVerticalPositionParagraph;
+            line.Left = left;
+            line.Top = 17.2f;
+        }
+
+        // ── Quyền hạn ký (KT. / TM. / TL. / TUQ.): cùng các mẫu mà DocumentChecker dùng để phát hiện ──
+        private static bool NormalizeSigningAuthority(Document l, string content)
+        {
+            string prefixPart = StringTable.eM();
+            string numberPart = StringTable.em();
+            DocumentHolder holder = new DocumentHolder { Document = l };
+            RangeFilter filter = new RangeFilter { Holder = holder, Text = content, Ranges = new List<Tuple<int, int>>() };
+            MatchCollector collector = new MatchCollector
+            {
+                Filter = filter,
+                Holder = holder,
+                PrimaryPattern = new Regex(StringTable.eN() + numberPart + StringTable.en() + numberPart + StringTable.eO()),
+                SecondaryPattern = new Regex(StringTable.eo() + prefixPart + StringTable.en() + numberPart + StringTable.eO()),
+                TertiaryPattern = new Regex(StringTable.eP() + numberPart + StringTable.en() + numberPart + StringTable.eO()),
+                QuaternaryPattern = new Regex(StringTable.ep() + numberPart + StringTable.en() + numberPart + StringTable.eO()),
+                QuinaryPattern = new Regex(StringTable.eQ() + numberPart + StringTable.en() + numberPart + StringTable.eO()),
+                SenaryPattern = new Regex(StringTable.eq() + prefixPart + StringTable.en() + numberPart + StringTable.eO()),
+                SeenMatches = new HashSet<string>()
+            };
+            foreach (string line in content.Split(new char[] { '\r', '\n', '\a' }, StringSplitOptions.RemoveEmptyEntries)) collector.ProcessLine(line);
+            return collector.SeenMatches.Count > 0;
+        }
+
+        // ── Khoảng trống chữ ký: 6 dòng trống giữa chức vụ và họ tên người ký ──
+        private static bool FixSignatureGap(Document l, string title)
+        {
+            if (string.IsNullOrEmpty(title)) return false;
+            Range found = l.Content;
+            if (!found.Find.Execute(title) || !(bool)found.get_Information(WdInformation.wdWithInTable)) return false;
+            Range cell = found.Cells[1].Range;
+            int blanks = 0;
+            Paragraph name = null;
+            foreach (Paragraph p in cell.Paragraphs)
+            {
+                string text = DocumentChecker.CleanText(p.Range.Text);
+                if (p.Range.End <= found.Start || MatchesKnownPattern(text)) continue;
+                if (text.Length == 0) blanks++;
+                else { name = p; break; }
+            }
+            if (name == null) return false;
+            Range at = name.Range;
+            at.Collapse(WdCollapseDirection.wdCollapseStart);
+            for (; blanks < 6; blanks++) at.InsertBefore(StringTable.a());
+            for (; blanks > 7; blanks--)
+            {
+                Range blank = l.Range(name.Range.Start - 1, name.Range.Start);
+                blank.Delete();
+            }
+            return true;
+        }
+
+        // ── Định dạng chữ và đoạn theo lỗi: in đậm, nghiêng, gạch chân, in hoa, cỡ chữ, căn lề ──
+        private static bool IsFormatDescription(string text)
+        {
+            string t = (text ?? StringTable.A()).ToLower();
+            return Regex.IsMatch(t, StringTable.FormatWords());
+        }
+
+        private static bool ApplyFormat(Document l, Record item)
+        {
+            string target = DocumentChecker.CleanText(item.SecondValue());
+            if (target.Length == 0) return false;
+            Range found = l.Content;
+            found.Find.MatchCase = true;
+            if (!found.Find.Execute(target)) return false;
+            Range range = found.Paragraphs[1].Range;
+            string rule = ((item.FourthValue() ?? StringTable.A()) + StringTable.B() + (item.FifthValue() ?? StringTable.A())).ToLower();
+            bool any = false;
+            if (Regex.IsMatch(rule, StringTable.FormatNotBold())) { range.Font.Bold = 0; any = true; }
+            else if (rule.Contains(StringTable.FormatBold())) { range.Font.Bold = 1; any = true; }
+            if (Regex.IsMatch(rule, StringTable.FormatNotItalic())) { range.Font.Italic = 0; any = true; }
+            else if (rule.Contains(StringTable.FormatItalic())) { range.Font.Italic = 1; any = true; }
+            if (rule.Contains(StringTable.FormatUnderline())) { range.Font.Underline = WdUnderline.wdUnderlineSingle; any = true; }
+            if (Regex.IsMatch(rule, StringTable.FormatUpper()) && !Regex.IsMatch(rule, StringTable.FormatNotUpper()))
+            {
+                Range text = l.Range(range.Start, range.End - 1);
+                string upper = text.Text.ToUpper();
+                if (upper != text.Text) { ReplaceExact(l, text.Text, upper); any = true; }
+            }
+            Match size = Regex.Match(rule, StringTable.FormatSize());
+            if (size.Success)
+            {
+                string value = size.Groups[1].Success && size.Groups[1].Length > 0 ? size.Groups[1].Value : size.Groups[2].Value;
+                float points;
+                if (float.TryParse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out points) && points >= 6f) { range.Font.Size = points; any = true; }
+            }
+            if (rule.Contains(StringTable.FormatCenter())) { range.ParagraphFormat.Alignment = WdParagraphAlignment.wdAlignParagraphCenter; any = true; }
+            if (rule.Contains(StringTable.FormatJustify())) { range.ParagraphFormat.Alignment = WdParagraphAlignment.wdAlignParagraphJustify; any = true; }
+            if (rule.Contains(StringTable.FormatFlushLeft())) { range.ParagraphFormat.LeftIndent = 0f; range.ParagraphFormat.FirstLineIndent = 0f; any = true; }
+            return any;
+        }
+
+        private static void ForEachBodyParagraph(Document l, Action<Paragraph> action)
+        {
+            int reportStart = DocumentChecker.GetReportStart(l);
+            foreach (Paragraph p in l.Paragraphs)
+                if (p.Range.Start < reportStart) action(p);
+        }
+    }
+    #endregion
+}
