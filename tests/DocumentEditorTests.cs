@@ -76,7 +76,8 @@ namespace TheThucVanBan.Tests
             app.UndoRecord.EndCustomRecord();
             Assert.NotEqual(before, doc.Content.Text);
 
-            Assert.True(doc.Undo(1));
+            object steps = 1;
+            Assert.True(doc.Undo(ref steps));
             Assert.Equal(before, doc.Content.Text);
             Assert.Equal(count, DocumentChecker.Check(doc).Count);
             Assert.Equal(25f * AppSettings.PointsPerMillimetre, doc.PageSetup.LeftMargin, 0);

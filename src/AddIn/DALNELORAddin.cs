@@ -218,7 +218,7 @@ namespace DALNELOR.TheThucVanBan
             _wordApp.StatusBar = string.Format(StringTable.StatusBarScanning(), std);
 
             // Remove old highlights first
-            DocumentChecker.RemoveAllHighlights(doc);
+            DocumentChecker.ClearHighlights(doc);
 
             bool oldScreenUpdating = true;
             try { oldScreenUpdating = _wordApp.ScreenUpdating; _wordApp.ScreenUpdating = false; } catch {}
@@ -227,15 +227,15 @@ namespace DALNELOR.TheThucVanBan
             List<Record> segments = null;
             try
             {
-                segments = DocumentChecker.HighlightErrors(doc, AppSettings.AutoSave(), AppSettings.Opacity());
+                segments = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
                 System.Windows.Forms.Application.DoEvents();
 
-                fixedCount = DocumentChecker.ApplyFonts(doc, segments);
+                fixedCount = DocumentChecker.HighlightFindings(doc, segments);
                 System.Windows.Forms.Application.DoEvents();
 
                 if (segments.Count > 0)
                 {
-                    DocumentChecker.ClearHighlights(doc, segments);
+                    DocumentChecker.AppendReport(doc, segments);
                     System.Windows.Forms.Application.DoEvents();
                 }
             }
@@ -304,7 +304,7 @@ namespace DALNELOR.TheThucVanBan
 
             try
             {
-                segments = DocumentChecker.HighlightErrors(doc, AppSettings.AutoSave(), AppSettings.Opacity());
+                segments = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
                 System.Windows.Forms.Application.DoEvents();
             }
             finally
@@ -367,16 +367,16 @@ namespace DALNELOR.TheThucVanBan
                         fixedCount = DocumentEditor.CountMatches(doc, report.GetSelectedItems(), report.GetSelectedCategory());
                         System.Windows.Forms.Application.DoEvents();
                         
-                        DocumentChecker.RemoveAllHighlights(doc);
+                        DocumentChecker.ClearHighlights(doc);
                         System.Windows.Forms.Application.DoEvents();
                         // Rehighlight (để highlight lại lỗi sai còn sót lại)
-                        List<Record> explicitSegments = DocumentChecker.HighlightErrors(doc, AppSettings.AutoSave(), AppSettings.Opacity());
+                        List<Record> explicitSegments = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
                         System.Windows.Forms.Application.DoEvents();
                         if (explicitSegments.Count > 0)
                         {
-                            DocumentChecker.ApplyFonts(doc, explicitSegments);
+                            DocumentChecker.HighlightFindings(doc, explicitSegments);
                             System.Windows.Forms.Application.DoEvents();
-                            DocumentChecker.ClearHighlights(doc, explicitSegments);
+                            DocumentChecker.AppendReport(doc, explicitSegments);
                             System.Windows.Forms.Application.DoEvents();
                         }
                     }
@@ -417,7 +417,7 @@ namespace DALNELOR.TheThucVanBan
                 object steps = 1;
                 doc.Undo(ref steps);
                 
-                DocumentChecker.RemoveAllHighlights(doc);
+                DocumentChecker.ClearHighlights(doc);
                 _wordApp.StatusBar = StringTable.UndoStatus();
 
                 MessageBox.Show(StringTable.UndoSuccess(),
@@ -455,7 +455,7 @@ namespace DALNELOR.TheThucVanBan
         public void OnToggleKiemTraDuongKe(IRibbonControl control, bool pressed)
         {
             AppSettings.AutoSave(pressed);
-            AppSettings.SaveMode();
+            AppSettings.SaveViewOptions(AppSettings.AutoSave(), AppSettings.Opacity());
             if (_ribbon != null)
             {
                 _ribbon.InvalidateControl(StringTable.ControlIdKiemTraDuongKe());
@@ -477,7 +477,7 @@ namespace DALNELOR.TheThucVanBan
             if (int.TryParse(text, out val) && val >= 0 && val <= 100)
             {
                 AppSettings.Opacity(val);
-                AppSettings.SaveMode();
+                AppSettings.SaveViewOptions(AppSettings.AutoSave(), AppSettings.Opacity());
             }
             if (_ribbon != null)
             {
@@ -590,7 +590,7 @@ namespace DALNELOR.TheThucVanBan
                 try { _wordApp.ScreenUpdating = false; } catch {}
                 SpellCheckService.ScanDocument(doc, spellSegments, delegate (string msg){ try { _wordApp.StatusBar = msg; System.Windows.Forms.Application.DoEvents(); } catch {}});
                 System.Windows.Forms.Application.DoEvents();
-                DocumentChecker.ApplyFonts(doc, spellSegments);
+                DocumentChecker.HighlightFindings(doc, spellSegments);
                 System.Windows.Forms.Application.DoEvents();
             }
             finally
@@ -614,7 +614,7 @@ namespace DALNELOR.TheThucVanBan
         public void OnXoaDanhDauClicked(IRibbonControl control)
         {
             if (_wordApp == null || _wordApp.ActiveDocument == null) return;
-            DocumentChecker.RemoveAllHighlights(_wordApp.ActiveDocument);
+            DocumentChecker.ClearHighlights(_wordApp.ActiveDocument);
             MessageBox.Show(StringTable.RemoveHighlightsSuccess(),
                 StringTable.TitleNoDocument(), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }

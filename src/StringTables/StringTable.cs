@@ -1053,6 +1053,119 @@ namespace StringTables
         public static string RN() { return "HD05_NN_ChiBo"; }
         public static string Rn() { return "Văn bản của Chi bộ (HD05)"; }
         public static string RO() { return "- Đảng ủy phường (để báo cáo),\r\n- Đảng viên trong chi bộ,\r\n- Lưu Chi bộ."; }
+        public static string Ro() { return "Mẫu 1.1 - Nghị quyết (cá biệt)"; }
+        public static string RP() { return "Mau_1.1_NghiQuyet_CaBiet.pdf"; }
+        public static string Rp() { return "Phụ lục III, Mẫu 1.1: Mẫu trình bày nghị quyết (cá biệt) của tập thể lãnh đạo"; }
+        public static string RQ() { return "Tên loại NGHỊ QUYẾT và trích yếu; các căn cứ ban hành; \"QUYẾT NGHỊ:\"; nội dung trình bày theo điều; thẩm quyền ký \"TM.\" tập thể lãnh đạo."; }
+        public static string Rq() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_1.1_NghiQuyet_CaBiet.pdf"; }
+        public static string RR() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_1.1_NghiQuyet_CaBiet.png"; }
+        public static string Rr() { return "Mẫu 1.2 - Quyết định (cá biệt) quy định trực tiếp"; }
+        public static string RS() { return "Mau_1.2_QuyetDinh_TrucTiep.pdf"; }
+        public static string Rs() { return "Phụ lục III, Mẫu 1.2: Mẫu trình bày quyết định (cá biệt) quy định trực tiếp"; }
+        public static string RT() { return "QUYẾT ĐỊNH \"Về việc...\"; căn cứ ban hành, \"Theo đề nghị của...\"; \"QUYẾT ĐỊNH:\"; nội dung quy định trực tiếp thành các điều; điều khoản thi hành."; }
+        public static string Rt() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_1.2_QuyetDinh_TrucTiep.pdf"; }
+        public static string RU() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_1.2_QuyetDinh_TrucTiep.png"; }
+        public static string Ru() { return "Mẫu 1.3 - Quyết định (cá biệt) quy định gián tiếp"; }
+        public static string RV() { return "Mau_1.3_QuyetDinh_GianTiep.pdf"; }
+        public static string Rv() { return "Phụ lục III, Mẫu 1.3: Mẫu trình bày quyết định (cá biệt) quy định gián tiếp"; }
+        public static string RW() { return "QUYẾT ĐỊNH \"Ban hành (phê duyệt)...\"; \"Điều 1. Ban hành kèm theo Quyết định này...\"; văn bản ban hành kèm theo (quy chế, quy định) trình bày riêng, ghi \"(Kèm theo Quyết định số ... ngày ... của ...)\"."; }
+        public static string Rw() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_1.3_QuyetDinh_GianTiep.pdf"; }
+        public static string RX() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_1.3_QuyetDinh_GianTiep.png"; }
+        public static string Rx() { return "Mẫu 1.4 - Văn bản có tên loại"; }
+        public static string RY() { return "Mau_1.4_VanBanCoTenLoai.pdf"; }
+        public static string Ry() { return "Phụ lục III, Mẫu 1.4: Mẫu trình bày văn bản có tên loại"; }
+        public static string RZ() { return "Mẫu chung cho văn bản hành chính có tên loại (kế hoạch, báo cáo, tờ trình, thông báo, chương trình...): TÊN LOẠI VĂN BẢN in hoa đậm, trích yếu nội dung ngay dưới."; }
+        public static string Rz() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_1.4_VanBanCoTenLoai.pdf"; }
+        public static string rA() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_1.4_VanBanCoTenLoai.png"; }
+        public static string ra() { return "Mẫu 1.5 - Công văn"; }
+        public static string rB() { return "Mau_1.5_CongVan.pdf"; }
+        public static string rb() { return "Phụ lục III, Mẫu 1.5: Mẫu trình bày công văn"; }
+        public static string rC() { return "Công văn: trích yếu \"V/v ...\" đặt dưới số, ký hiệu; \"Kính gửi:\" trình bày dưới quốc hiệu; nội dung; \"Nơi nhận:\", quyền hạn, chức vụ và chữ ký người có thẩm quyền."; }
+        public static string rc() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_1.5_CongVan.pdf"; }
+        public static string rD() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_1.5_CongVan.png"; }
+        public static string rd() { return "Mẫu 1.6 - Công điện"; }
+        public static string rE() { return "Mau_1.6_CongDien.pdf"; }
+        public static string re() { return "Phụ lục III, Mẫu 1.6: Mẫu trình bày công điện"; }
+        public static string rF() { return "CÔNG ĐIỆN và trích yếu; tên cơ quan, người có thẩm quyền \"điện:\"; danh sách nơi nhận công điện; nội dung ngắn gọn, yêu cầu thực hiện khẩn trương."; }
+        public static string rf() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_1.6_CongDien.pdf"; }
+        public static string rG() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_1.6_CongDien.png"; }
+        public static string rg() { return "Mẫu 1.7 - Giấy mời"; }
+        public static string rH() { return "Mau_1.7_GiayMoi.pdf"; }
+        public static string rh() { return "Phụ lục III, Mẫu 1.7: Mẫu trình bày giấy mời"; }
+        public static string rI() { return "GIẤY MỜI và trích yếu (nếu có); \"Trân trọng kính mời:\"; tới dự nội dung cuộc họp, hội nghị; thời gian, địa điểm; nơi nhận và chữ ký."; }
+        public static string ri() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_1.7_GiayMoi.pdf"; }
+        public static string rJ() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_1.7_GiayMoi.png"; }
+        public static string rj() { return "Mẫu 1.8 - Giấy giới thiệu"; }
+        public static string rK() { return "Mau_1.8_GiayGioiThieu.pdf"; }
+        public static string rk() { return "Phụ lục III, Mẫu 1.8: Mẫu trình bày giấy giới thiệu"; }
+        public static string rL() { return "GIẤY GIỚI THIỆU: trân trọng giới thiệu ông (bà), chức vụ; được cử đến; về việc; đề nghị tạo điều kiện; \"Giấy này có giá trị đến hết ngày ...\"."; }
+        public static string rl() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_1.8_GiayGioiThieu.pdf"; }
+        public static string rM() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_1.8_GiayGioiThieu.png"; }
+        public static string rm() { return "Mẫu 1.9 - Biên bản"; }
+        public static string rN() { return "Mau_1.9_BienBan.pdf"; }
+        public static string rn() { return "Phụ lục III, Mẫu 1.9: Mẫu trình bày biên bản"; }
+        public static string rO() { return "BIÊN BẢN và trích yếu; thời gian bắt đầu, địa điểm, thành phần tham dự, chủ trì, thư ký (người ghi biên bản); nội dung; thời gian kết thúc; chữ ký THƯ KÝ và CHỦ TỌA."; }
+        public static string ro() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_1.9_BienBan.pdf"; }
+        public static string rP() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_1.9_BienBan.png"; }
+        public static string rp() { return "Mẫu 1.10 - Giấy nghỉ phép"; }
+        public static string rQ() { return "Mau_1.10_GiayNghiPhep.pdf"; }
+        public static string rq() { return "Phụ lục III, Mẫu 1.10: Mẫu trình bày giấy nghỉ phép"; }
+        public static string rR() { return "GIẤY NGHỈ PHÉP: xét đơn đề nghị nghỉ phép; cấp cho ông (bà), chức vụ, đơn vị công tác; thời gian và nơi nghỉ phép; xác nhận của cơ quan, tổ chức hoặc chính quyền địa phương nơi nghỉ phép."; }
+        public static string rr() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_1.10_GiayNghiPhep.pdf"; }
+        public static string rS() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_1.10_GiayNghiPhep.png"; }
+        public static string rs() { return "Mẫu 2.1 - Bản sao sang định dạng giấy"; }
+        public static string rT() { return "Mau_2.1_BanSao_Giay.pdf"; }
+        public static string rt() { return "Phụ lục III, Mẫu 2.1: Mẫu trình bày bản sao sang định dạng giấy (sao y, sao lục, trích sao)"; }
+        public static string rU() { return "Thể thức bản sao trình bày dưới đường kẻ nét liền ngăn cách với văn bản được sao: hình thức sao (SAO Y, SAO LỤC, TRÍCH SAO), tên cơ quan sao, số và ký hiệu bản sao, địa danh và thời gian sao, chức vụ, chữ ký, dấu, nơi nhận."; }
+        public static string ru() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_2.1_BanSao_Giay.pdf"; }
+        public static string rV() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_2.1_BanSao_Giay.png"; }
+        public static string rv() { return "Mẫu 2.2 - Bản sao sang định dạng điện tử"; }
+        public static string rW() { return "Mau_2.2_BanSao_DienTu.pdf"; }
+        public static string rw() { return "Phụ lục III, Mẫu 2.2: Mẫu trình bày bản sao sang định dạng điện tử"; }
+        public static string rX() { return "Bản sao điện tử: hình thức sao, tên cơ quan sao, số và ký hiệu bản sao, thời gian ký (ngày tháng năm, giờ phút giây) thể hiện bằng chữ ký số của cơ quan, tổ chức."; }
+        public static string rx() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Mau_2.2_BanSao_DienTu.pdf"; }
+        public static string rY() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.Mau_2.2_BanSao_DienTu.png"; }
+        public static string ry() { return "Phụ lục I - Sơ đồ bố trí các thành phần thể thức văn bản"; }
+        public static string rZ() { return "PL1_SoDo_ThanhPhanTheThuc.pdf"; }
+        public static string rz() { return "Phụ lục I: Vị trí trình bày các thành phần thể thức văn bản hành chính trên một trang giấy khổ A4"; }
+        public static string SA() { return "Vị trí các ô thể thức trên khổ A4 (210 mm x 297 mm): quốc hiệu, tiêu ngữ, tên cơ quan, số ký hiệu, địa danh ngày tháng, tên loại và trích yếu, nội dung, chữ ký, dấu, nơi nhận; lề trên, dưới 20 - 25 mm, lề trái 30 - 35 mm, lề phải 15 - 20 mm."; }
+        public static string Sa() { return "DALNELOR.TheThucVanBan.Resources.MauND30.PL1_SoDo_ThanhPhanTheThuc.pdf"; }
+        public static string SB() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.PL1_SoDo_ThanhPhanTheThuc.png"; }
+        public static string Sb() { return "Phụ lục I - Sơ đồ bố trí các thành phần thể thức bản sao văn bản"; }
+        public static string SC() { return "PL1_SoDo_TheThucBanSao.pdf"; }
+        public static string Sc() { return "Phụ lục I: Vị trí trình bày các thành phần thể thức bản sao văn bản"; }
+        public static string SD() { return "Vị trí các ô thể thức bản sao: hình thức sao, tên cơ quan sao, số và ký hiệu bản sao, địa danh và thời gian sao, quyền hạn, chức vụ, chữ ký, dấu của cơ quan sao và nơi nhận."; }
+        public static string Sd() { return "DALNELOR.TheThucVanBan.Resources.MauND30.PL1_SoDo_TheThucBanSao.pdf"; }
+        public static string SE() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.PL1_SoDo_TheThucBanSao.png"; }
+        public static string Se() { return "Phụ lục I - Mẫu chữ và chi tiết trình bày thể thức văn bản"; }
+        public static string SF() { return "PL1_MauChu_ChiTietTrinhBay.pdf"; }
+        public static string Sf() { return "Phụ lục I: Mẫu chữ và chi tiết trình bày thể thức văn bản và thể thức bản sao"; }
+        public static string SG() { return "Bảng loại chữ, cỡ chữ, kiểu chữ cho từng thành phần thể thức (phông Times New Roman, bộ mã Unicode TCVN 6909:2001): quốc hiệu in hoa, cỡ 12 - 13, đứng, đậm; tiêu ngữ in thường, cỡ 13 - 14, đứng, đậm; ..."; }
+        public static string Sg() { return "DALNELOR.TheThucVanBan.Resources.MauND30.PL1_MauChu_ChiTietTrinhBay.pdf"; }
+        public static string SH() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.PL1_MauChu_ChiTietTrinhBay_p1.png"; }
+        public static string Sh() { return "DALNELOR.TheThucVanBan.Resources.MauND30.Preview.PL1_MauChu_ChiTietTrinhBay_p2.png"; }
+        public static string SI() { return "XEM MẪU TRÌNH BÀY VĂN BẢN - NGHỊ ĐỊNH 30/2020/NĐ-CP"; }
+        public static string Si() { return "Phụ lục I và Phụ lục III kèm theo Nghị định số 30/2020/NĐ-CP ngày 05/3/2020 của Chính phủ về công tác văn thư"; }
+        public static string SJ() { return "Chọn mẫu xem trước:"; }
+        public static string Sj() { return "◀ Trước"; }
+        public static string SK() { return "Sau ▶"; }
+        public static string Sk() { return "− Thu nhỏ"; }
+        public static string SL() { return "+ Phóng to"; }
+        public static string Sl() { return "↔ Vừa khung"; }
+        public static string SM() { return "Mở bản PDF"; }
+        public static string Sm() { return ".\\"; }
+        public static string SN() { return "MauND30"; }
+        public static string Sn() { return "Resources"; }
+        public static string SO() { return ".\\Preview"; }
+        public static string So() { return "Preview"; }
+        public static string SP() { return "_p1.png"; }
+        public static string Sp() { return "_p2.png"; }
+        public static string SQ() { return ".png"; }
+        public static string Sq() { return "Không tìm thấy ảnh xem trước của mẫu này.\nBấm \"Mở bản PDF\" để xem toàn văn mẫu."; }
+        public static string SR() { return "DALNELOR_MauND30"; }
+        public static string Sr() { return "Không tìm thấy file PDF của mẫu: "; }
+        public static string SS() { return "Không thể mở file PDF: "; }
+        public static string Ss() { return "DALNELOR - Xem mẫu văn bản theo Nghị định 30/2020/NĐ-CP"; }
         public static string sN() { return "Lưu : VT"; }
         public static string sn() { return "Quyền hạn ký có khoảng trắng trước dấu '.'"; }
         public static string sO() { return "Quyền hạn ký có nhiều hơn 1 dấu cách sau '.'"; }
@@ -1062,25 +1175,93 @@ namespace StringTables
 
         public static string AboutCaption() { return "Giới thiệu - DALNELOR Thể thức văn bản"; }
         public static string AboutText() { return "DALNELOR - Thể thức văn bản (phiên bản 6.0.0)\n\nKiểm tra và tự động sửa lỗi thể thức, kỹ thuật trình bày văn bản theo Nghị định 30/2020/NĐ-CP (ND30) và Hướng dẫn HD05 (văn bản của Đảng).\n\nBản Offline chạy trực tiếp trong Microsoft Word."; }
+        public static string ActionSwitchToNew() { return "Chuyển sang chuẩn HD05"; }
+        public static string ActionSwitchToOld() { return "Chuyển về chuẩn NĐ 30"; }
         public static string AlternateFontName() { return "HD05"; }
+        public static string AuthorText() { return "Tác giả: DALNELOR"; }
+        public static string AutoFixDescription() { return "Không có văn bản nào đang mở.\nVui lòng mở văn bản cần tự động sửa lỗi thể thức rồi thử lại."; }
+        public static string AutoFixNoErrors() { return "Không phát hiện lỗi thể thức nào theo chuẩn {0}.\nVăn bản không cần sửa."; }
+        public static string AutoFixSuccess() { return "Đã sửa {0}/{1} lỗi được chọn theo chuẩn {2}.\n\nBấm \"Hoàn tác sửa\" (hoặc Ctrl+Z) nếu muốn khôi phục văn bản như trước khi sửa."; }
         public static string AutoSaveValueName() { return "CheckRulerLines"; }
+        public static string BackupUrl() { return "https://tools.example/HD05/BangTheThuc_HD05.xlsx"; }
         public static string BottomMarginRangeError() { return "Lề Dưới ({0:F1} cm) không hợp lệ!\nQuy định Nghị định 30: từ {1:F1} cm đến {2:F1} cm."; }
         public static string BottomMarginValueName() { return "MarginBottom_cm"; }
+        public static string ContactText() { return "Liên hệ: support@example.com | Website: https://tools.example"; }
+        public static string ControlIdDuongKeSaiSo() { return "txtDuongKeSaiSo"; }
+        public static string ControlIdKiemTraDuongKe() { return "chkKiemTraDuongKe"; }
+        public static string ErrorOpenHd05() { return "Không thể mở bảng HD05: "; }
+        public static string FileNameHd05() { return "BangTheThuc_HD05.xlsx"; }
+        public static string FixedPrefix() { return "Kết quả soát lỗi thể thức ("; }
         public static string FontSizeValueName() { return "FontSize_pt"; }
+        public static string IconSwitchOff() { return "DeclineInvitation"; }
+        public static string IconSwitchOn() { return "AcceptInvitation"; }
+        public static string InfoDescription() { return "TIỆN ÍCH KIỂM TRA THỂ THỨC VĂN BẢN\nTheo Nghị định 30/2020/NĐ-CP và HD05\n\nPhiên bản: {0}\n{1}\n{2}"; }
+        public static string InfoTitle() { return "Thông tin phần mềm"; }
         public static string LeftMarginRangeError() { return "Lề Trái ({0:F1} cm) không hợp lệ!\nQuy định Nghị định 30: từ {1:F1} cm đến {2:F1} cm."; }
         public static string LeftMarginValueName() { return "MarginLeft_cm"; }
+        public static string LicenseInvalid() { return "Bản quyền chưa hợp lệ: "; }
+        public static string LicenseMachineIdPrefix() { return "\n\nMã máy của bạn: "; }
         public static string LicenseMessage() { return "Bản Offline không cần kiểm tra bản quyền trực tuyến."; }
+        public static string LicensePromptHd05() { return "\n\nVui lòng gửi mã máy cho tác giả để nhận key kích hoạt chức năng soát lỗi thể thức theo NĐ 30 và HD05."; }
         public static string ModeValueName() { return "StandardMode"; }
+        public static string NoDocumentForCheck() { return "Không có văn bản nào đang mở.\nVui lòng mở văn bản cần soát lỗi thể thức rồi thử lại."; }
         public static string NumberFormat() { return "F1"; }
         public static string OpacityValueName() { return "RulerTolerancePct"; }
+        public static string Pass() { return ")"; }
+        public static string PathHd05Folder() { return "HD05"; }
         public static string PrimaryFontName() { return "ND30"; }
+        public static string RemoveHighlightsSuccess() { return "Đã xóa toàn bộ đánh dấu lỗi trong văn bản."; }
         public static string RightMarginRangeError() { return "Lề Phải ({0:F1} cm) không hợp lệ!\nQuy định Nghị định 30: từ {1:F1} cm đến {2:F1} cm."; }
         public static string RightMarginValueName() { return "MarginRight_cm"; }
+        public static string RulerCheckOff() { return "DALNELOR: Đã TẮT kiểm tra đường kẻ."; }
+        public static string RulerCheckOn() { return "DALNELOR: Đã BẬT kiểm tra đường kẻ."; }
+        public static string SampleViewerProgId() { return "DALNELOR.TheThucVanBan.SampleViewerControl"; }
         public static string SaveErrorPrefix() { return "Lỗi khi lưu cấu hình vào Registry: "; }
         public static string SettingsKeyPath() { return "Software\\DALNELOR_TheThucVanBan\\Settings"; }
         public static string ShowBorderValueName() { return "UseCustomMargins"; }
+        public static string SpellCheckFoundErrors() { return "Phát hiện {0} lỗi chính tả, đã tô màu đánh dấu trong văn bản.\nVui lòng kiểm tra và sửa lại."; }
+        public static string SpellCheckNoDocument() { return "Không có văn bản nào đang mở.\nVui lòng mở văn bản cần soát chính tả rồi thử lại."; }
+        public static string SpellCheckResultTitle() { return "Kết quả soát chính tả"; }
+        public static string SpellCheckRunning() { return "DALNELOR: Đang soát lỗi chính tả, vui lòng chờ..."; }
+        public static string SpellCheckSuccess() { return "Không phát hiện lỗi chính tả nào trong văn bản."; }
+        public static string SpellCheckTitle() { return "Soát chính tả"; }
+        public static string StandardChanged() { return "Đã chuyển chuẩn kiểm tra thể thức sang: "; }
+        public static string StandardChangedToggled() { return "Đã chuyển đổi chuẩn kiểm tra thể thức.\nChuẩn đang áp dụng: "; }
+        public static string StandardFixed() { return "Đã soát lỗi thể thức theo chuẩn {0}.\n\nPhát hiện: {1} lỗi\nĐã tô màu đánh dấu: {2} vị trí trong văn bản\n\nDùng \"Tự động sửa\" để sửa lỗi hoặc \"Xóa đánh dấu\" để bỏ tô màu."; }
+        public static string StandardInfo() { return "Văn bản đã trình bày đúng thể thức theo chuẩn {0}.\nKhông phát hiện lỗi nào."; }
+        public static string StatusBarCommit() { return "DALNELOR: Đang sửa các lỗi đã chọn, vui lòng chờ..."; }
+        public static string StatusBarPrefix() { return "DALNELOR: Đang áp dụng chuẩn "; }
+        public static string StatusBarReady() { return "DALNELOR: Sẵn sàng."; }
+        public static string StatusBarScanning() { return "DALNELOR: Đang soát lỗi thể thức theo chuẩn {0}, vui lòng chờ..."; }
+        public static string StatusBarScanningAutoFix() { return "DALNELOR: Đang soát lỗi theo chuẩn {0} để tự động sửa, vui lòng chờ..."; }
+        public static string StatusBarSuffix() { return " để kiểm tra thể thức văn bản."; }
+        public static string SuccessPrefix() { return "Văn bản đạt thể thức ("; }
+        public static string SuccessTitle() { return "Sửa lỗi thành công"; }
+        public static string TaskPaneTitle() { return "Mẫu văn bản NĐ 30/2020/NĐ-CP"; }
+        public static string TitleAddin() { return "DALNELOR - Thể thức văn bản"; }
+        public static string TitleError() { return "Lỗi"; }
+        public static string TitleInvalidLicense() { return "Bản quyền không hợp lệ"; }
+        public static string TitleKeyRequired() { return "Yêu cầu kích hoạt"; }
+        public static string TitleNoDocument() { return "DALNELOR - Thông báo"; }
+        public static string TitleNoErrors() { return "Không có lỗi"; }
+        public static string TitleStandardToggled() { return "Chuyển đổi chuẩn kiểm tra"; }
+        public static string TitleUndoError() { return "Lỗi hoàn tác"; }
         public static string TopMarginRangeError() { return "Lề Trên ({0:F1} cm) không hợp lệ!\nQuy định Nghị định 30: từ {1:F1} cm đến {2:F1} cm."; }
         public static string TopMarginValueName() { return "MarginTop_cm"; }
+        public static string UndoDescription() { return "Không có văn bản nào đang mở để hoàn tác sửa lỗi."; }
+        public static string UndoFail() { return "Không thể hoàn tác: "; }
+        public static string UndoRecordName() { return "DALNELOR - Tự động sửa thể thức"; }
+        public static string UndoStatus() { return "DALNELOR: Đã hoàn tác lần tự động sửa gần nhất."; }
+        public static string UndoSuccess() { return "Đã hoàn tác lần tự động sửa gần nhất và xóa các đánh dấu lỗi."; }
+        public static string UndoTitle() { return "Hoàn tác sửa lỗi"; }
+        public static string VersionText() { return "6.0.0"; }
+        public static string ActivateButton() { return "Kích hoạt"; }
+        public static string ActivateEmptyField() { return "Vui lòng nhập đủ tên người dùng và key kích hoạt."; }
+        public static string ActivateKeyLabel() { return "Key kích hoạt:"; }
+        public static string ActivateMachineIdLabel() { return "Mã máy:"; }
+        public static string ActivateSuccess() { return "Kích hoạt bản quyền thành công."; }
+        public static string ActivateTitle() { return "DALNELOR - Kích hoạt bản quyền"; }
+        public static string ActivateUserLabel() { return "Tên người dùng:"; }
         public static string DoubleSpace() { return "  "; }
         public static string FormatBold() { return "đậm"; }
         public static string FormatCenter() { return "căn giữa"; }
@@ -1094,9 +1275,69 @@ namespace StringTables
         public static string FormatUnderline() { return "gạch chân"; }
         public static string FormatUpper() { return "in hoa"; }
         public static string FormatWords() { return "đậm|nghiêng|gạch chân|in hoa|in thường|\\d\\s*pt|cỡ|căn|justify|sát lề|đứng|thụt|dòng trống|có dòng|không có|chứa|thiếu"; }
+        public static string LicenseHexSeparator() { return "-"; }
+        public static string LicenseKeyValueName() { return "LicenseKey"; }
+        public static string LicenseMachineIdFormat() { return "{0}-{1}-{2}-{3}"; }
+        public static string LicenseNoKey() { return "Chưa kích hoạt key bản quyền trên máy này."; }
+        public static string LicenseUserValueName() { return "LicenseUser"; }
         public static string PageNumberActual() { return "{0} trang, không có số trang"; }
         public static string PageNumberExpected() { return "Số trang bằng chữ số Ả Rập, giữa lề trên, không hiện ở trang đầu"; }
         public static string PageNumberLocation() { return "Đầu trang"; }
         public static string PageNumberMissing() { return "Văn bản nhiều trang chưa đánh số trang"; }
+        public static string RibbonXml()
+        {
+            return "<customUI xmlns=\"http://schemas.microsoft.com/office/2009/07/customui\" onLoad=\"OnRibbonLoad\">" +
+            "  <ribbon>" +
+            "    <tabs>" +
+            "      <tab id=\"tabDALNELOR\" label=\"Thể thức văn bản\">" +
+            "        <group id=\"grpChuan\" label=\"Tiêu chuẩn\">" +
+            "          <dropDown id=\"ddChuan\" label=\"Chuẩn\" getSelectedItemIndex=\"GetSelectedStandardIndex\" onAction=\"OnStandardIndexChanged\">" +
+            "            <item id=\"itemND30\" label=\"NĐ 30/2020/NĐ-CP\" />" +
+            "            <item id=\"itemHD05\" label=\"HD05\" />" +
+            "          </dropDown>" +
+            "          <button id=\"btnDoiChuan\" size=\"large\" getLabel=\"GetStandardMainLabel\" getImage=\"GetStandardMainImage\" onAction=\"OnToggleStandardClicked\" />" +
+            "          <checkBox id=\"chkKiemTraDuongKe\" label=\"Kiểm tra đường kẻ\" getPressed=\"GetKiemTraDuongKe\" onAction=\"OnToggleKiemTraDuongKe\" />" +
+            "          <editBox id=\"txtDuongKeSaiSo\" label=\"Sai số (%)\" sizeString=\"100\" getText=\"GetDuongKeSaiSo\" onChange=\"OnDuongKeSaiSoChanged\" />" +
+            "        </group>" +
+            "        <group id=\"grpSoatLoi\" label=\"Soát lỗi\">" +
+            "          <button id=\"btnSoatLoi\" label=\"Soát lỗi thể thức\" size=\"large\" imageMso=\"ReviewDisplayForReview\" onAction=\"OnSoatLoiClicked\" />" +
+            "          <button id=\"btnTuDongSua\" label=\"Tự động sửa\" size=\"large\" imageMso=\"AutoFormatNow\" onAction=\"OnTuDongSuaClicked\" />" +
+            "          <button id=\"btnHoanTacSua\" label=\"Hoàn tác sửa\" imageMso=\"Undo\" onAction=\"OnHoanTacSuaClicked\" />" +
+            "          <button id=\"btnXoaDanhDau\" label=\"Xóa đánh dấu\" imageMso=\"ClearFormatting\" onAction=\"OnXoaDanhDauClicked\" />" +
+            "          <button id=\"btnSoatChinhTa\" label=\"Soát chính tả\" imageMso=\"SpellingAndGrammar\" onAction=\"OnSoatChinhTaClicked\" />" +
+            "        </group>" +
+            "        <group id=\"grpChenBang\" label=\"Chèn bảng\">" +
+            "          <splitButton id=\"sbChenBangDau\" size=\"large\">" +
+            "            <button id=\"btnChenBangDau\" label=\"Chèn bảng đầu\" imageMso=\"TableInsert\" onAction=\"OnChenBangDauClicked\" />" +
+            "            <menu id=\"mnuChenBangDau\">" +
+            "              <button id=\"btnChenBangDauAuto\" label=\"Tự động theo khổ giấy\" onAction=\"OnChenBangDauAutoClicked\" />" +
+            "              <button id=\"btnChenBangDauDoc\" label=\"Khổ dọc\" onAction=\"OnChenBangDauDocClicked\" />" +
+            "              <button id=\"btnChenBangDauNgang\" label=\"Khổ ngang\" onAction=\"OnChenBangDauNgangClicked\" />" +
+            "            </menu>" +
+            "          </splitButton>" +
+            "          <splitButton id=\"sbChenBangCuoi\" size=\"large\">" +
+            "            <button id=\"btnChenBangCuoi\" label=\"Chèn bảng cuối\" imageMso=\"TableInsert\" onAction=\"OnChenBangCuoiClicked\" />" +
+            "            <menu id=\"mnuChenBangCuoi\">" +
+            "              <button id=\"btnChenCuoiAuto\" label=\"Tự động theo khổ giấy\" onAction=\"OnChenCuoiAutoClicked\" />" +
+            "              <button id=\"btnChenCuoiDoc\" label=\"Khổ dọc\" onAction=\"OnChenCuoiDocClicked\" />" +
+            "              <button id=\"btnChenCuoiNgang\" label=\"Khổ ngang\" onAction=\"OnChenCuoiNgangClicked\" />" +
+            "            </menu>" +
+            "          </splitButton>" +
+            "        </group>" +
+            "        <group id=\"grpTienIch\" label=\"Tiện ích\">" +
+            "          <button id=\"btnCauHinh\" label=\"Cấu hình\" size=\"large\" imageMso=\"PropertySheet\" onAction=\"OnCauHinhClicked\" />" +
+            "          <button id=\"btnXemMauND30\" label=\"Xem mẫu NĐ30\" imageMso=\"FilePrintPreview\" onAction=\"OnXemMauND30Clicked\" />" +
+            "          <button id=\"btnXemBangHD05\" label=\"Xem bảng HD05\" imageMso=\"TableExcelSpreadsheetInsert\" onAction=\"OnXemBangHD05Clicked\" />" +
+            "        </group>" +
+            "        <group id=\"grpBanQuyen\" label=\"Bản quyền\">" +
+            "          <button id=\"btnKichHoat\" label=\"Kích hoạt\" imageMso=\"AdpPrimaryKey\" onAction=\"OnKichHoatClicked\" />" +
+            "          <button id=\"btnCapNhat\" label=\"Cập nhật\" imageMso=\"Refresh\" onAction=\"OnUpdateClicked\" />" +
+            "          <button id=\"btnThongTin\" label=\"Thông tin\" imageMso=\"Info\" onAction=\"OnThongTinClicked\" />" +
+            "        </group>" +
+            "      </tab>" +
+            "    </tabs>" +
+            "  </ribbon>" +
+            "</customUI>";
+        }
     }
 }

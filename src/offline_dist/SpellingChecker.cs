@@ -216,4 +216,13 @@ namespace A
                 findings.Add(new Record(e.Type, e.Target, e.Code, e.Desc, e.Expected, e.Actual, e.Location));
         }
     }
+
+    /// <summary>Soát chính tả cho lệnh Soát chính tả của add-in.</summary>
+    public static class SpellCheckService
+    {
+        public static void ScanDocument(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, Action<string> progress)
+        {
+            ProofReader.a(doc, findings);
+        }
+    }
 }

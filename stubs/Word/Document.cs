@@ -110,7 +110,7 @@ namespace Microsoft.Office.Interop.Word
         internal void KeepUndo() { undo.Add(store.Copy()); }
 
         /// <summary>Hoàn tác: trả lại bản sao đã giữ lúc bắt đầu bản ghi hoàn tác gần nhất.</summary>
-        public bool Undo(object Times = null)
+        public bool Undo(ref object Times)
         {
             int n = Times == null ? 1 : Convert.ToInt32(Times);
             bool done = false;

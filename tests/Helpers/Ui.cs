@@ -11,9 +11,14 @@ namespace TheThucVanBan.Tests
     /// <summary>Trả lời thay người dùng các hộp thoại (MessageBox, form modal) và đọc nội dung của chúng.</summary>
     public static class Ui
     {
-        public static List<string> Answer(DialogResult answer, Action action)
+        /// <summary>
+        /// Chạy action; hộp thoại thông báo nào hiện ra thì được trả lời bằng answer và ghi lại "tiêu đề|nội dung".
+        /// Form modal khác: onForm (nếu có) được gọi một lần với form đó, không thì form được đóng bằng answer.
+        /// </summary>
+        public static List<string> Answer(DialogResult answer, Action action, Action<Form> onForm = null)
         {
             var seen = new List<string>();
+            var handled = new HashSet<Form>();
             var timer = new Timer { Interval = 30 };
             timer.Tick += delegate
             {
@@ -21,6 +26,11 @@ namespace TheThucVanBan.Tests
                 {
                     if (!form.Modal || !form.Visible) continue;
                     FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    if (text == null && onForm != null)
+                    {
+                        if (handled.Add(form)) form.BeginInvoke(onForm, form);
+                        continue;
+                    }
                     seen.Add(form.Text + "|" + (text != null ? text.GetValue(form) : null));
                     form.DialogResult = answer;
                 }
