@@ -74,8 +74,7 @@ namespace TheThucVanBan.Tests
         {
             var app = new Application();
             Document doc = Docs.Open("congvan_dung.docx", app);
-            doc.Range(0, 0).Select();
-            app.Selection.EndKey();
+            doc.Range(doc.Content.End - 1, doc.Content.End - 1).Select();
             Assert.True(WordLayoutHelper.FormatInfoTable(app));
             Assert.Equal(3, doc.Tables.Count);
             Table t = doc.Tables[3];

@@ -18,8 +18,6 @@ namespace Microsoft.Office.Interop.Word
         public string StatusBar { get; set; }
         public bool ScreenUpdating { get; set; } = true;
         public Window ActiveWindow { get { return ActiveDocument != null ? ActiveDocument.ActiveWindow : null; } }
-        public string Version { get { return "16.0"; } }
-        public void ScreenRefresh() { }
     }
 
     public class Documents : IEnumerable
@@ -67,7 +65,6 @@ namespace Microsoft.Office.Interop.Word
         public string Name { get; private set; }
         public string FullName { get; internal set; }
         public string Path { get { return System.IO.Path.GetDirectoryName(FullName) ?? ""; } }
-        public bool Saved { get; set; }
         public Window ActiveWindow { get; private set; }
         public Range Content { get { return new Range(this, store, 0, store.Count); } }
         public Range Range(object Start = null, object End = null)
@@ -84,8 +81,6 @@ namespace Microsoft.Office.Interop.Word
         public Shapes Shapes { get { return new Shapes(this); } }
         public InlineShapes InlineShapes { get { return new InlineShapes(); } }
         public Items<Range> StoryRanges { get { return new Items<Range>(new List<Range> { Content }); } }
-        public Items<Range> Words { get { return Content.Words; } }
-        public Characters Characters { get { return Content.Characters; } }
 
         public int ComputeStatistics(WdStatistic Statistic, object IncludeFootnotesAndEndnotes = null)
         {
@@ -175,12 +170,8 @@ namespace Microsoft.Office.Interop.Word
         public ParagraphFormat ParagraphFormat { get { return Range.ParagraphFormat; } }
         public object get_Information(WdInformation Type) { return Range.get_Information(Type); }
         public void Collapse(object Direction = null) { Range.Collapse(Direction); }
-        public void TypeText(string Text) { Range r = Range; r.Text = Text; r.Collapse(WdCollapseDirection.wdCollapseEnd); }
-        public void TypeParagraph() { TypeText("\r"); }
         public void Paste() { Range r = Range; r.Paste(); r.Collapse(WdCollapseDirection.wdCollapseEnd); }
         public void InsertBreak(object Type = null) { Range r = Range; r.InsertBreak(Type); r.Collapse(WdCollapseDirection.wdCollapseEnd); }
-        public void HomeKey(object Unit = null, object Extend = null) { range = app.ActiveDocument.Range(0, 0); }
-        public void EndKey(object Unit = null, object Extend = null) { int e = app.ActiveDocument.Content.End - 1; range = app.ActiveDocument.Range(e, e); }
     }
 
     /// <summary>Bản ghi hoàn tác: StartCustomRecord giữ một bản sao văn bản; Document.Undo đặt lại bản sao đó.</summary>
@@ -188,15 +179,14 @@ namespace Microsoft.Office.Interop.Word
     {
         private readonly Application app;
         internal UndoRecord(Application a) { app = a; }
-        public bool IsRecordingCustomRecord { get; private set; }
-        public string CustomRecordName { get; private set; }
+        private bool recording;
         public void StartCustomRecord(string Name = "")
         {
-            if (IsRecordingCustomRecord) return;
+            if (recording) return;
             if (app.ActiveDocument != null) app.ActiveDocument.KeepUndo();
-            IsRecordingCustomRecord = true; CustomRecordName = Name;
+            recording = true;
         }
-        public void EndCustomRecord() { IsRecordingCustomRecord = false; }
+        public void EndCustomRecord() { recording = false; }
     }
 
     public class Section

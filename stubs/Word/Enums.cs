@@ -27,11 +27,9 @@ namespace Microsoft.Office.Interop.Word
     public enum WdSaveOptions { wdDoNotSaveChanges = 0, wdPromptToSaveChanges = -2, wdSaveChanges = -1 }
     public enum WdRelativeHorizontalPosition { wdRelativeHorizontalPositionMargin = 0, wdRelativeHorizontalPositionPage = 1, wdRelativeHorizontalPositionColumn = 2, wdRelativeHorizontalPositionCharacter = 3 }
     public enum WdRelativeVerticalPosition { wdRelativeVerticalPositionMargin = 0, wdRelativeVerticalPositionPage = 1, wdRelativeVerticalPositionParagraph = 2, wdRelativeVerticalPositionLine = 3 }
-    public enum WdConstants { wdUndefined = 9999999 }
 }
 
 namespace Microsoft.Office.Core
 {
     public enum MsoShapeType { msoAutoShape = 1, msoPicture = 13, msoLine = 9, msoTextBox = 17 }
-    public enum MsoTriState { msoFalse = 0, msoTrue = -1 }
 }

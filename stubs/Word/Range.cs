@@ -15,8 +15,6 @@ namespace Microsoft.Office.Interop.Word
         internal Items(List<T> items) { list = items; }
         public int Count { get { return list.Count; } }
         public T this[int index] { get { return list[index - 1]; } }
-        public T First { get { return list[0]; } }
-        public T Last { get { return list[list.Count - 1]; } }
         public IEnumerator GetEnumerator() { return list.GetEnumerator(); }
     }
 
@@ -104,8 +102,6 @@ namespace Microsoft.Office.Interop.Word
             else end = start;
         }
 
-        public void SetRange(int Start, int End) { start = Math.Max(0, Start); end = Math.Max(start, Math.Min(End, store.Count)); }
-
         public void InsertAfter(string Text)
         {
             int pos = end;
@@ -125,7 +121,6 @@ namespace Microsoft.Office.Interop.Word
         }
 
         public void InsertParagraphAfter() { InsertAfter("\r"); }
-        public void InsertParagraphBefore() { InsertBefore("\r"); }
 
         public void InsertBreak(object Type = null)
         {
@@ -208,8 +203,6 @@ namespace Microsoft.Office.Interop.Word
             }
         }
 
-        public Items<Sentence> Sentences { get { return new Items<Sentence>(new List<Sentence>()); } }
-
         public Tables Tables { get { return new Tables(doc, store, store.Tables(start, end)); } }
 
         public Cells Cells
@@ -250,10 +243,7 @@ namespace Microsoft.Office.Interop.Word
 
         public InlineShapes InlineShapes { get { return new InlineShapes(); } }
         public Range NextStoryRange { get { return null; } }
-        public int StoryType { get { return 1; } }
     }
-
-    public class Sentence : Range { internal Sentence(Range r) : base(r.doc, r.store, r.start, r.end) { } }
 
     public class Paragraphs : Items<Paragraph>
     {
@@ -290,16 +280,6 @@ namespace Microsoft.Office.Interop.Word
         public float SpaceAfter { get { return Format.SpaceAfter; } set { Format.SpaceAfter = value; } }
         public float LineSpacing { get { return Format.LineSpacing; } set { Format.LineSpacing = value; } }
         public WdLineSpacing LineSpacingRule { get { return Format.LineSpacingRule; } set { Format.LineSpacingRule = value; } }
-        public Paragraph Next(object Count = null)
-        {
-            int e = range.end;
-            return e < range.store.Count ? new Paragraph(new Range(range.doc, range.store, e, range.store.ParaEnd(e))) : null;
-        }
-        public Paragraph Previous(object Count = null)
-        {
-            int s = range.start;
-            return s > 0 ? new Paragraph(new Range(range.doc, range.store, range.store.ParaStart(s - 1), s)) : null;
-        }
     }
 
     public interface _Font
@@ -332,7 +312,6 @@ namespace Microsoft.Office.Interop.Word
         public int Italic { get { return Get(f => f.Italic, 9999999); } set { Set(f => f.Italic = value != 0 ? -1 : 0); } }
         public WdUnderline Underline { get { return Get(f => f.Underline, (WdUnderline)9999999); } set { Set(f => f.Underline = value); } }
         public WdColor Color { get { return Get(f => f.Color, (WdColor)9999999); } set { Set(f => f.Color = value); } }
-        public int AllCaps { get { return 0; } set { } }
     }
 
     public interface _ParagraphFormat
@@ -413,8 +392,6 @@ namespace Microsoft.Office.Interop.Word
         internal Find(Range r) { range = r; Replacement = new Replacement(); }
         public string Text { get; set; }
         public bool MatchCase { get; set; }
-        public bool MatchWholeWord { get; set; }
-        public bool MatchWildcards { get; set; }
         public bool Forward { get; set; } = true;
         public WdFindWrap Wrap { get; set; }
         public bool Format { get; set; }
@@ -437,13 +414,8 @@ namespace Microsoft.Office.Interop.Word
             string hay = sb.ToString();
             StringComparison cmp = MatchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
             int at = -1, pos = 0;
-            while ((at = hay.IndexOf(what, pos, cmp)) >= 0)
-            {
-                bool whole = !MatchWholeWord || ((at == 0 || !char.IsLetterOrDigit(hay[at - 1])) && (at + length >= hay.Length || !char.IsLetterOrDigit(hay[at + length])));
-                if (whole) return from + at;
-                pos = at + 1;
-            }
-            return -1;
+            at = hay.IndexOf(what, pos, cmp);
+            return at < 0 ? -1 : from + at;
         }
 
         public bool Execute(object FindText = null, object MatchCase = null, object MatchWholeWord = null, object MatchWildcards = null,
@@ -453,7 +425,6 @@ namespace Microsoft.Office.Interop.Word
         {
             if (FindText is string) Text = (string)FindText;
             if (MatchCase is bool) this.MatchCase = (bool)MatchCase;
-            if (MatchWholeWord is bool) this.MatchWholeWord = (bool)MatchWholeWord;
             if (ReplaceWith is string) Replacement.Text = (string)ReplaceWith;
             Store s = range.store;
             bool all = Replace is WdReplace && (WdReplace)Replace == WdReplace.wdReplaceAll;

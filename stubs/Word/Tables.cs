@@ -56,7 +56,6 @@ namespace Microsoft.Office.Interop.Word
         public bool AllowAutoFit { get { return data.AllowAutoFit; } set { data.AllowAutoFit = value; } }
         public WdPreferredWidthType PreferredWidthType { get { return data.PreferredWidthType; } set { data.PreferredWidthType = value; } }
         public float PreferredWidth { get { return data.PreferredWidth; } set { data.PreferredWidth = value; } }
-        public int NestingLevel { get { return 1; } }
         public void AutoFitBehavior(WdAutoFitBehavior Behavior) { data.AllowAutoFit = Behavior != WdAutoFitBehavior.wdAutoFitFixed; }
         public void Delete() { Range r = Range; store.Delete(r.start, r.end); }
         public void Select() { Range.Select(); }
@@ -131,8 +130,6 @@ namespace Microsoft.Office.Interop.Word
         public float Width { get { return Count > 0 ? this[1].Width : 0; } set { foreach (Cell c in list) c.Width = value; } }
         public WdPreferredWidthType PreferredWidthType { get; set; }
         public float PreferredWidth { get { return Width; } set { Width = value; } }
-        public int VerticalAlignment { get; set; }
-        public Borders Borders { get { return Count > 0 ? this[1].Borders : null; } }
     }
 
     public class Cell
@@ -149,32 +146,16 @@ namespace Microsoft.Office.Interop.Word
         public float BottomPadding { get; set; }
         public float LeftPadding { get; set; }
         public float RightPadding { get; set; }
-        public int VerticalAlignment { get; set; }
         public Shading Shading { get { return Range.Shading; } }
         public Borders Borders { get { return new Borders(table.data); } }
         public Table Table { get { return table; } }
-        public Row Row { get { return new Row(table, RowIndex); } }
-        public Column Column { get { return new Column(table, ColumnIndex); } }
         public void Select() { Range.Select(); }
     }
 
-    public class Borders : IEnumerable
+    public class Borders
     {
         private readonly TableData data;
         internal Borders(TableData t) { data = t; }
         public int Enable { get { return data.Borders; } set { data.Borders = value != 0 ? 1 : 0; } }
-        public int InsideLineStyle { get { return data.Borders; } set { data.Borders = value != 0 ? 1 : 0; } }
-        public int OutsideLineStyle { get { return data.Borders; } set { data.Borders = value != 0 ? 1 : 0; } }
-        public Border this[object Index] { get { return new Border(data); } }
-        public IEnumerator GetEnumerator() { return new List<Border> { new Border(data) }.GetEnumerator(); }
-    }
-
-    public class Border
-    {
-        private readonly TableData data;
-        internal Border(TableData t) { data = t; }
-        public int LineStyle { get { return data.Borders; } set { } }
-        public int LineWidth { get; set; }
-        public bool Visible { get { return data.Borders != 0; } set { } }
     }
 }
