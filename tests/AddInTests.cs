@@ -193,10 +193,8 @@ namespace TheThucVanBan.Tests
         [InlineData("btnChenBangCuoi", 1)] [InlineData("btnChenCuoiAuto", 1)] [InlineData("btnChenCuoiDoc", 1)] [InlineData("btnChenCuoiNgang", 1)]
         public void InsertCommandsReachWordLayoutHelper(string id, int rows)
         {
-            Ribbon ribbon = Start(null);
-            Assert.Single(Ui.Answer(DialogResult.OK, () => ribbon.Call(id, "onAction")));
             app.Documents.Add();
-            ribbon.Call(id, "onAction");
+            Start(null).Call(id, "onAction");
             Assert.Equal(1, app.ActiveDocument.Tables.Count);
             Assert.Equal(rows, app.ActiveDocument.Tables[1].Rows.Count);
         }

@@ -42,7 +42,7 @@ namespace Microsoft.Office.Interop.Word
             object WritePasswordTemplate = null, object Format = null, object Encoding = null, object Visible = null)
         {
             string path = Convert.ToString(FileName);
-            Document d = new Document(app, DocxReader.Read(path), System.IO.Path.GetFileName(path)) { FullName = System.IO.Path.GetFullPath(path) };
+            Document d = new Document(app, DocxReader.Read(path), System.IO.Path.GetFileName(path));
             list.Add(d);
             if (!(Visible is bool) || (bool)Visible) app.ActiveDocument = d;
             return d;
@@ -59,12 +59,10 @@ namespace Microsoft.Office.Interop.Word
     {
         internal Store store;
         private readonly List<Store> undo = new List<Store>();
-        internal Document(Application a, Store s, string name) { Application = a; store = s; Name = name; FullName = name; ActiveWindow = new Window(this); }
+        internal Document(Application a, Store s, string name) { Application = a; store = s; Name = name; ActiveWindow = new Window(this); }
 
         public Application Application { get; private set; }
         public string Name { get; private set; }
-        public string FullName { get; internal set; }
-        public string Path { get { return System.IO.Path.GetDirectoryName(FullName) ?? ""; } }
         public Window ActiveWindow { get; private set; }
         public Range Content { get { return new Range(this, store, 0, store.Count); } }
         public Range Range(object Start = null, object End = null)
@@ -94,7 +92,6 @@ namespace Microsoft.Office.Interop.Word
         }
 
         public void Activate() { Application.ActiveDocument = this; }
-        public void Select() { Application.Selection.Set(Content); }
 
         public void Close(object SaveChanges = null, object OriginalFormat = null, object RouteDocument = null)
         {
@@ -124,12 +121,8 @@ namespace Microsoft.Office.Interop.Word
 
     public class Window
     {
-        private readonly Document doc;
-        internal Window(Document d) { doc = d; }
-        public Document Document { get { return doc; } }
+        internal Window(Document d) { }
         public int Hwnd { get { return 0; } }
-        public string Caption { get { return doc.Name; } }
-        public void Activate() { doc.Activate(); }
     }
 
     public class Selection
@@ -147,11 +140,6 @@ namespace Microsoft.Office.Interop.Word
                 return range;
             }
         }
-        public int Start { get { return Range.Start; } set { Range.Start = value; } }
-        public int End { get { return Range.End; } set { Range.End = value; } }
-        public string Text { get { return Range.Text; } set { Range.Text = value; } }
-        public Tables Tables { get { return Range.Tables; } }
-        public Paragraphs Paragraphs { get { return Range.Paragraphs; } }
         public PageSetup PageSetup { get { Range r = Range; return new PageSetup(r.store, r.store.SectionAt(r.Start)); } }
 
         /// <summary>Tách bảng ngay trước hàng chứa vùng chọn: chèn một đoạn trống giữa hai phần.</summary>
@@ -166,12 +154,7 @@ namespace Microsoft.Office.Interop.Word
             r.store.InsertGlyphs(rowStart, new List<Glyph> { new Glyph { C = '\r', M = Mark.Para, P = new ParaFmt() } });
             range = new Range(r.Document, r.store, rowStart, rowStart);
         }
-        public Font Font { get { return Range.Font; } }
-        public ParagraphFormat ParagraphFormat { get { return Range.ParagraphFormat; } }
-        public object get_Information(WdInformation Type) { return Range.get_Information(Type); }
         public void Collapse(object Direction = null) { Range.Collapse(Direction); }
-        public void Paste() { Range r = Range; r.Paste(); r.Collapse(WdCollapseDirection.wdCollapseEnd); }
-        public void InsertBreak(object Type = null) { Range r = Range; r.InsertBreak(Type); r.Collapse(WdCollapseDirection.wdCollapseEnd); }
     }
 
     /// <summary>Bản ghi hoàn tác: StartCustomRecord giữ một bản sao văn bản; Document.Undo đặt lại bản sao đó.</summary>
@@ -194,16 +177,6 @@ namespace Microsoft.Office.Interop.Word
         private readonly Document doc; private readonly Store store; internal readonly SectionData data;
         internal Section(Document d, Store s, SectionData sd) { doc = d; store = s; data = sd; }
         public PageSetup PageSetup { get { return new PageSetup(store, data); } }
-        public Range Range
-        {
-            get
-            {
-                List<SectionData> all = store.Sections();
-                int s = 0, i = 0;
-                for (; i < store.Count; i++) { if (store.G[i].S == data) return new Range(doc, store, s, i + 1); if (store.G[i].S != null) s = i + 1; }
-                return new Range(doc, store, s, store.Count);
-            }
-        }
         public Items<HeaderFooter> Headers { get { return new Items<HeaderFooter>(new List<HeaderFooter> { new HeaderFooter(data) }); } }
     }
 
@@ -248,11 +221,10 @@ namespace Microsoft.Office.Interop.Word
         public void Delete() { range.store.Bookmarks.Remove(Name); }
     }
 
-    public class Bookmarks : IEnumerable
+    public class Bookmarks
     {
         private readonly Document doc;
         internal Bookmarks(Document d) { doc = d; }
-        public int Count { get { return doc.store.Bookmarks.Count; } }
         public bool Exists(string Name) { return doc.store.Bookmarks.ContainsKey(Name); }
         public Bookmark this[object Index] { get { string n = Convert.ToString(Index); return new Bookmark(n, doc.store.Bookmarks[n]); } }
         public Bookmark Add(string Name, object Range = null)
@@ -261,18 +233,12 @@ namespace Microsoft.Office.Interop.Word
             doc.store.Bookmarks[Name] = new Range(doc, doc.store, r.Start, r.End);
             return this[Name];
         }
-        public IEnumerator GetEnumerator()
-        {
-            List<Bookmark> list = new List<Bookmark>();
-            foreach (KeyValuePair<string, Range> b in doc.store.Bookmarks) list.Add(new Bookmark(b.Key, b.Value));
-            return list.GetEnumerator();
-        }
     }
 
-    public class InlineShapes : IEnumerable
+    /// <summary>Văn bản trong bộ nhớ không chứa ảnh chèn dòng.</summary>
+    public class InlineShapes
     {
         public int Count { get { return 0; } }
-        public IEnumerator GetEnumerator() { return new List<object>().GetEnumerator(); }
     }
 
     /// <summary>Hình vẽ trôi: chỉ đường kẻ (AddLine), neo vào một đoạn.</summary>
@@ -285,8 +251,6 @@ namespace Microsoft.Office.Interop.Word
         public float Left { get { return line.X1; } set { float w = Width; line.X1 = value; line.X2 = value + w; } }
         public float Width { get { return line.X2 - line.X1; } set { line.X2 = line.X1 + value; } }
         public float Top { get { return line.Top; } set { line.Top = value; } }
-        public float Height { get { return 0f; } set { } }
-        public string Name { get; set; }
         public WdRelativeHorizontalPosition RelativeHorizontalPosition { get; set; }
         public WdRelativeVerticalPosition RelativeVerticalPosition { get; set; }
         public LineFormat Line { get { return new LineFormat(); } }
@@ -297,7 +261,6 @@ namespace Microsoft.Office.Interop.Word
     {
         public float Weight { get; set; }
         public ColorFormat ForeColor { get { return new ColorFormat(); } }
-        public int Visible { get; set; }
     }
 
     public class ColorFormat

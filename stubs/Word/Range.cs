@@ -155,19 +155,10 @@ namespace Microsoft.Office.Interop.Word
             switch (Type)
             {
                 case WdInformation.wdWithInTable: return store.G[at].T != null;
-                case WdInformation.wdActiveEndPageNumber:
-                case WdInformation.wdActiveEndAdjustedPageNumber: store.Layout(); return store.Page[end > start ? last : at];
-                case WdInformation.wdNumberOfPagesInDocument: store.Layout(); return store.Pages;
+                case WdInformation.wdActiveEndPageNumber: store.Layout(); return store.Page[end > start ? last : at];
                 case WdInformation.wdHorizontalPositionRelativeToTextBoundary: store.Layout(); return store.X[at];
-                case WdInformation.wdHorizontalPositionRelativeToPage: store.Layout(); return store.X[at] + store.XOff[at] + store.SectionAt(at).LeftMargin;
-                case WdInformation.wdVerticalPositionRelativeToTextBoundary: store.Layout(); return store.Y[at];
-                case WdInformation.wdVerticalPositionRelativeToPage: store.Layout(); return store.Y[at] + store.SectionAt(at).TopMargin;
-                case WdInformation.wdStartOfRangeRowNumber: return store.G[at].T != null ? store.G[at].Row : -1;
-                case WdInformation.wdEndOfRangeRowNumber: return store.G[last].T != null ? store.G[last].Row : -1;
-                case WdInformation.wdStartOfRangeColumnNumber: return store.G[at].T != null ? store.G[at].Col : -1;
-                case WdInformation.wdEndOfRangeColumnNumber: return store.G[last].T != null ? store.G[last].Col : -1;
             }
-            return 0;
+            throw new ArgumentException("WdInformation " + Type);
         }
 
         public Paragraphs Paragraphs

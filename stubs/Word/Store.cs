@@ -282,12 +282,12 @@ namespace Microsoft.Office.Interop.Word
         }
 
         // ── Bố cục đơn giản: một ký tự rộng nửa cỡ chữ, một dòng cao 1,2 lần cỡ chữ ──
-        public float[] X, Y, XOff; public int[] Page; public int Pages;
+        public float[] X, Y; public int[] Page; public int Pages;
 
         public void Layout()
         {
             int n = Count;
-            X = new float[n]; Y = new float[n]; XOff = new float[n]; Page = new int[n];
+            X = new float[n]; Y = new float[n]; Page = new int[n];
             int page = 1; float y = 0;
             SectionData sec = SectionAt(0);
             int i = 0;
@@ -386,7 +386,6 @@ namespace Microsoft.Office.Interop.Word
                     int p = startPage; float cy = startY + t.TopPadding;
                     int q = k;
                     while (q <= cellEnd) { int pe = Math.Min(ParaEnd(q), cellEnd + 1); LayoutPara(q, pe, 0f, cw - t.LeftPadding - t.RightPadding, float.MaxValue, ref p, ref cy); q = pe; }
-                    for (int z = k; z <= cellEnd; z++) XOff[z] = cx + t.LeftPadding;
                     maxH = Math.Max(maxH, cy - startY + t.BottomPadding);
                     cx += cw; k = cellEnd + 1;
                 }

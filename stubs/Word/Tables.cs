@@ -57,63 +57,43 @@ namespace Microsoft.Office.Interop.Word
         public WdPreferredWidthType PreferredWidthType { get { return data.PreferredWidthType; } set { data.PreferredWidthType = value; } }
         public float PreferredWidth { get { return data.PreferredWidth; } set { data.PreferredWidth = value; } }
         public void AutoFitBehavior(WdAutoFitBehavior Behavior) { data.AllowAutoFit = Behavior != WdAutoFitBehavior.wdAutoFitFixed; }
-        public void Delete() { Range r = Range; store.Delete(r.start, r.end); }
         public void Select() { Range.Select(); }
 
         internal float TextWidth { get { SectionData s = store.SectionAt(Range.Start); return s.PageWidth - s.LeftMargin - s.RightMargin; } }
     }
 
-    public class Rows : IEnumerable
+    public class Rows
     {
         private readonly Table table;
         internal Rows(Table t) { table = t; }
         public int Count { get { return table.store.Rows(table.data); } }
         public Row this[int index] { get { return new Row(table, index); } }
-        public IEnumerator GetEnumerator() { List<Row> l = new List<Row>(); for (int i = 1; i <= Count; i++) l.Add(new Row(table, i)); return l.GetEnumerator(); }
         public WdRowAlignment Alignment { get { return table.data.RowAlignment; } set { table.data.RowAlignment = value; } }
         public float LeftIndent { get { return table.data.RowsLeftIndent; } set { table.data.RowsLeftIndent = value; } }
-        public int AllowBreakAcrossPages { get; set; }
-        public WdRowHeightRule HeightRule { get; set; }
-        public float Height { get; set; }
-        public Row Add(object BeforeRow = null)
-        {
-            int last = Count;
-            Range r = new Row(table, last).Range;
-            List<Glyph> add = new List<Glyph>();
-            foreach (Glyph g in r.Glyphs()) if (g.M != Mark.None) { Glyph c = g.Clone(new Dictionary<object, object>()); c.T = g.T; c.Row = last + 1; add.Add(c); }
-            table.store.InsertGlyphs(r.End, add);
-            return new Row(table, last + 1);
-        }
     }
 
     public class Row
     {
         private readonly Table table; private readonly int index;
         internal Row(Table t, int i) { table = t; index = i; }
-        public int Index { get { return index; } }
-        public Range Range { get { int[] e = table.store.Extent(g => g.T == table.data && g.Row == index) ?? new[] { 0, 0 }; return new Range(table.Range.Document, table.store, e[0], e[1]); } }
-        public Cells Cells { get { List<Cell> l = new List<Cell>(); for (int c = 1; c <= table.store.Cols(table.data, index); c++) l.Add(new Cell(table, index, c)); return new Cells(l); } }
         public int AllowBreakAcrossPages { get; set; }
         public WdRowHeightRule HeightRule { get; set; }
         public float Height { get; set; }
         public float LeftIndent { get { return table.data.RowsLeftIndent; } set { table.data.RowsLeftIndent = value; } }
-        public void Delete() { Range r = Range; table.store.Delete(r.start, r.end); }
     }
 
-    public class Columns : IEnumerable
+    public class Columns
     {
         private readonly Table table;
         internal Columns(Table t) { table = t; }
         public int Count { get { int n = 0; for (int r = 1; r <= table.store.Rows(table.data); r++) n = Math.Max(n, table.store.Cols(table.data, r)); return n; } }
         public Column this[int index] { get { return new Column(table, index); } }
-        public IEnumerator GetEnumerator() { List<Column> l = new List<Column>(); for (int i = 1; i <= Count; i++) l.Add(new Column(table, i)); return l.GetEnumerator(); }
     }
 
     public class Column
     {
         private readonly Table table; private readonly int index;
         internal Column(Table t, int i) { table = t; index = i; }
-        public int Index { get { return index; } }
         public float Width
         {
             get { return table.store.ColumnWidth(table.data, 1, index, table.TextWidth); }
@@ -121,15 +101,11 @@ namespace Microsoft.Office.Interop.Word
         }
         public float PreferredWidth { get { return Width; } set { Width = value; } }
         public WdPreferredWidthType PreferredWidthType { get; set; }
-        public Cells Cells { get { List<Cell> l = new List<Cell>(); for (int r = 1; r <= table.store.Rows(table.data); r++) if (index <= table.store.Cols(table.data, r)) l.Add(new Cell(table, r, index)); return new Cells(l); } }
     }
 
     public class Cells : Items<Cell>
     {
         internal Cells(List<Cell> items) : base(items) { }
-        public float Width { get { return Count > 0 ? this[1].Width : 0; } set { foreach (Cell c in list) c.Width = value; } }
-        public WdPreferredWidthType PreferredWidthType { get; set; }
-        public float PreferredWidth { get { return Width; } set { Width = value; } }
     }
 
     public class Cell
@@ -146,9 +122,6 @@ namespace Microsoft.Office.Interop.Word
         public float BottomPadding { get; set; }
         public float LeftPadding { get; set; }
         public float RightPadding { get; set; }
-        public Shading Shading { get { return Range.Shading; } }
-        public Borders Borders { get { return new Borders(table.data); } }
-        public Table Table { get { return table; } }
         public void Select() { Range.Select(); }
     }
 
