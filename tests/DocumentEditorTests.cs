@@ -36,6 +36,23 @@ namespace TheThucVanBan.Tests
         }
 
         [Fact]
+        public void Hd05FixKeepsOneTitleAndReachesALineAnEarlierFixChanged()
+        {
+            AppSettings.Mode(Toggle.On);
+            Document doc = Docs.Open("congvan_dung.docx");
+            List<Record> found = DocumentChecker.Check(doc);
+            Assert.Contains("DSK02", Codes(found));
+            Assert.Contains("DSK06", Codes(found));
+
+            DocumentEditor.CountMatches(doc, found, FixOptions.All);
+
+            string header = doc.Tables[1].Range.Text;
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(header, "ĐẢNG CỘNG SẢN VIỆT NAM"));
+            Assert.DoesNotContain("Độc lập", header);
+            Assert.DoesNotContain("DSK06", Codes(DocumentChecker.Check(doc)));
+        }
+
+        [Fact]
         public void StructureFixesTablesBlankPageSignatureLinesAndPageNumbers()
         {
             Document doc = Docs.Open("congvan_dung.docx");

@@ -67,6 +67,11 @@ namespace TheThucVanBan.Tests
             string text = app.ActiveDocument.Content.Text;
             Assert.Contains("ĐẢNG CỘNG SẢN VIỆT NAM", text);
             Assert.DoesNotContain("CỘNG HÒA XÃ HỘI CHỦ NGHĨA VIỆT NAM", text);
+
+            // Bảng cuối HD05 qua chính lệnh chèn: nơi nhận qua được quy tắc NN04 của bộ soát.
+            Assert.True(WordLayoutHelper.FormatInfoTable(app));
+            Assert.Contains("Văn phòng Đảng ủy", app.ActiveDocument.Content.Text);
+            Assert.DoesNotContain("NN04", DocumentChecker.Check(app.ActiveDocument).Select(r => r.ThirdValue()));
         }
 
         [Fact]

@@ -19,13 +19,14 @@ namespace A
             if (l == null || m == FixOptions.None) return 0;
             if (items == null) items = DocumentChecker.Check(l);
             int count = 0;
+            Dictionary<string, string> edits = new Dictionary<string, string>();
             foreach (Record item in items)
             {
                 FixOptions kind = SelectionDialog.ClassifyItem(item);
                 if (item == null || (kind & m) == 0) continue;
                 try
                 {
-                    if (FixItem(l, item, kind)) count++;
+                    if (FixItem(l, item, kind, edits)) count++;
                 }
                 catch { }
             }
@@ -33,7 +34,7 @@ namespace A
             return count;
         }
 
-        private static bool FixItem(Document l, Record item, FixOptions kind)
+        private static bool FixItem(Document l, Record item, FixOptions kind, Dictionary<string, string> edits)
         {
             string code = item.ThirdValue() ?? StringTable.A();
             string content = l.Content.Text;
@@ -64,13 +65,23 @@ namespace A
             }
             string expected = item.FifthValue() ?? StringTable.A();
             string actual = item.SixthValue() ?? StringTable.A();
+            // Văn bản Đảng không có tiêu ngữ: bỏ dòng tiêu ngữ (cùng dấu ngắt đoạn trước nó), dòng quốc hiệu đã thay là tiêu đề duy nhất
+            if (code == StringTable.BK() && actual.ToUpper().Contains(StringTable.BJ()) && actual.ToUpper().Contains(StringTable.Bj()))
+            {
+                Range found = l.Content;
+                if (!found.Find.Execute(actual)) return false;
+                Range line = found.Paragraphs[1].Range;
+                l.Range(line.Start - 1, line.End - 1).Delete();
+                return true;
+            }
             if (kind == FixOptions.ChinhTa || (!IsFormatDescription(expected) && actual.Length > 0 && content.Contains(actual)))
             {
                 if (actual.Length == 0 || expected.Length == 0 || !content.Contains(actual)) return false;
                 ReplaceExact(l, actual, expected, content);
+                edits[actual] = expected;
                 return true;
             }
-            return ApplyFormat(l, item);
+            return ApplyFormat(l, item, edits);
         }
 
         // ── Khổ giấy và lề theo cấu hình (hoặc cố định theo HD05) ──
@@ -238,9 +249,11 @@ namespace A
             return Regex.IsMatch(t, StringTable.FormatWords());
         }
 
-        private static bool ApplyFormat(Document l, Record item)
+        private static bool ApplyFormat(Document l, Record item, Dictionary<string, string> edits)
         {
             string target = DocumentChecker.CleanText(item.SecondValue());
+            // Dòng đã bị một lỗi trước sửa chữ: tìm theo chữ mới
+            foreach (KeyValuePair<string, string> edit in edits) target = target.Replace(edit.Key, edit.Value);
             if (target.Length == 0) return false;
             Range found = l.Content;
             found.Find.MatchCase = true;

@@ -900,7 +900,7 @@ namespace StringTables
         public static string pe() { return "ĐẢNG BỘ TẬP ĐOÀN MẪU\rĐẢNG ỦY ĐƠN VỊ VÍ DỤ\r*"; }
         public static string pF() { return "Số      -CV/ĐU\rV/v góp ý dự thảo yêu cầu kỹ thuật"; }
         public static string pf() { return "Thành Mẫu, ngày {0} tháng {1} năm {2}"; }
-        public static string pG() { return "Nơi nhận:\r- Như trên,\r- Lưu Văn phòng Đảng ủy."; }
+        public static string pG() { return "Nơi nhận:\r- Như trên;\r- Lưu Văn phòng Đảng ủy."; }
         public static string pg() { return "T/M ĐẢNG ỦY\rBÍ THƯ\r\r\r\r\r\r\r\rNguyễn Văn A"; }
         public static string pH() { return "TCT ĐIỆN LỰC MIỀN BẮC"; }
         public static string ph() { return "TỔNG CÔNG TY\rĐIỆN LỰC MIỀN BẮC"; }
