@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using A;
 using DALNELOR.TheThucVanBan;
@@ -47,7 +48,7 @@ namespace TheThucVanBan.Tests
             DocumentEditor.CountMatches(doc, found, FixOptions.All);
 
             string header = doc.Tables[1].Range.Text;
-            Assert.Single(System.Text.RegularExpressions.Regex.Matches(header, "ĐẢNG CỘNG SẢN VIỆT NAM"));
+            Assert.Single(Regex.Matches(header, "ĐẢNG CỘNG SẢN VIỆT NAM"));
             Assert.DoesNotContain("Độc lập", header);
             Assert.DoesNotContain("DSK06", Codes(DocumentChecker.Check(doc)));
         }
