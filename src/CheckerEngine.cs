@@ -2456,6 +2456,7 @@ namespace DALNELOR.TheThucVanBan
                 if (hasQDHeader)
                 {
                     var regDieu = new Regex(@"^Điều\s+(\d+)[\.:]", RegexOptions.IgnoreCase);
+                    bool titleSeen = false;
                     foreach (Paragraph p in doc.Paragraphs)
                     {
                         string raw = p.Range.Text;
@@ -2463,11 +2464,12 @@ namespace DALNELOR.TheThucVanBan
                         string txt = NormalizeVietnamese(raw).Trim();
                         if (string.IsNullOrEmpty(txt)) continue;
 
-                        // Dòng lệnh QUYẾT ĐỊNH bắt buộc phải có dấu hai chấm
+                        // Dòng lệnh QUYẾT ĐỊNH bắt buộc phải có dấu hai chấm (dòng "QUYẾT ĐỊNH" đầu tiên là tên loại văn bản)
                         if (txt.Equals("QUYẾT ĐỊNH", StringComparison.OrdinalIgnoreCase))
                         {
-                            errors.Add(new ErrorInfo("TEXT", txt, "QD10", "Dòng lệnh QUYẾT ĐỊNH phải có dấu hai chấm ':' ở cuối ('QUYẾT ĐỊNH:')",
+                            if (titleSeen) errors.Add(new ErrorInfo("TEXT", txt, "QD10", "Dòng lệnh QUYẾT ĐỊNH phải có dấu hai chấm ':' ở cuối ('QUYẾT ĐỊNH:')",
                                 "QUYẾT ĐỊNH:", txt, ""));
+                            titleSeen = true;
                         }
 
                         Match m = regDieu.Match(txt);

@@ -186,6 +186,11 @@ namespace TheThucVanBan.Tests
             app.Documents.Add();
             shown = Ui.Answer(DialogResult.OK, () => ribbon.Call("btnSoatChinhTa", "onAction"));
             Assert.Contains(StringTable.SpellCheckSuccess(), shown.Single());
+
+            // Cùng một lỗi ở cùng một cột trên hai dòng: báo cả hai.
+            app.Documents.Add().Content.InsertAfter("Phải sử lý ngay.\rPhải sử lý ngay.");
+            shown = Ui.Answer(DialogResult.OK, () => ribbon.Call("btnSoatChinhTa", "onAction"));
+            Assert.Contains(string.Format(StringTable.SpellCheckFoundErrors(), 2), shown.Single());
         }
 
         [Theory]

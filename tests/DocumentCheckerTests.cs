@@ -55,6 +55,16 @@ namespace TheThucVanBan.Tests
         }
 
         [Fact]
+        public void DecisionTitleIsNotTakenForTheCommandLine()
+        {
+            Document doc = new Application().Documents.Add();
+            doc.Content.InsertAfter("QUYẾT ĐỊNH\rVề việc ban hành quy chế\rCăn cứ Luật Điện lực;\rQUYẾT ĐỊNH\rĐiều 1. Ban hành quy chế.");
+            Assert.Single(DocumentChecker.Check(doc), r => r.ThirdValue() == "QD10" && r.FirstValue() == "TEXT");
+            doc.Range(doc.Paragraphs[4].Range.End - 1, doc.Paragraphs[4].Range.End - 1).InsertAfter(":");
+            Assert.DoesNotContain(DocumentChecker.Check(doc), r => r.ThirdValue() == "QD10");
+        }
+
+        [Fact]
         public void HighlightReportAndClear()
         {
             Document doc = Docs.Open("congvan_sai.docx");

@@ -97,8 +97,10 @@ namespace DALNELOR.TheThucVanBan
                 if (!hasConfusion && chucVuMatches.Count == 0 && nganhDienMatches.Count == 0) return;
 
                 string[] lines = docText.Split(new char[] { '\r', '\n', '\a' }, StringSplitOptions.RemoveEmptyEntries);
+                int lineNo = 0;
                 foreach (string line in lines)
                 {
+                    lineNo++;
                     string cleanLine = line.Trim();
                     if (cleanLine.Length < 3) continue;
                     if (cleanLine.IndexOf("BẢNG TỔNG HỢP LỖI", StringComparison.OrdinalIgnoreCase) >= 0) break;
@@ -117,7 +119,7 @@ namespace DALNELOR.TheThucVanBan
                                 foreach (Match m in matchesInLine)
                                 {
                                     string originalWord = m.Value;
-                                    string dupKey = "CT01_" + originalWord.ToLower() + "_" + m.Index;
+                                    string dupKey = "CT01_" + originalWord.ToLower() + "_" + lineNo + "_" + m.Index;
                                     if (!detectedTokens.Contains(dupKey))
                                     {
                                         detectedTokens.Add(dupKey);
@@ -142,7 +144,7 @@ namespace DALNELOR.TheThucVanBan
                                 foreach (Match m in matchesInLine)
                                 {
                                     string originalWord = m.Value;
-                                    string dupKey = "CT02_" + originalWord + "_" + m.Index;
+                                    string dupKey = "CT02_" + originalWord + "_" + lineNo + "_" + m.Index;
                                     if (!detectedTokens.Contains(dupKey))
                                     {
                                         detectedTokens.Add(dupKey);
@@ -166,7 +168,7 @@ namespace DALNELOR.TheThucVanBan
                                 foreach (Match m in matchesInLine)
                                 {
                                     string originalWord = m.Value;
-                                    string dupKey = "CT03_" + originalWord.ToLower() + "_" + m.Index;
+                                    string dupKey = "CT03_" + originalWord.ToLower() + "_" + lineNo + "_" + m.Index;
                                     if (!detectedTokens.Contains(dupKey))
                                     {
                                         detectedTokens.Add(dupKey);

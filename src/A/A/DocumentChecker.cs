@@ -2861,14 +2861,17 @@ namespace A
                 if (isArticleDocument)
                 {
                     Regex articlePattern = new Regex(StringTable.gn(), RegexOptions.IgnoreCase);
+                    bool titleSeen = false;
                     foreach (Microsoft.Office.Interop.Word.Paragraph paragraph in doc.Paragraphs)
                     {
                         string text = CleanText(paragraph.Range.Text).Trim();
                         if (string.IsNullOrEmpty(text)) continue;
 
+                        // Dòng "QUYẾT ĐỊNH" đầu tiên là tên loại văn bản; dòng lệnh là dòng sau đó
                         if (text.Equals(StringTable.cA(), StringComparison.OrdinalIgnoreCase))
                         {
-                            findings.Add(new Record(StringTable.cJ(), text, StringTable.gO(), StringTable.go(), StringTable.ca(), text, StringTable.A()));
+                            if (titleSeen) findings.Add(new Record(StringTable.cJ(), text, StringTable.gO(), StringTable.go(), StringTable.ca(), text, StringTable.A()));
+                            titleSeen = true;
                         }
 
                         Match article = articlePattern.Match(text);

@@ -2029,7 +2029,11 @@ namespace A
                     catch { }
                 }
 
+                // Bảng chia đôi đặt lại cỡ chữ mặc định: giữ cỡ chữ theo cấu hình của từng đoạn
+                var sizes = new System.Collections.Generic.List<float>();
+                foreach (Microsoft.Office.Interop.Word.Paragraph p in table.Range.Paragraphs) sizes.Add(p.Range.Font.Size);
                 try { FormatHalfWidthTable(table, isSuChung); } catch { }
+                try { for (int i = 0; i < sizes.Count; i++) table.Range.Paragraphs[i + 1].Range.Font.Size = sizes[i]; } catch { }
                 try { table.Select(); } catch { }
 
                 return true;
