@@ -2094,7 +2094,8 @@ namespace DALNELOR.TheThucVanBan
                             }
                         }
 
-                        // 4. Kiểm tra định dạng (in đứng, không đậm/in nghiêng)
+                        // 4. Kiểm tra định dạng (in đứng, không đậm/in nghiêng); "Về việc" dưới tên loại văn bản là trích yếu in đậm (TL05)
+                        if (!lower.StartsWith("v/v")) break;
                         if (p.Range.Font.Bold != 0)
                         {
                             errors.Add(new ErrorInfo("TEXT", txt.Length > 25 ? txt.Substring(0, 25) : txt, "VV02", "Trích yếu không được in đậm (phải in đứng, không đậm)",

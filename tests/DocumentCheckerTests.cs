@@ -59,7 +59,11 @@ namespace TheThucVanBan.Tests
         {
             Document doc = new Application().Documents.Add();
             doc.Content.InsertAfter("QUYẾT ĐỊNH\rVề việc ban hành quy chế\rCăn cứ Luật Điện lực;\rQUYẾT ĐỊNH\rĐiều 1. Ban hành quy chế.");
-            Assert.Single(DocumentChecker.Check(doc), r => r.ThirdValue() == "QD10" && r.FirstValue() == "TEXT");
+            doc.Paragraphs[2].Range.Font.Bold = 1;
+            List<Record> found = DocumentChecker.Check(doc);
+            Assert.Single(found, r => r.ThirdValue() == "QD10" && r.FirstValue() == "TEXT");
+            // Trích yếu "Về việc" dưới tên loại văn bản in đậm: không phải trích yếu công văn
+            Assert.DoesNotContain(found, r => r.ThirdValue() == "VV02");
             doc.Range(doc.Paragraphs[4].Range.End - 1, doc.Paragraphs[4].Range.End - 1).InsertAfter(":");
             Assert.DoesNotContain(DocumentChecker.Check(doc), r => r.ThirdValue() == "QD10");
         }

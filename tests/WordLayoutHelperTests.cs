@@ -88,6 +88,19 @@ namespace TheThucVanBan.Tests
         }
 
         [Fact]
+        public void DocumentHeadingIsTwoLinesBeforeTheCursor()
+        {
+            Application app = Blank(false);
+            Document doc = app.ActiveDocument;
+            doc.Content.InsertAfter("Đoạn một.");
+            doc.Range(0, 0).Select();
+            Assert.True(WordLayoutHelper.InsertDocumentHeading(app));
+            Assert.Equal("TÊN LOẠI VĂN BẢN", Text(doc.Paragraphs[1].Range));
+            Assert.Equal(13f, doc.Paragraphs[2].Range.Font.Size);
+            Assert.Equal("Đoạn một.", Text(doc.Paragraphs[3].Range));
+        }
+
+        [Fact]
         public void InfoTableHoldsRecipientsAndSignature()
         {
             var app = new Application();
@@ -101,6 +114,7 @@ namespace TheThucVanBan.Tests
             Paragraphs sign = t.Cell(1, 2).Range.Paragraphs;
             Assert.Equal("KT. GIÁM ĐỐC", Text(sign[1].Range));
             Assert.NotEqual(0, sign[1].Range.Font.Bold);
+            Assert.NotEqual(0, sign[2].Range.Font.Bold);
             Assert.Equal("Nguyễn Văn A", Text(sign[sign.Count].Range));
         }
 

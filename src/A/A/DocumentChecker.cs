@@ -2398,6 +2398,9 @@ namespace A
                             }
                         }
 
+                        // "Về việc" dưới tên loại văn bản là trích yếu in đậm (TL05): định dạng trích yếu công văn chỉ xét dòng "V/v"
+                        if (!lower.StartsWith(StringTable.h())) break;
+
                         if (AppSettings.IsAlternateMode())
                         {
                             float size = paragraph.Range.Font.Size;

@@ -602,6 +602,7 @@ namespace A
                 rightCell.RightPadding = 5.4f;
                 rightCell.TopPadding = 0f;
                 rightCell.BottomPadding = 0f;
+                rightCell.Range.Font.Bold = 1;
                 rightCell.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
                 rightCell.Range.ParagraphFormat.LineSpacingRule = Microsoft.Office.Interop.Word.WdLineSpacing.wdLineSpaceMultiple;
                 rightCell.Range.ParagraphFormat.LineSpacing = 13.8f;
@@ -2242,13 +2243,14 @@ namespace A
                 var selection = WordApp.Selection;
                 object anchor = selection.Range;
                 var para = doc.Paragraphs.Add(ref anchor);
-                para.Range.Text = StringTables.StringTable.pP();
-                para.Range.Font.Name = StringTables.StringTable.eT();
-                para.Range.Paragraphs[1].Range.Font.Size = 14f;
-                para.Range.Paragraphs[1].Range.Font.Bold = 1;
-                para.Range.Paragraphs[2].Range.Font.Size = 13f;
-                para.Range.Paragraphs[2].Range.Font.Italic = 1;
-                para.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
+                var range = para.Range; // vùng của đoạn mới, nở ra theo hai dòng được ghi vào
+                range.Text = StringTables.StringTable.pP() + StringTables.StringTable.a();
+                range.Font.Name = StringTables.StringTable.eT();
+                range.Paragraphs[1].Range.Font.Size = 14f;
+                range.Paragraphs[1].Range.Font.Bold = 1;
+                range.Paragraphs[2].Range.Font.Size = 13f;
+                range.Paragraphs[2].Range.Font.Italic = 1;
+                range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
                 return true;
             }
             catch
