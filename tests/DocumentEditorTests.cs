@@ -54,6 +54,17 @@ namespace TheThucVanBan.Tests
         }
 
         [Fact]
+        public void DecisionFixGivesTheColonToTheCommandLineOnly()
+        {
+            Document doc = new Microsoft.Office.Interop.Word.Application().Documents.Add();
+            doc.Content.InsertAfter("QUYẾT ĐỊNH\rVề việc ban hành quy chế\rCăn cứ Luật Điện lực;\rQUYẾT ĐỊNH\rĐiều 1. Ban hành quy chế.");
+            DocumentEditor.CountMatches(doc, DocumentChecker.Check(doc), FixOptions.All);
+            Assert.StartsWith("QUYẾT ĐỊNH\r", doc.Content.Text);
+            Assert.Contains("\rQUYẾT ĐỊNH:\r", doc.Content.Text);
+            Assert.DoesNotContain("QD10", Codes(DocumentChecker.Check(doc)));
+        }
+
+        [Fact]
         public void StructureFixesTablesBlankPageSignatureLinesAndPageNumbers()
         {
             Document doc = Docs.Open("congvan_dung.docx");

@@ -74,6 +74,18 @@ namespace A
                 l.Range(line.Start - 1, line.End - 1).Delete();
                 return true;
             }
+            // Dòng "QUYẾT ĐỊNH" đầu tiên là tên loại văn bản: dấu hai chấm chỉ thêm vào dòng lệnh sau nó
+            if (code == StringTable.gO())
+            {
+                bool titleSeen = false;
+                foreach (Paragraph p in l.Paragraphs)
+                {
+                    if (DocumentChecker.CleanText(p.Range.Text).Trim() != actual) continue;
+                    if (titleSeen) { l.Range(p.Range.End - 1, p.Range.End - 1).InsertAfter(StringTable.CV()); return true; }
+                    titleSeen = true;
+                }
+                return false;
+            }
             if (kind == FixOptions.ChinhTa || (!IsFormatDescription(expected) && actual.Length > 0 && content.Contains(actual)))
             {
                 if (actual.Length == 0 || expected.Length == 0 || !content.Contains(actual)) return false;
