@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using A;
 using DALNELOR.TheThucVanBan;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Word;
 using StringTables;
 using Xunit;
 using Application = Microsoft.Office.Interop.Word.Application;
-using Record = A.Record;
+using Record = DALNELOR.TheThucVanBan.Record;
 
 namespace TheThucVanBan.Tests
 {

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using A;
+using DALNELOR.TheThucVanBan;
 using Microsoft.Office.Interop.Word;
 using Xunit;
-using Record = A.Record;
+using Record = DALNELOR.TheThucVanBan.Record;
 
 namespace TheThucVanBan.Tests
 {

@@ -2,11 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using A;
 using DALNELOR.TheThucVanBan;
 using Microsoft.Office.Interop.Word;
 using Xunit;
-using Record = A.Record;
+using Record = DALNELOR.TheThucVanBan.Record;
 
 namespace TheThucVanBan.Tests
 {

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using A;
 using DALNELOR.TheThucVanBan;
 using Xunit;
-using Record = A.Record;
+using Record = DALNELOR.TheThucVanBan.Record;
 
 namespace TheThucVanBan.Tests
 {

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using A;
+using DALNELOR.TheThucVanBan;
 using Xunit;
 
 namespace TheThucVanBan.Tests

@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
-using A;
+using DALNELOR.TheThucVanBan;
 using Microsoft.Office.Interop.Word;
 using Xunit;
 using Application = Microsoft.Office.Interop.Word.Application;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using StringTables;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     /// <summary>Kích hoạt bản quyền: hiện mã máy, nhận tên người dùng và key, gửi máy chủ bản quyền.</summary>
     public class ActivateForm : Form

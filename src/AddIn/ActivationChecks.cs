@@ -4,7 +4,7 @@ using System.Text;
 using Microsoft.Win32;
 using StringTables;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     /// <summary>
     /// Kiểm tra bản quyền: key đã lưu (Registry HKCU, cùng chỗ với cấu hình) hoặc dùng thử; máy chủ bản quyền quyết định.

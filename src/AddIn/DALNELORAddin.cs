@@ -9,7 +9,6 @@ using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Word;
 using Word = Microsoft.Office.Interop.Word;
 
-using A;
 using StringTables;
 
 namespace DALNELOR.TheThucVanBan
@@ -648,7 +647,7 @@ namespace DALNELOR.TheThucVanBan
     }
 }
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     /// <summary>
     /// IWin32Window wrapper cho HWND Word - dùng để đưa dialog về cửa sổ Word.

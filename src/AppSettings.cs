@@ -3,7 +3,7 @@ using System.Globalization;
 using Microsoft.Win32;
 using StringTables;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     /// <summary>
     /// Quản lý cấu hình lề, font và cỡ chữ: lưu/đọc Registry HKCU (theo người dùng).

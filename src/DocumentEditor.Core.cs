@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using DALNELOR.TheThucVanBan;
 using Microsoft.Office.Interop.Word;
 using StringTables;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     #region ChuanHoaVanBanPhatHanh
     public partial class DocumentEditor

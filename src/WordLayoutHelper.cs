@@ -1,6 +1,6 @@
 using System;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     public static class WordLayoutHelper
     {

@@ -2,10 +2,9 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using DALNELOR.TheThucVanBan;
 using StringTables;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     /// <summary>
     /// Standalone form gắn phía phải cửa sổ Word.

@@ -1,12 +1,11 @@
 using Microsoft.Office.Interop.Word;
 using System;
-using DALNELOR.TheThucVanBan;
 using System.Drawing;
 using System.Linq;
 using Microsoft.Win32;
 using StringTables;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     #region ChuanHoaVanBanPhatHanh
     public partial class DocumentEditor

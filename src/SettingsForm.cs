@@ -1,10 +1,9 @@
-using A;
 using StringTables;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     public class SettingsForm : Form
     {

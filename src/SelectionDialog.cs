@@ -1,12 +1,11 @@
 using System;
-using DALNELOR.TheThucVanBan;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using StringTables;
  
  
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     public class SelectionDialog : Form
     {

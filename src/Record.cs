@@ -1,4 +1,4 @@
-namespace A {
+namespace DALNELOR.TheThucVanBan {
     public class Record {
         private string firstField;
         public string FirstValue() { return firstField; }

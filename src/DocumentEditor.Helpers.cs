@@ -5,7 +5,7 @@ using Microsoft.Office.Interop.Word;
 using System.Text.RegularExpressions;
 using StringTables;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     #region ChuanHoaVanBanPhatHanh
     public partial class DocumentEditor

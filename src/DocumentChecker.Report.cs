@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using StringTables;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     public partial class DocumentChecker
     {

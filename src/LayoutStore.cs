@@ -5,7 +5,7 @@ using System.Text;
 using System.Web.Script.Serialization;
 using StringTables;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     public static class LayoutStore
     {

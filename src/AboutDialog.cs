@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using StringTables;
 
-namespace A
+namespace DALNELOR.TheThucVanBan
 {
     public static class AboutDialog
     {
