@@ -54,7 +54,7 @@ namespace DALNELOR.TheThucVanBan
         /// Bỏ in đậm cho cả vùng và cho từng từ trong vùng.
         /// </summary>
         /// <param name="range">Vùng chọn hoặc dải bảng</param>
-        public static void BoldWholeRange(Microsoft.Office.Interop.Word.Range range)
+        public static void UnboldWholeRange(Microsoft.Office.Interop.Word.Range range)
         {
             if (range == null) return;
             try
@@ -227,7 +227,7 @@ namespace DALNELOR.TheThucVanBan
                     else
                     {
                         para.Range.Font.Bold = 0;
-                        BoldWholeRange(para.Range);
+                        UnboldWholeRange(para.Range);
                     }
                 }
 
@@ -237,7 +237,7 @@ namespace DALNELOR.TheThucVanBan
                     firstParaSB.Range.Font.Size = 14f;
                     firstParaSB.Range.Font.Bold = 0;
                     firstParaSB.Range.Font.Italic = 0;
-                    BoldWholeRange(firstParaSB.Range);
+                    UnboldWholeRange(firstParaSB.Range);
 
                     firstParaSB.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
                     firstParaSB.Range.ParagraphFormat.LineSpacingRule = Microsoft.Office.Interop.Word.WdLineSpacing.wdLineSpaceSingle;
@@ -251,7 +251,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Định dạng ô dưới bên trái: cỡ chữ 12, không in đậm.
         /// </summary>
-        public static void FormatBodyCell(Microsoft.Office.Interop.Word.Cell cell)
+        public static void FormatNumberCell(Microsoft.Office.Interop.Word.Cell cell)
         {
             if (cell == null) return;
             try
@@ -284,7 +284,7 @@ namespace DALNELOR.TheThucVanBan
                     para.Range.Font.Name = StringTables.StringTable.eT();
                     para.Range.Font.Size = 12f;
                     para.Range.Font.Bold = 0;
-                    BoldWholeRange(para.Range);
+                    UnboldWholeRange(para.Range);
 
                     if (AppSettings.IsAlternateMode())
                     {
@@ -303,7 +303,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Định dạng ô trên bên phải (Quốc hiệu, Tiêu ngữ)
         /// </summary>
-        public static void FormatSignatureCell(Microsoft.Office.Interop.Word.Cell cell, bool isSuChung)
+        public static void FormatNationalTitleCell(Microsoft.Office.Interop.Word.Cell cell, bool isSuChung)
         {
             if (cell == null) return;
             try
@@ -436,7 +436,7 @@ namespace DALNELOR.TheThucVanBan
                     para.Range.Font.Size = AppSettings.IsAlternateMode() ? 14f : 13f;
                     para.Range.Font.Italic = 1;
                     para.Range.Font.Bold = 0;
-                    BoldWholeRange(para.Range);
+                    UnboldWholeRange(para.Range);
                 }
             }
             catch { }
@@ -500,8 +500,8 @@ namespace DALNELOR.TheThucVanBan
                 catch { }
 
                 FormatHeadingCell(table.Cell(1, 1));
-                FormatBodyCell(table.Cell(2, 1));
-                FormatSignatureCell(table.Cell(1, 2), isSuChung);
+                FormatNumberCell(table.Cell(2, 1));
+                FormatNationalTitleCell(table.Cell(1, 2), isSuChung);
                 FormatItalicCell(table.Cell(2, 2));
             }
             catch { }
@@ -585,7 +585,7 @@ namespace DALNELOR.TheThucVanBan
                         para.Range.Font.Bold = 0;
                         para.Range.Font.Italic = 0;
                         para.Range.Font.Underline = Microsoft.Office.Interop.Word.WdUnderline.wdUnderlineNone;
-                        BoldWholeRange(para.Range);
+                        UnboldWholeRange(para.Range);
                         para.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphLeft;
                         para.Range.ParagraphFormat.LineSpacingRule = Microsoft.Office.Interop.Word.WdLineSpacing.wdLineSpaceMultiple;
                         para.Range.ParagraphFormat.LineSpacing = 13.8f;
@@ -1517,7 +1517,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Chèn khối tiêu đề theo mục cấu hình chọn theo tên hoặc theo chỉ số
         /// </summary>
-        public static bool ApplyGroupHeading(Microsoft.Office.Interop.Word.Application WordApp, int newsIndex, string ndsq = null)
+        public static bool ApplyCaptionHeading(Microsoft.Office.Interop.Word.Application WordApp, int newsIndex, string ndsq = null)
         {
             if (WordApp == null || WordApp.Documents.Count == 0) return false;
 
@@ -1719,7 +1719,7 @@ namespace DALNELOR.TheThucVanBan
                 }
                 catch { }
 
-                try { FormatSignatureCell(cell3, isSuChung); } catch { }
+                try { FormatNationalTitleCell(cell3, isSuChung); } catch { }
                 try { boundTable.Select(); } catch { }
 
                 return true;
@@ -1975,7 +1975,7 @@ namespace DALNELOR.TheThucVanBan
                         p.Range.Font.Size = fPhu;
                         p.Range.Font.Bold = 0;
                         p.Range.Font.Italic = 0;
-                        BoldWholeRange(p.Range);
+                        UnboldWholeRange(p.Range);
                         p.Range.ParagraphFormat.SpaceBefore = 0f;
                         p.Range.ParagraphFormat.SpaceAfter = 0f;
                         p.Range.ParagraphFormat.LeftIndent = 0f;
@@ -2160,7 +2160,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Chèn tên đơn vị tại vị trí con trỏ theo mục cấu hình
         /// </summary>
-        public static bool ApplyParagraphHeading(Microsoft.Office.Interop.Word.Application WordApp, int groupIndex, string groupName = null)
+        public static bool ApplyGroupRecipients(Microsoft.Office.Interop.Word.Application WordApp, int groupIndex, string groupName = null)
         {
             if (WordApp == null || WordApp.Documents.Count == 0) return false;
 
@@ -2217,7 +2217,7 @@ namespace DALNELOR.TheThucVanBan
                             p.Range.ParagraphFormat.FirstLineIndent = 0f;
                             p.Range.ParagraphFormat.LineSpacingRule = Microsoft.Office.Interop.Word.WdLineSpacing.wdLineSpaceMultiple;
                             p.Range.ParagraphFormat.LineSpacing = 13.8f;
-                            BoldWholeRange(p.Range);
+                            UnboldWholeRange(p.Range);
                         }
                     }
                     return true;
