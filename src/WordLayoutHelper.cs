@@ -303,7 +303,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Định dạng ô trên bên phải (Quốc hiệu, Tiêu ngữ)
         /// </summary>
-        public static void FormatNationalTitleCell(Microsoft.Office.Interop.Word.Cell cell, bool isSuChung)
+        public static void FormatNationalTitleCell(Microsoft.Office.Interop.Word.Cell cell, bool isLandscape)
         {
             if (cell == null) return;
             try
@@ -445,7 +445,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Định dạng mẫu bảng hai dòng hai cột.
         /// </summary>
-        public static void FormatTwoColumnTable(Microsoft.Office.Interop.Word.Table table, bool isSuChung)
+        public static void FormatTwoColumnTable(Microsoft.Office.Interop.Word.Table table, bool isLandscape)
         {
             if (table == null || table.Rows.Count < 2 || table.Columns.Count < 2) return;
 
@@ -461,7 +461,7 @@ namespace DALNELOR.TheThucVanBan
                 float contentWidth = sec.PageSetup.PageWidth - sec.PageSetup.LeftMargin - sec.PageSetup.RightMargin;
 
                 float leftColW, rightColW;
-                if (isSuChung)
+                if (isLandscape)
                 {
                     rightColW = 388.34705f;
                     leftColW = contentWidth - rightColW;
@@ -501,7 +501,7 @@ namespace DALNELOR.TheThucVanBan
 
                 FormatHeadingCell(table.Cell(1, 1));
                 FormatNumberCell(table.Cell(2, 1));
-                FormatNationalTitleCell(table.Cell(1, 2), isSuChung);
+                FormatNationalTitleCell(table.Cell(1, 2), isLandscape);
                 FormatItalicCell(table.Cell(2, 2));
             }
             catch { }
@@ -510,7 +510,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Định dạng mẫu bảng hai cột chia đôi chiều rộng trang.
         /// </summary>
-        public static void FormatHalfWidthTable(Microsoft.Office.Interop.Word.Table table, bool isBanRin)
+        public static void FormatHalfWidthTable(Microsoft.Office.Interop.Word.Table table, bool isLandscape)
         {
             if (table == null || table.Rows.Count < 1 || table.Columns.Count < 2) return;
 
@@ -658,9 +658,9 @@ namespace DALNELOR.TheThucVanBan
 
         #region Add Header Template
 
-        private static bool DetectLandscape(Microsoft.Office.Interop.Word.Application WordApp, Microsoft.Office.Interop.Word.Document doc, Microsoft.Office.Interop.Word.Range range, Nullable<bool> isSuChung)
+        private static bool DetectLandscape(Microsoft.Office.Interop.Word.Application WordApp, Microsoft.Office.Interop.Word.Document doc, Microsoft.Office.Interop.Word.Range range, Nullable<bool> landscape)
         {
-            if (isSuChung.HasValue) return isSuChung.Value;
+            if (landscape.HasValue) return landscape.Value;
             try
             {
                 if (WordApp.Selection != null && WordApp.Selection.PageSetup != null)
@@ -695,7 +695,7 @@ namespace DALNELOR.TheThucVanBan
         /// Chèn Quốc hiệu, Tiêu ngữ và các thành phần thể thức khác vào văn bản.
         /// Ưu tiên dùng bảng trong tệp mẫu; nếu không có thì tự dựng bảng.
         /// </summary>
-        public static bool FormatHeaderTable(Microsoft.Office.Interop.Word.Application WordApp, Nullable<bool> isSuChung = null)
+        public static bool FormatHeaderTable(Microsoft.Office.Interop.Word.Application WordApp, Nullable<bool> landscape = null)
         {
             if (WordApp == null || WordApp.ActiveDocument == null)
             {
@@ -713,15 +713,15 @@ namespace DALNELOR.TheThucVanBan
                 doc.Activate();
                 var range = WordApp.Selection.Range;
 
-                bool isSuChungAuto = DetectLandscape(WordApp, doc, range, isSuChung);
+                bool isLandscape = DetectLandscape(WordApp, doc, range, landscape);
 
                 if (AppSettings.IsAlternateMode())
                 {
-                    return InsertAlternateHeaderTable(WordApp, doc, range, isSuChungAuto);
+                    return InsertAlternateHeaderTable(WordApp, doc, range, isLandscape);
                 }
 
                 float leftColW, rightColW;
-                if (isSuChungAuto)
+                if (isLandscape)
                 {
                     leftColW = 311.8115f;
                     rightColW = 388.34705f;
@@ -754,7 +754,7 @@ namespace DALNELOR.TheThucVanBan
                     }
                 }
 
-                string templatePath = FindTemplatePath(isSuChungAuto);
+                string templatePath = FindTemplatePath(isLandscape);
                 bool templateInserted = false;
 
                 if (!string.IsNullOrEmpty(templatePath) && System.IO.File.Exists(templatePath))
@@ -801,7 +801,7 @@ namespace DALNELOR.TheThucVanBan
 
                 if (templateInserted)
                 {
-                    string statusType = isSuChungAuto ? StringTables.StringTable.Pw() : StringTables.StringTable.PW();
+                    string statusType = isLandscape ? StringTables.StringTable.Pw() : StringTables.StringTable.PW();
                     WordApp.StatusBar = statusType;
                     return true;
                 }
@@ -959,7 +959,7 @@ namespace DALNELOR.TheThucVanBan
                     float lineWidth = 78.65f;
 
                     float startX;
-                    if (isSuChungAuto) { startX = (leftColW - lineWidth) / 2f; }
+                    if (isLandscape) { startX = (leftColW - lineWidth) / 2f; }
                     else { startX = 56.6f; }
 
                     object lineRangeObj = cell1Para4.Range;
@@ -986,7 +986,7 @@ namespace DALNELOR.TheThucVanBan
                     }
                     else
                     {
-                        if (isSuChungAuto)
+                        if (isLandscape)
                             startX2 = (rightColW - lineList) / 2f;
                         else
                             startX2 = 41.55f;
@@ -1005,13 +1005,13 @@ namespace DALNELOR.TheThucVanBan
 
                 try
                 {
-                    FormatTwoColumnTable(table, isSuChungAuto);
+                    FormatTwoColumnTable(table, isLandscape);
                 }
                 catch { }
 
                 try { table.Select(); } catch { }
 
-                WordApp.StatusBar = string.Format(StringTables.StringTable.PZ(), isSuChungAuto ? StringTables.StringTable.pA() : StringTables.StringTable.Pz());
+                WordApp.StatusBar = string.Format(StringTables.StringTable.PZ(), isLandscape ? StringTables.StringTable.pA() : StringTables.StringTable.Pz());
                 return true;
             }
             catch (Exception ex)
@@ -1029,7 +1029,7 @@ namespace DALNELOR.TheThucVanBan
         /// Chèn bảng một dòng hai cột: tên đơn vị bên trái, tiêu đề bên phải.
         /// Ưu tiên dùng bảng trong tệp mẫu; nếu không có thì tự dựng bảng.
         /// </summary>
-        public static bool FormatInfoTable(Microsoft.Office.Interop.Word.Application WordApp, Nullable<bool> isSuChung = null)
+        public static bool FormatInfoTable(Microsoft.Office.Interop.Word.Application WordApp, Nullable<bool> landscape = null)
         {
             if (WordApp == null || WordApp.ActiveDocument == null)
             {
@@ -1047,15 +1047,15 @@ namespace DALNELOR.TheThucVanBan
                 doc.Activate();
                 var range = WordApp.Selection.Range;
 
-                bool isSuChungAuto = DetectLandscape(WordApp, doc, range, isSuChung);
+                bool isLandscape = DetectLandscape(WordApp, doc, range, landscape);
 
                 if (AppSettings.IsAlternateMode())
                 {
-                    return InsertAlternateInfoTable(WordApp, doc, range, isSuChungAuto);
+                    return InsertAlternateInfoTable(WordApp, doc, range, isLandscape);
                 }
 
                 float leftColW, rightColW;
-                if (isSuChungAuto)
+                if (isLandscape)
                 {
                     leftColW = 350.07928f;
                     rightColW = 350.07928f;
@@ -1080,7 +1080,7 @@ namespace DALNELOR.TheThucVanBan
                     catch { }
                 }
 
-                string templatePath = FindTemplatePath(isSuChungAuto);
+                string templatePath = FindTemplatePath(isLandscape);
                 bool templateInserted = false;
 
                 if (!string.IsNullOrEmpty(templatePath) && System.IO.File.Exists(templatePath))
@@ -1096,7 +1096,7 @@ namespace DALNELOR.TheThucVanBan
                         if (templateDoc != null)
                         {
                             Microsoft.Office.Interop.Word.Table tTable = null;
-                            if (isSuChungAuto)
+                            if (isLandscape)
                             {
                                 if (templateDoc.Tables.Count >= 3)
                                     tTable = templateDoc.Tables[3];
@@ -1139,7 +1139,7 @@ namespace DALNELOR.TheThucVanBan
 
                 if (templateInserted)
                 {
-                    string statusType = isSuChungAuto ? StringTables.StringTable.pC() : StringTables.StringTable.pb();
+                    string statusType = isLandscape ? StringTables.StringTable.pC() : StringTables.StringTable.pb();
                     WordApp.StatusBar = statusType;
                     return true;
                 }
@@ -1270,13 +1270,13 @@ namespace DALNELOR.TheThucVanBan
 
                 try
                 {
-                    FormatHalfWidthTable(table, isSuChungAuto);
+                    FormatHalfWidthTable(table, isLandscape);
                 }
                 catch { }
 
                 try { table.Select(); } catch { }
 
-                WordApp.StatusBar = string.Format(StringTables.StringTable.pd(), isSuChungAuto ? StringTables.StringTable.pA() : StringTables.StringTable.Pz());
+                WordApp.StatusBar = string.Format(StringTables.StringTable.pd(), isLandscape ? StringTables.StringTable.pA() : StringTables.StringTable.Pz());
                 return true;
             }
             catch (Exception ex)
@@ -1293,12 +1293,12 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Dựng bảng thể thức hai dòng hai cột theo chế độ thay thế
         /// </summary>
-        private static bool InsertAlternateHeaderTable(Microsoft.Office.Interop.Word.Application WordApp, Microsoft.Office.Interop.Word.Document doc, Microsoft.Office.Interop.Word.Range range, bool isSuChung)
+        private static bool InsertAlternateHeaderTable(Microsoft.Office.Interop.Word.Application WordApp, Microsoft.Office.Interop.Word.Document doc, Microsoft.Office.Interop.Word.Range range, bool isLandscape)
         {
             try
             {
                 float cell1W, cell2W;
-                if (isSuChung)
+                if (isLandscape)
                 {
                     cell1W = 311.8115f;
                     cell2W = 402.52030f;
@@ -1384,12 +1384,12 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Dựng bảng một dòng hai cột theo chế độ thay thế
         /// </summary>
-        private static bool InsertAlternateInfoTable(Microsoft.Office.Interop.Word.Application WordApp, Microsoft.Office.Interop.Word.Document doc, Microsoft.Office.Interop.Word.Range range, bool isSuChung)
+        private static bool InsertAlternateInfoTable(Microsoft.Office.Interop.Word.Application WordApp, Microsoft.Office.Interop.Word.Document doc, Microsoft.Office.Interop.Word.Range range, bool isLandscape)
         {
             try
             {
                 float cell1W, cell2W;
-                if (isSuChung)
+                if (isLandscape)
                 {
                     cell1W = 311.8115f;
                     cell2W = 402.52030f;
@@ -1473,14 +1473,14 @@ namespace DALNELOR.TheThucVanBan
         #endregion
         #region Insert Templates
 
-        public static bool InsertHeaderTable(Microsoft.Office.Interop.Word.Application WordApp, Nullable<bool> isSuChung = null)
+        public static bool InsertHeaderTable(Microsoft.Office.Interop.Word.Application WordApp, Nullable<bool> landscape = null)
         {
-            return FormatHeaderTable(WordApp, isSuChung);
+            return FormatHeaderTable(WordApp, landscape);
         }
 
-        public static bool InsertInfoTable(Microsoft.Office.Interop.Word.Application WordApp, Nullable<bool> isSuChung = null)
+        public static bool InsertInfoTable(Microsoft.Office.Interop.Word.Application WordApp, Nullable<bool> landscape = null)
         {
-            return FormatInfoTable(WordApp, isSuChung);
+            return FormatInfoTable(WordApp, landscape);
         }
 
         /// <summary>
@@ -1563,13 +1563,13 @@ namespace DALNELOR.TheThucVanBan
                 if (fPosSU <= 0) fPosSU = 12;
                 if (fDateSU <= 0) fDateSU = 13;
                 var range = WordApp.Selection.Range;
-                bool isSuChung = DetectLandscape(WordApp, doc, range, null);
+                bool isLandscape = DetectLandscape(WordApp, doc, range, null);
                 var section = range.Sections[1];
                 float colWidth = section.PageSetup.PageWidth - section.PageSetup.LeftMargin - section.PageSetup.RightMargin;
                 float col3Width = 265.00f;
 
-                float col2W = isSuChung ? 388.34705f : col3Width;
-                if (col2W < col3Width && !isSuChung) col2W = col3Width;
+                float col2W = isLandscape ? 388.34705f : col3Width;
+                if (col2W < col3Width && !isLandscape) col2W = col3Width;
 
                 float colWidthCxM = colWidth - col2W;
 
@@ -1707,7 +1707,7 @@ namespace DALNELOR.TheThucVanBan
                     float y3 = 0f, h3 = 0f, yearLen = 0f;
                     bool isTN = DocumentChecker.TryGetTextBounds(c3p2, out y3, out h3, out yearLen);
                     float lineWidth = isTN ? yearLen : 158.5f;
-                    float startX = isTN ? y3 : (isSuChung ? (col2W - lineWidth) / 2f : 41.55f);
+                    float startX = isTN ? y3 : (isLandscape ? (col2W - lineWidth) / 2f : 41.55f);
                     object lRange = c3p2.Range;
                     var line = doc.Shapes.AddLine(0, 0, lineWidth, 0, ref lRange);
                     line.Line.Weight = 1f;
@@ -1719,7 +1719,7 @@ namespace DALNELOR.TheThucVanBan
                 }
                 catch { }
 
-                try { FormatNationalTitleCell(cell3, isSuChung); } catch { }
+                try { FormatNationalTitleCell(cell3, isLandscape); } catch { }
                 try { boundTable.Select(); } catch { }
 
                 return true;
@@ -1751,15 +1751,15 @@ namespace DALNELOR.TheThucVanBan
                 if (fPosSU <= 0) fPosSU = 13;
                 if (fDateSU <= 0) fDateSU = 13;
                 var range = WordApp.Selection.Range;
-                bool isSuChung = DetectLandscape(WordApp, doc, range, null);
+                bool isLandscape = DetectLandscape(WordApp, doc, range, null);
 
                 var section = range.Sections[1];
                 float colWidth = section.PageSetup.PageWidth - section.PageSetup.LeftMargin - section.PageSetup.RightMargin;
 
                 float sideWidth = 268.0f;
-                float colLarge = isSuChung ? 402.52030f : sideWidth;
+                float colLarge = isLandscape ? 402.52030f : sideWidth;
 
-                if (colLarge < sideWidth && !isSuChung) colLarge = sideWidth;
+                if (colLarge < sideWidth && !isLandscape) colLarge = sideWidth;
 
                 float colSmall = colWidth - colLarge;
                 var boundTable = doc.Tables.Add(range, 2, 2);
@@ -1924,9 +1924,9 @@ namespace DALNELOR.TheThucVanBan
                 if (fPhu <= 0) fPhu = 11;
                 var doc = WordApp.ActiveDocument;
                 var range = WordApp.Selection.Range;
-                bool isSuChung = DetectLandscape(WordApp, doc, range, null);
-                float leftColW = isSuChung ? 350.07928f : 226.55f;
-                float rightColW = isSuChung ? 350.07928f : 227.05f;
+                bool isLandscape = DetectLandscape(WordApp, doc, range, null);
+                float leftColW = isLandscape ? 350.07928f : 226.55f;
+                float rightColW = isLandscape ? 350.07928f : 227.05f;
 
                 var table = doc.Tables.Add(range, 1, 2);
                 table.Borders.Enable = 0;
@@ -2033,7 +2033,7 @@ namespace DALNELOR.TheThucVanBan
                 // Bảng chia đôi đặt lại cỡ chữ mặc định: giữ cỡ chữ theo cấu hình của từng đoạn
                 var sizes = new System.Collections.Generic.List<float>();
                 foreach (Microsoft.Office.Interop.Word.Paragraph p in table.Range.Paragraphs) sizes.Add(p.Range.Font.Size);
-                try { FormatHalfWidthTable(table, isSuChung); } catch { }
+                try { FormatHalfWidthTable(table, isLandscape); } catch { }
                 try { for (int i = 0; i < sizes.Count; i++) table.Range.Paragraphs[i + 1].Range.Font.Size = sizes[i]; } catch { }
                 try { table.Select(); } catch { }
 
