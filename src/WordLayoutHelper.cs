@@ -955,14 +955,14 @@ namespace DALNELOR.TheThucVanBan
 
                 try
                 {
-                    var cell1Para4 = cell1.Range.Paragraphs[3];
+                    var cell1Para3 = cell1.Range.Paragraphs[3];
                     float lineWidth = 78.65f;
 
                     float startX;
                     if (isLandscape) { startX = (leftColW - lineWidth) / 2f; }
                     else { startX = 56.6f; }
 
-                    object lineRangeObj = cell1Para4.Range;
+                    object lineRangeObj = cell1Para3.Range;
                     var line = doc.Shapes.AddLine(0, 0, lineWidth, 0, ref lineRangeObj);
                     line.Line.Weight = 0.75f;
                     line.Line.ForeColor.RGB = 0x000000;
@@ -975,25 +975,25 @@ namespace DALNELOR.TheThucVanBan
 
                 try
                 {
-                    float y3 = 0f, h3 = 0f, yearLen = 0f;
-                    bool isTNDetected = DocumentChecker.TryGetTextBounds(cell3Para2, out y3, out h3, out yearLen);
-                    float lineList = isTNDetected ? yearLen : 158.5f;
+                    float textLeft = 0f, textRight = 0f, textWidth = 0f;
+                    bool hasTextBounds = DocumentChecker.TryGetTextBounds(cell3Para2, out textLeft, out textRight, out textWidth);
+                    float mottoLineWidth = hasTextBounds ? textWidth : 158.5f;
 
                     float startX2;
-                    if (isTNDetected)
+                    if (hasTextBounds)
                     {
-                        startX2 = y3;
+                        startX2 = textLeft;
                     }
                     else
                     {
                         if (isLandscape)
-                            startX2 = (rightColW - lineList) / 2f;
+                            startX2 = (rightColW - mottoLineWidth) / 2f;
                         else
                             startX2 = 41.55f;
                     }
 
                     object lineRangeObj2 = cell3Para2.Range;
-                    var line2 = doc.Shapes.AddLine(0, 0, lineList, 0, ref lineRangeObj2);
+                    var line2 = doc.Shapes.AddLine(0, 0, mottoLineWidth, 0, ref lineRangeObj2);
                     line2.Line.Weight = 1f;
                     line2.Line.ForeColor.RGB = 0x000000;
                     line2.RelativeHorizontalPosition = Microsoft.Office.Interop.Word.WdRelativeHorizontalPosition.wdRelativeHorizontalPositionColumn;
@@ -1346,32 +1346,32 @@ namespace DALNELOR.TheThucVanBan
                 formCell.Range.Font.Underline = Microsoft.Office.Interop.Word.WdUnderline.wdUnderlineSingle;
                 formCell.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
 
-                var rightCell = table.Cell(2, 1);
-                rightCell.Range.Text = StringTables.StringTable.pF();
-                rightCell.Range.Font.Name = StringTables.StringTable.eT();
-                rightCell.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
+                var numberCell = table.Cell(2, 1);
+                numberCell.Range.Text = StringTables.StringTable.pF();
+                numberCell.Range.Font.Name = StringTables.StringTable.eT();
+                numberCell.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
 
                 try
                 {
-                    var rlPara1 = rightCell.Range.Paragraphs[1];
+                    var rlPara1 = numberCell.Range.Paragraphs[1];
                     rlPara1.Range.Font.Size = 14;
                     rlPara1.Range.Font.Bold = 0;
 
-                    var rlPara2 = rightCell.Range.Paragraphs[2];
+                    var rlPara2 = numberCell.Range.Paragraphs[2];
                     rlPara2.Range.Font.Size = 12;
                     rlPara2.Range.Font.Italic = -1;
                     rlPara2.Range.Font.Bold = 0;
                 }
                 catch { }
 
-                var leftCell = table.Cell(2, 2);
+                var dateCell = table.Cell(2, 2);
                 var now = System.DateTime.Now;
-                leftCell.Range.Text = string.Format(StringTables.StringTable.pf(), now.Day, now.Month, now.Year);
-                leftCell.Range.Font.Name = StringTables.StringTable.eT();
-                leftCell.Range.Font.Size = 14;
-                leftCell.Range.Font.Italic = -1;
-                leftCell.Range.Font.Bold = 0;
-                leftCell.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
+                dateCell.Range.Text = string.Format(StringTables.StringTable.pf(), now.Day, now.Month, now.Year);
+                dateCell.Range.Font.Name = StringTables.StringTable.eT();
+                dateCell.Range.Font.Size = 14;
+                dateCell.Range.Font.Italic = -1;
+                dateCell.Range.Font.Bold = 0;
+                dateCell.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
 
                 return true;
             }
@@ -1456,9 +1456,9 @@ namespace DALNELOR.TheThucVanBan
                     para2.Range.Font.Size = 14;
                     para2.Range.Font.Bold = 1;
 
-                    var para4 = cell2.Range.Paragraphs[cell2.Range.Paragraphs.Count];
-                    para4.Range.Font.Size = 14;
-                    para4.Range.Font.Bold = 1;
+                    var lastPara = cell2.Range.Paragraphs[cell2.Range.Paragraphs.Count];
+                    lastPara.Range.Font.Size = 14;
+                    lastPara.Range.Font.Bold = 1;
                 }
                 catch { }
 
@@ -1704,10 +1704,10 @@ namespace DALNELOR.TheThucVanBan
                 ((Microsoft.Office.Interop.Word._ParagraphFormat)cell4.Range.ParagraphFormat).FirstLineIndent = 0f;
                 try
                 {
-                    float y3 = 0f, h3 = 0f, yearLen = 0f;
-                    bool isTN = DocumentChecker.TryGetTextBounds(c3p2, out y3, out h3, out yearLen);
-                    float lineWidth = isTN ? yearLen : 158.5f;
-                    float startX = isTN ? y3 : (isLandscape ? (col2W - lineWidth) / 2f : 41.55f);
+                    float textLeft = 0f, textRight = 0f, textWidth = 0f;
+                    bool hasTextBounds = DocumentChecker.TryGetTextBounds(c3p2, out textLeft, out textRight, out textWidth);
+                    float lineWidth = hasTextBounds ? textWidth : 158.5f;
+                    float startX = hasTextBounds ? textLeft : (isLandscape ? (col2W - lineWidth) / 2f : 41.55f);
                     object lRange = c3p2.Range;
                     var line = doc.Shapes.AddLine(0, 0, lineWidth, 0, ref lRange);
                     line.Line.Weight = 1f;
