@@ -1548,8 +1548,8 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Chèn bảng thể thức: tên cơ quan, Quốc hiệu - Tiêu ngữ, số hiệu và ngày tháng
         /// </summary>
-        public static bool InsertEntryTable(Microsoft.Office.Interop.Word.Application WordApp, string tenCoQuan, string tenVanBan,
-            string nguoiKy, string chucVu,
+        public static bool InsertEntryTable(Microsoft.Office.Interop.Word.Application WordApp, string tenCoQuan, string tenDonVi,
+            string kyHieu, string diaDanh,
             float fTitleSU = 12, float fCompanySU = 12, float fPosSU = 12, float fDateSU = 13)
         {
             if (WordApp == null || WordApp.Documents.Count == 0) return false;
@@ -1593,7 +1593,7 @@ namespace DALNELOR.TheThucVanBan
                 string cell1Text = StringTables.StringTable.A();
                 if (string.IsNullOrEmpty(tenCoQuan))
                 {
-                    cell1Text = (tenVanBan ?? StringTables.StringTable.A()).ToUpper().Trim();
+                    cell1Text = (tenDonVi ?? StringTables.StringTable.A()).ToUpper().Trim();
                 }
                 else
                 {
@@ -1602,7 +1602,7 @@ namespace DALNELOR.TheThucVanBan
                     if (upperCase == StringTables.StringTable.ci() || upperCase == StringTables.StringTable.pH()) upperCase = StringTables.StringTable.ph();
                     else if (upperCase == StringTables.StringTable.cS() || upperCase == StringTables.StringTable.pI()) upperCase = StringTables.StringTable.pi();
 
-                    cell1Text = upperCase + StringTables.StringTable.a() + (tenVanBan ?? StringTables.StringTable.A()).ToUpper().Trim();
+                    cell1Text = upperCase + StringTables.StringTable.a() + (tenDonVi ?? StringTables.StringTable.A()).ToUpper().Trim();
                 }
 
                 cell1.Range.Text = cell1Text;
@@ -1629,7 +1629,7 @@ namespace DALNELOR.TheThucVanBan
                 var cell2 = boundTable.Cell(2, 1);
                 cell2.LeftPadding = 5.4f; cell2.RightPadding = 5.4f;
                 cell2.TopPadding = 0f; cell2.BottomPadding = 0f;
-                cell2.Range.Text = StringTables.StringTable.pJ() + (string.IsNullOrEmpty(nguoiKy) ? StringTables.StringTable.gy() : nguoiKy) + StringTables.StringTable.pj();
+                cell2.Range.Text = StringTables.StringTable.pJ() + (string.IsNullOrEmpty(kyHieu) ? StringTables.StringTable.gy() : kyHieu) + StringTables.StringTable.pj();
                 cell2.Range.Font.Name = StringTables.StringTable.eT();
                 cell2.Range.Font.Size = fPosSU;
                 cell2.Range.Font.Bold = 0;
@@ -1689,8 +1689,8 @@ namespace DALNELOR.TheThucVanBan
                 cell4.LeftPadding = 5.4f; cell4.RightPadding = 5.4f;
                 cell4.TopPadding = 0f; cell4.BottomPadding = 0f;
                 var now = System.DateTime.Now;
-                string chucVuTargetSU = string.IsNullOrEmpty(chucVu) ? StringTables.StringTable.gy() : chucVu;
-                cell4.Range.Text = string.Format(StringTables.StringTable.pK(), chucVuTargetSU, now.Day, now.Month, now.Year);
+                string diaDanhText = string.IsNullOrEmpty(diaDanh) ? StringTables.StringTable.gy() : diaDanh;
+                cell4.Range.Text = string.Format(StringTables.StringTable.pK(), diaDanhText, now.Day, now.Month, now.Year);
                 cell4.Range.Font.Name = StringTables.StringTable.eT();
                 cell4.Range.Font.Size = fDateSU;
                 cell4.Range.Font.Italic = 1;
@@ -1732,12 +1732,12 @@ namespace DALNELOR.TheThucVanBan
         /// </summary>
         /// <param name="WordApp">Đối tượng Word Application</param>
         /// <param name="tenCoQuan">Tên cơ quan</param>
-        /// <param name="tenVanBan">Tên văn bản</param>
-        /// <param name="nguoiKy">Nội dung dòng dưới bên trái</param>
-        /// <param name="chucVu">Nội dung dòng ngày tháng</param>
+        /// <param name="tenDonVi">Tên đơn vị</param>
+        /// <param name="kyHieu">Nội dung dòng dưới bên trái</param>
+        /// <param name="diaDanh">Nội dung dòng ngày tháng</param>
         /// <returns>True nếu thành công</returns>
-        public static bool InsertTitleBlock(Microsoft.Office.Interop.Word.Application WordApp, string tenCoQuan, string tenVanBan,
-            string nguoiKy, string chucVu,
+        public static bool InsertTitleBlock(Microsoft.Office.Interop.Word.Application WordApp, string tenCoQuan, string tenDonVi,
+            string kyHieu, string diaDanh,
             float fTitleSU = 14, float fCompanySU = 14, float fPosSU = 13, float fDateSU = 13)
         {
             if (WordApp == null || WordApp.Documents.Count == 0) return false;
@@ -1778,13 +1778,13 @@ namespace DALNELOR.TheThucVanBan
                 cell1.TopPadding = 0f; cell1.BottomPadding = 0f;
                 if (string.IsNullOrEmpty(tenCoQuan))
                 {
-                    cell1.Range.Text = (tenVanBan ?? StringTables.StringTable.A()).ToUpper();
+                    cell1.Range.Text = (tenDonVi ?? StringTables.StringTable.A()).ToUpper();
                     cell1.Range.Paragraphs[1].Range.Font.Bold = 1;
                     cell1.Range.Paragraphs[1].Range.Font.Size = fCompanySU;
                 }
                 else
                 {
-                    cell1.Range.Text = tenCoQuan.ToUpper() + StringTables.StringTable.a() + (tenVanBan ?? StringTables.StringTable.A()).ToUpper();
+                    cell1.Range.Text = tenCoQuan.ToUpper() + StringTables.StringTable.a() + (tenDonVi ?? StringTables.StringTable.A()).ToUpper();
                     cell1.Range.Paragraphs[1].Range.Font.Bold = 0;
                     cell1.Range.Paragraphs[1].Range.Font.Size = fTitleSU;
                     cell1.Range.Paragraphs[2].Range.Font.Bold = 1;
@@ -1802,7 +1802,7 @@ namespace DALNELOR.TheThucVanBan
                 var cell2 = boundTable.Cell(2, 1);
                 cell2.LeftPadding = 5.4f; cell2.RightPadding = 5.4f;
                 cell2.TopPadding = 0f; cell2.BottomPadding = 0f;
-                cell2.Range.Text = StringTables.StringTable.pk() + (string.IsNullOrEmpty(nguoiKy) ? StringTables.StringTable.pL() : nguoiKy) + StringTables.StringTable.pl();
+                cell2.Range.Text = StringTables.StringTable.pk() + (string.IsNullOrEmpty(kyHieu) ? StringTables.StringTable.pL() : kyHieu) + StringTables.StringTable.pl();
                 cell2.Range.Font.Name = StringTables.StringTable.eT();
                 cell2.Range.Font.Size = fPosSU;
                 cell2.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
@@ -1831,8 +1831,8 @@ namespace DALNELOR.TheThucVanBan
                 cell4.LeftPadding = 5.4f; cell4.RightPadding = 5.4f;
                 cell4.TopPadding = 0f; cell4.BottomPadding = 0f;
                 var now = System.DateTime.Now;
-                string chucVuTarget = string.IsNullOrEmpty(chucVu) ? StringTables.StringTable.gy() : chucVu;
-                cell4.Range.Text = string.Format(StringTables.StringTable.pK(), chucVuTarget, now.Day, now.Month, now.Year);
+                string diaDanhText = string.IsNullOrEmpty(diaDanh) ? StringTables.StringTable.gy() : diaDanh;
+                cell4.Range.Text = string.Format(StringTables.StringTable.pK(), diaDanhText, now.Day, now.Month, now.Year);
                 cell4.Range.Font.Name = StringTables.StringTable.eT();
                 cell4.Range.Font.Size = fDateSU;
                 cell4.Range.Font.Italic = 1;
