@@ -1909,18 +1909,18 @@ namespace DALNELOR.TheThucVanBan
         }
 
         /// <summary>
-        /// Chèn bảng một dòng hai cột: đơn vị bên trái, Quốc hiệu và Tiêu ngữ bên phải
+        /// Chèn bảng một dòng hai cột: nơi nhận bên trái, chức vụ và người ký bên phải
         /// </summary>
-        public static bool InsertFormalTitle(Microsoft.Office.Interop.Word.Application WordApp, string donVi, string quocHieu, string tieuNgu,
-            float fQuocHieu = 14, float fTieuNgu = 14, float fDonVi = 12, float fPhu = 11)
+        public static bool InsertSignatureTable(Microsoft.Office.Interop.Word.Application WordApp, string noiNhan, string chucVu, string nguoiKy,
+            float fChucVu = 14, float fNguoiKy = 14, float fNoiNhan = 12, float fPhu = 11)
         {
             if (WordApp == null || WordApp.Documents.Count == 0) return false;
 
             try
             {
-                if (fQuocHieu <= 0) fQuocHieu = 14;
-                if (fTieuNgu <= 0) fTieuNgu = 14;
-                if (fDonVi <= 0) fDonVi = 12;
+                if (fChucVu <= 0) fChucVu = 14;
+                if (fNguoiKy <= 0) fNguoiKy = 14;
+                if (fNoiNhan <= 0) fNoiNhan = 12;
                 if (fPhu <= 0) fPhu = 11;
                 var doc = WordApp.ActiveDocument;
                 var range = WordApp.Selection.Range;
@@ -1943,8 +1943,8 @@ namespace DALNELOR.TheThucVanBan
                 var cell1 = table.Cell(1, 1);
                 cell1.LeftPadding = 0f; cell1.RightPadding = 0f;
                 cell1.TopPadding = 0f; cell1.BottomPadding = 0f;
-                string donViText = string.IsNullOrEmpty(donVi) ? StringTables.StringTable.pM() : donVi.Trim();
-                cell1.Range.Text = StringTables.StringTable.pm() + donViText;
+                string noiNhanText = string.IsNullOrEmpty(noiNhan) ? StringTables.StringTable.pM() : noiNhan.Trim();
+                cell1.Range.Text = StringTables.StringTable.pm() + noiNhanText;
                 cell1.Range.Font.Name = StringTables.StringTable.eT();
                 cell1.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphLeft;
                 cell1.Range.ParagraphFormat.LineSpacingRule = Microsoft.Office.Interop.Word.WdLineSpacing.wdLineSpaceMultiple;
@@ -1956,7 +1956,7 @@ namespace DALNELOR.TheThucVanBan
                 cell1.Range.ParagraphFormat.FirstLineIndent = 0f;
 
                 var c1p1 = cell1.Range.Paragraphs[1];
-                c1p1.Range.Font.Size = fDonVi;
+                c1p1.Range.Font.Size = fNoiNhan;
                 c1p1.Range.Font.Bold = 1;
                 c1p1.Range.Font.Italic = 1;
                 c1p1.Range.ParagraphFormat.SpaceBefore = 0f;
@@ -1990,7 +1990,7 @@ namespace DALNELOR.TheThucVanBan
                 var cell2 = table.Cell(1, 2);
                 cell2.LeftPadding = 0f; cell2.RightPadding = 0f;
                 cell2.TopPadding = 0f; cell2.BottomPadding = 0f;
-                cell2.Range.Text = (quocHieu ?? StringTables.StringTable.Cv()) + StringTables.StringTable.pN() + (tieuNgu ?? StringTables.StringTable.pn());
+                cell2.Range.Text = (chucVu ?? StringTables.StringTable.Cv()) + StringTables.StringTable.pN() + (nguoiKy ?? StringTables.StringTable.pn());
                 cell2.Range.Font.Name = StringTables.StringTable.eT();
                 cell2.Range.Font.Bold = 1;
                 cell2.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
@@ -2018,12 +2018,12 @@ namespace DALNELOR.TheThucVanBan
                         string pText = p.Range.Text != null ? p.Range.Text.Trim() : StringTables.StringTable.A();
                         if (i == rightCount || (i == rightCount - 1 && string.IsNullOrEmpty(cell2.Range.Paragraphs[rightCount].Range.Text.Trim())))
                         {
-                            p.Range.Font.Size = fTieuNgu;
+                            p.Range.Font.Size = fNguoiKy;
                             p.Range.Font.Bold = 1;
                         }
                         else if (!string.IsNullOrEmpty(pText))
                         {
-                            p.Range.Font.Size = fQuocHieu;
+                            p.Range.Font.Size = fChucVu;
                             p.Range.Font.Bold = 1;
                         }
                     }
@@ -2043,9 +2043,9 @@ namespace DALNELOR.TheThucVanBan
         }
 
         /// <summary>
-        /// Chèn Quốc hiệu - Tiêu ngữ theo mục cấu hình; nếu con trỏ ở trong bảng thì ghi vào ô bên phải
+        /// Chèn chức vụ và người ký theo mục cấu hình; nếu con trỏ ở trong bảng thì ghi vào ô bên phải
         /// </summary>
-        public static bool ApplyHeaderFromList(Microsoft.Office.Interop.Word.Application WordApp, int itemIndex, int groupIndex = 0, string itemName = null)
+        public static bool ApplySignerFromList(Microsoft.Office.Interop.Word.Application WordApp, int itemIndex, int groupIndex = 0, string itemName = null)
         {
             if (WordApp == null || WordApp.Documents.Count == 0) return false;
 
@@ -2065,10 +2065,10 @@ namespace DALNELOR.TheThucVanBan
                 }
 
                 GroupInfo group = groupIndex >= 0 && groupIndex < groupList.Count ? groupList[groupIndex] : null;
-                string quocHieu = item != null ? item.Category : StringTables.StringTable.Cv();
-                string tieuNgu = item != null ? item.Group : StringTables.StringTable.pn();
-                float fQuocHieu = item != null && item.Weight > 0f ? item.Weight : 14f;
-                float fTieuNgu = item != null && item.Priority > 0f ? item.Priority : 14f;
+                string chucVu = item != null ? item.Category : StringTables.StringTable.Cv();
+                string nguoiKy = item != null ? item.Group : StringTables.StringTable.pn();
+                float fChucVu = item != null && item.Weight > 0f ? item.Weight : 14f;
+                float fNguoiKy = item != null && item.Priority > 0f ? item.Priority : 14f;
 
                 var selection = WordApp.Selection;
                 if (selection != null && selection.Range != null &&
@@ -2099,7 +2099,7 @@ namespace DALNELOR.TheThucVanBan
                     {
                         targetCell.LeftPadding = 5.4f; targetCell.RightPadding = 5.4f;
                         targetCell.TopPadding = 0f; targetCell.BottomPadding = 0f;
-                        targetCell.Range.Text = quocHieu + StringTables.StringTable.pO() + tieuNgu;
+                        targetCell.Range.Text = chucVu + StringTables.StringTable.pO() + nguoiKy;
                         targetCell.Range.Font.Name = StringTables.StringTable.eT();
                         targetCell.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
                         targetCell.Range.ParagraphFormat.LineSpacingRule = Microsoft.Office.Interop.Word.WdLineSpacing.wdLineSpaceMultiple;
@@ -2126,13 +2126,13 @@ namespace DALNELOR.TheThucVanBan
                                 string pText = p.Range.Text != null ? p.Range.Text.Trim() : StringTables.StringTable.A();
                                 if (i == count || (i == count - 1 && string.IsNullOrEmpty(targetCell.Range.Paragraphs[count].Range.Text.Trim())))
                                 {
-                                    p.Range.Font.Size = fTieuNgu;
+                                    p.Range.Font.Size = fNguoiKy;
                                     p.Range.Font.Bold = 1;
                                     p.Range.Font.Italic = 0;
                                 }
                                 else if (!string.IsNullOrEmpty(pText))
                                 {
-                                    p.Range.Font.Size = fQuocHieu;
+                                    p.Range.Font.Size = fChucVu;
                                     p.Range.Font.Bold = 1;
                                     p.Range.Font.Italic = 0;
                                 }
@@ -2141,15 +2141,15 @@ namespace DALNELOR.TheThucVanBan
                         }
 
                         targetCell.Select();
-                        WordApp.StatusBar = string.Format(StringTables.StringTable.po(), tieuNgu);
+                        WordApp.StatusBar = string.Format(StringTables.StringTable.po(), nguoiKy);
                         return true;
                     }
                 }
 
-                string donVi = group != null ? group.Description : StringTables.StringTable.pM();
-                float fDonVi = group != null && group.PrimarySize > 0f ? group.PrimarySize : 12f;
+                string noiNhan = group != null ? group.Description : StringTables.StringTable.pM();
+                float fNoiNhan = group != null && group.PrimarySize > 0f ? group.PrimarySize : 12f;
                 float fPhu = group != null && group.SecondarySize > 0f ? group.SecondarySize : 11f;
-                return InsertFormalTitle(WordApp, donVi, quocHieu, tieuNgu, fQuocHieu, fTieuNgu, fDonVi, fPhu);
+                return InsertSignatureTable(WordApp, noiNhan, chucVu, nguoiKy, fChucVu, fNguoiKy, fNoiNhan, fPhu);
             }
             catch
             {
@@ -2180,7 +2180,7 @@ namespace DALNELOR.TheThucVanBan
 
                 if (group != null)
                 {
-                    float fDonVi = group.PrimarySize > 0f ? group.PrimarySize : 12f;
+                    float fNoiNhan = group.PrimarySize > 0f ? group.PrimarySize : 12f;
                     float fPhu = group.SecondarySize > 0f ? group.SecondarySize : 11f;
                     var selection = WordApp.Selection;
                     var range = selection.Range;
@@ -2190,7 +2190,7 @@ namespace DALNELOR.TheThucVanBan
                     if (count >= 1)
                     {
                         var para1 = range.Paragraphs[1];
-                        para1.Range.Font.Size = fDonVi;
+                        para1.Range.Font.Size = fNoiNhan;
                         para1.Range.Font.Bold = 1;
                         para1.Range.Font.Italic = 1;
                         para1.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphLeft;

@@ -78,7 +78,7 @@ namespace TheThucVanBan.Tests
         public void FormalTitleKeepsItsConfiguredSizes()
         {
             Application app = Blank(false);
-            Assert.True(WordLayoutHelper.InsertFormalTitle(app, "Phòng Kỹ thuật", "ĐẢNG BỘ CÔNG TY", "Tổ an toàn", 15f, 16f, 10f, 9f));
+            Assert.True(WordLayoutHelper.InsertSignatureTable(app, "Phòng Kỹ thuật", "ĐẢNG BỘ CÔNG TY", "Tổ an toàn", 15f, 16f, 10f, 9f));
             Table t = app.ActiveDocument.Tables[1];
             Paragraphs left = t.Cell(1, 1).Range.Paragraphs, right = t.Cell(1, 2).Range.Paragraphs;
             Assert.Equal(10f, left[1].Range.Font.Size);
