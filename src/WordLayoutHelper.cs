@@ -1698,10 +1698,10 @@ namespace DALNELOR.TheThucVanBan
                 cell4.Range.ParagraphFormat.SpaceBefore = 0f;
                 cell4.Range.ParagraphFormat.SpaceAfter = 0f;
 
-                ((Microsoft.Office.Interop.Word._ParagraphFormat)cell4.Range.ParagraphFormat).LineSpacingRule = Microsoft.Office.Interop.Word.WdLineSpacing.wdLineSpaceSingle;
-                ((Microsoft.Office.Interop.Word._ParagraphFormat)cell4.Range.ParagraphFormat).LeftIndent = 0f;
-                ((Microsoft.Office.Interop.Word._ParagraphFormat)cell4.Range.ParagraphFormat).RightIndent = 0f;
-                ((Microsoft.Office.Interop.Word._ParagraphFormat)cell4.Range.ParagraphFormat).FirstLineIndent = 0f;
+                cell4.Range.ParagraphFormat.LineSpacingRule = Microsoft.Office.Interop.Word.WdLineSpacing.wdLineSpaceSingle;
+                cell4.Range.ParagraphFormat.LeftIndent = 0f;
+                cell4.Range.ParagraphFormat.RightIndent = 0f;
+                cell4.Range.ParagraphFormat.FirstLineIndent = 0f;
                 try
                 {
                     float textLeft = 0f, textRight = 0f, textWidth = 0f;
