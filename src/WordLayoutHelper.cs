@@ -1486,22 +1486,22 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Chèn bảng thể thức theo mục cấu hình chọn theo tên hoặc theo chỉ số
         /// </summary>
-        public static bool ApplyItemHeading(Microsoft.Office.Interop.Word.Application WordApp, int newsIndex, string ndsq = null)
+        public static bool ApplyItemHeading(Microsoft.Office.Interop.Word.Application WordApp, int itemIndex, string itemTitle = null)
         {
             if (WordApp == null || WordApp.Documents.Count == 0) return false;
 
             try
             {
-                var yeuTuList = LayoutStore.Instance().HeaderFooters;
+                var headerFooters = LayoutStore.Instance().HeaderFooters;
 
                 HeaderFooterSettings item = null;
-                if (!string.IsNullOrEmpty(ndsq))
+                if (!string.IsNullOrEmpty(itemTitle))
                 {
-                    item = yeuTuList.Find(x => x.Title == ndsq);
+                    item = headerFooters.Find(x => x.Title == itemTitle);
                 }
-                if (item == null && newsIndex >= 0 && newsIndex < yeuTuList.Count)
+                if (item == null && itemIndex >= 0 && itemIndex < headerFooters.Count)
                 {
-                    item = yeuTuList[newsIndex];
+                    item = headerFooters[itemIndex];
                 }
 
                 if (item == null) return false;
@@ -1517,22 +1517,22 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Chèn khối tiêu đề theo mục cấu hình chọn theo tên hoặc theo chỉ số
         /// </summary>
-        public static bool ApplyCaptionHeading(Microsoft.Office.Interop.Word.Application WordApp, int newsIndex, string ndsq = null)
+        public static bool ApplyCaptionHeading(Microsoft.Office.Interop.Word.Application WordApp, int captionIndex, string caption = null)
         {
             if (WordApp == null || WordApp.Documents.Count == 0) return false;
 
             try
             {
-                var yeuTuList = LayoutStore.Instance().Captions;
+                var captions = LayoutStore.Instance().Captions;
 
                 CaptionSettings item = null;
-                if (!string.IsNullOrEmpty(ndsq))
+                if (!string.IsNullOrEmpty(caption))
                 {
-                    item = yeuTuList.Find(x => x.Caption == ndsq);
+                    item = captions.Find(x => x.Caption == caption);
                 }
-                if (item == null && newsIndex >= 0 && newsIndex < yeuTuList.Count)
+                if (item == null && captionIndex >= 0 && captionIndex < captions.Count)
                 {
-                    item = yeuTuList[newsIndex];
+                    item = captions[captionIndex];
                 }
 
                 if (item == null) return false;
