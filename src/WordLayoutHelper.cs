@@ -140,8 +140,8 @@ namespace DALNELOR.TheThucVanBan
 
                 if (paragraphsToFormat.Count == 0) return;
 
-                bool isDomesticDoc = AppSettings.IsAlternateMode();
-                float chucDanhFontSize = isDomesticDoc ? 14f : 12f;
+                bool isAlternateMode = AppSettings.IsAlternateMode();
+                float chucDanhFontSize = isAlternateMode ? 14f : 12f;
 
                 System.Collections.Generic.HashSet<int> boldIndices = new System.Collections.Generic.HashSet<int>();
                 if (paragraphsToFormat.Count == 1)
@@ -554,17 +554,17 @@ namespace DALNELOR.TheThucVanBan
                 }
                 catch { }
 
-                bool isUSNN = AppSettings.IsAlternateMode();
+                bool isAlternateMode = AppSettings.IsAlternateMode();
                 int leftParaCount = leftCell.Range.Paragraphs.Count;
 
                 if (leftParaCount >= 1)
                 {
                     var para1 = leftCell.Range.Paragraphs[1];
                     para1.Range.Font.Name = StringTables.StringTable.eT();
-                    para1.Range.Font.Size = isUSNN ? 14f : 12f;
+                    para1.Range.Font.Size = isAlternateMode ? 14f : 12f;
                     para1.Range.Font.Bold = 1;
-                    para1.Range.Font.Italic = isUSNN ? 0 : 1;
-                    if (isUSNN)
+                    para1.Range.Font.Italic = isAlternateMode ? 0 : 1;
+                    if (isAlternateMode)
                     {
                         para1.Range.Font.Underline = Microsoft.Office.Interop.Word.WdUnderline.wdUnderlineSingle;
                     }
@@ -581,7 +581,7 @@ namespace DALNELOR.TheThucVanBan
                     {
                         var para = leftCell.Range.Paragraphs[i];
                         para.Range.Font.Name = StringTables.StringTable.eT();
-                        para.Range.Font.Size = isUSNN ? 12f : 11f;
+                        para.Range.Font.Size = isAlternateMode ? 12f : 11f;
                         para.Range.Font.Bold = 0;
                         para.Range.Font.Italic = 0;
                         para.Range.Font.Underline = Microsoft.Office.Interop.Word.WdUnderline.wdUnderlineNone;
@@ -633,7 +633,7 @@ namespace DALNELOR.TheThucVanBan
                 {
                     var para1 = rightCell.Range.Paragraphs[1];
                     para1.Range.Font.Name = StringTables.StringTable.eT();
-                    para1.Range.Font.Size = isUSNN ? 14f : 13f;
+                    para1.Range.Font.Size = isAlternateMode ? 14f : 13f;
                     para1.Range.Font.Bold = 1;
                     para1.Range.Font.Italic = 0;
 
@@ -1565,13 +1565,13 @@ namespace DALNELOR.TheThucVanBan
                 var range = WordApp.Selection.Range;
                 bool isLandscape = DetectLandscape(WordApp, doc, range, null);
                 var section = range.Sections[1];
-                float colWidth = section.PageSetup.PageWidth - section.PageSetup.LeftMargin - section.PageSetup.RightMargin;
-                float col3Width = 265.00f;
+                float contentWidth = section.PageSetup.PageWidth - section.PageSetup.LeftMargin - section.PageSetup.RightMargin;
+                float minRightColW = 265.00f;
 
-                float col2W = isLandscape ? 388.34705f : col3Width;
-                if (col2W < col3Width && !isLandscape) col2W = col3Width;
+                float rightColW = isLandscape ? 388.34705f : minRightColW;
+                if (rightColW < minRightColW && !isLandscape) rightColW = minRightColW;
 
-                float colWidthCxM = colWidth - col2W;
+                float leftColW = contentWidth - rightColW;
 
                 var boundTable = doc.Tables.Add(range, 2, 2);
                 boundTable.Borders.Enable = 0;
@@ -1580,10 +1580,10 @@ namespace DALNELOR.TheThucVanBan
                 boundTable.AllowAutoFit = false;
                 try
                 {
-                    boundTable.Cell(1, 1).Width = colWidthCxM;
-                    boundTable.Cell(1, 2).Width = col2W;
-                    boundTable.Cell(2, 1).Width = colWidthCxM;
-                    boundTable.Cell(2, 2).Width = col2W;
+                    boundTable.Cell(1, 1).Width = leftColW;
+                    boundTable.Cell(1, 2).Width = rightColW;
+                    boundTable.Cell(2, 1).Width = leftColW;
+                    boundTable.Cell(2, 2).Width = rightColW;
                 }
                 catch { }
 
@@ -1620,10 +1620,10 @@ namespace DALNELOR.TheThucVanBan
                     var p = cell1.Range.Paragraphs[i];
                     string pText = p.Range.Text != null ? p.Range.Text.Trim() : StringTables.StringTable.A();
                     if (string.IsNullOrEmpty(pText)) continue;
-                    bool isDon = (i == paraCount || (i == paraCount - 1 && string.IsNullOrWhiteSpace(cell1.Range.Paragraphs[paraCount].Range.Text)));
-                    p.Range.Font.Bold = isDon ? 1 : 0;
+                    bool isUnitLine = (i == paraCount || (i == paraCount - 1 && string.IsNullOrWhiteSpace(cell1.Range.Paragraphs[paraCount].Range.Text)));
+                    p.Range.Font.Bold = isUnitLine ? 1 : 0;
                     p.Range.Font.Name = StringTables.StringTable.eT();
-                    p.Range.Font.Size = isDon ? fCompanySU : fTitleSU;
+                    p.Range.Font.Size = isUnitLine ? fCompanySU : fTitleSU;
                 }
 
                 var cell2 = boundTable.Cell(2, 1);
@@ -1707,7 +1707,7 @@ namespace DALNELOR.TheThucVanBan
                     float textLeft = 0f, textRight = 0f, textWidth = 0f;
                     bool hasTextBounds = DocumentChecker.TryGetTextBounds(c3p2, out textLeft, out textRight, out textWidth);
                     float lineWidth = hasTextBounds ? textWidth : 158.5f;
-                    float startX = hasTextBounds ? textLeft : (isLandscape ? (col2W - lineWidth) / 2f : 41.55f);
+                    float startX = hasTextBounds ? textLeft : (isLandscape ? (rightColW - lineWidth) / 2f : 41.55f);
                     object lRange = c3p2.Range;
                     var line = doc.Shapes.AddLine(0, 0, lineWidth, 0, ref lRange);
                     line.Line.Weight = 1f;
