@@ -1353,14 +1353,14 @@ namespace DALNELOR.TheThucVanBan
 
                 try
                 {
-                    var rlPara1 = numberCell.Range.Paragraphs[1];
-                    rlPara1.Range.Font.Size = 14;
-                    rlPara1.Range.Font.Bold = 0;
+                    var numberPara1 = numberCell.Range.Paragraphs[1];
+                    numberPara1.Range.Font.Size = 14;
+                    numberPara1.Range.Font.Bold = 0;
 
-                    var rlPara2 = numberCell.Range.Paragraphs[2];
-                    rlPara2.Range.Font.Size = 12;
-                    rlPara2.Range.Font.Italic = -1;
-                    rlPara2.Range.Font.Bold = 0;
+                    var numberPara2 = numberCell.Range.Paragraphs[2];
+                    numberPara2.Range.Font.Size = 12;
+                    numberPara2.Range.Font.Italic = -1;
+                    numberPara2.Range.Font.Bold = 0;
                 }
                 catch { }
 
