@@ -801,8 +801,7 @@ namespace DALNELOR.TheThucVanBan
 
                 if (templateInserted)
                 {
-                    string statusType = isLandscape ? StringTables.StringTable.Pw() : StringTables.StringTable.PW();
-                    WordApp.StatusBar = statusType;
+                    WordApp.StatusBar = isLandscape ? StringTables.StringTable.Pw() : StringTables.StringTable.PW();
                     return true;
                 }
 
@@ -1139,8 +1138,7 @@ namespace DALNELOR.TheThucVanBan
 
                 if (templateInserted)
                 {
-                    string statusType = isLandscape ? StringTables.StringTable.pC() : StringTables.StringTable.pb();
-                    WordApp.StatusBar = statusType;
+                    WordApp.StatusBar = isLandscape ? StringTables.StringTable.pC() : StringTables.StringTable.pb();
                     return true;
                 }
 
