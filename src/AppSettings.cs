@@ -33,49 +33,49 @@ namespace DALNELOR.TheThucVanBan
         private static float bottomMargin = 2.0f;
         private static float leftMargin = 3.0f;
         private static float rightMargin = 2.0f;
-        private static bool showBorder = true;
-        private static Toggle mode = Toggle.Off;
-        private static bool autoSave = false;
-        private static int opacity = 0;                // 0-100
+        private static bool useCustomMargins = true;
+        private static Toggle standardMode = Toggle.Off;
+        private static bool checkRulerLines = false;
+        private static int rulerTolerancePct = 0;                // 0-100
         private static float fontSize = 13.0f;         // pt
 
         public static float FontSize() { EnsureLoaded(); return fontSize; }
         public static void FontSize(float value) { fontSize = value; }
 
-        public static bool AutoSave() { EnsureLoaded(); return autoSave; }
-        public static void AutoSave(bool value) { autoSave = value; }
+        public static bool CheckRulerLines() { EnsureLoaded(); return checkRulerLines; }
+        public static void CheckRulerLines(bool value) { checkRulerLines = value; }
 
         /// <summary>Tỷ lệ (0-100%)</summary>
-        public static int Opacity() { EnsureLoaded(); return opacity; }
-        public static void Opacity(int value) { opacity = value; }
+        public static int RulerTolerancePct() { EnsureLoaded(); return rulerTolerancePct; }
+        public static void RulerTolerancePct(int value) { rulerTolerancePct = value; }
 
         /// <summary>
         /// Font preference hiện tại (load từ Registry lần đầu; cache cho lần sau).
         /// Khi đặt giá trị thì ghi Registry ngay.
         /// </summary>
-        public static Toggle Mode()
+        public static Toggle StandardMode()
         {
                 EnsureLoaded();
-                return mode;
+                return standardMode;
         }
 
-        public static void Mode(Toggle value)
+        public static void StandardMode(Toggle value)
         {
-                mode = value;
-                StoreMode(value);
+                standardMode = value;
+                StoreStandardMode(value);
         }
 
-        public static bool IsAlternateMode()
+        public static bool IsHd05()
         {
-            return Mode() == Toggle.On;
+            return StandardMode() == Toggle.On;
         }
 
         /// <summary>
         /// Tên font mặc định theo preference.
         /// </summary>
-        public static string ModeLabel()
+        public static string StandardLabel()
         {
-            return IsAlternateMode() ? StringTable.AlternateFontName() : StringTable.PrimaryFontName();
+            return IsHd05() ? StringTable.AlternateFontName() : StringTable.PrimaryFontName();
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace DALNELOR.TheThucVanBan
         public static float TopMargin()
         {
                 EnsureLoaded();
-                return IsAlternateMode() ? DefaultTopMargin : topMargin;
+                return IsHd05() ? DefaultTopMargin : topMargin;
         }
 
         public static void TopMargin(float value)
@@ -95,7 +95,7 @@ namespace DALNELOR.TheThucVanBan
         public static float BottomMargin()
         {
                 EnsureLoaded();
-                return IsAlternateMode() ? DefaultBottomMargin : bottomMargin;
+                return IsHd05() ? DefaultBottomMargin : bottomMargin;
         }
 
         public static void BottomMargin(float value)
@@ -106,7 +106,7 @@ namespace DALNELOR.TheThucVanBan
         public static float LeftMargin()
         {
                 EnsureLoaded();
-                return IsAlternateMode() ? DefaultLeftMargin : leftMargin;
+                return IsHd05() ? DefaultLeftMargin : leftMargin;
         }
 
         public static void LeftMargin(float value)
@@ -117,7 +117,7 @@ namespace DALNELOR.TheThucVanBan
         public static float RightMargin()
         {
                 EnsureLoaded();
-                return IsAlternateMode() ? MinRightMargin : rightMargin;
+                return IsHd05() ? MinRightMargin : rightMargin;
         }
 
         public static void RightMargin(float value)
@@ -128,16 +128,16 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Cờ bật/tắt (luôn tắt ở chế độ thay thế).
         /// </summary>
-        public static bool ShowBorder
+        public static bool UseCustomMargins
         {
             get
             {
                 EnsureLoaded();
-                return IsAlternateMode() ? false : showBorder;
+                return IsHd05() ? false : useCustomMargins;
             }
             set
             {
-                showBorder = value;
+                useCustomMargins = value;
             }
         }
 
@@ -219,19 +219,19 @@ namespace DALNELOR.TheThucVanBan
                         if (float.TryParse(s4, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 1.5f && tmp <= 2.0f)
                             rightMargin = tmp; else rightMargin = DefaultRightMargin;
                         if (o5 != null)
-                            showBorder = Convert.ToInt32(o5) != 0;
+                            useCustomMargins = Convert.ToInt32(o5) != 0;
                         object o6 = key.GetValue(StringTable.ModeValueName());
                         if (o6 != null)
                         {
                             try { int fp = Convert.ToInt32(o6);
-                                mode = fp == 1 ? Toggle.On : Toggle.Off;
-                            } catch { mode = Toggle.Off; }
+                                standardMode = fp == 1 ? Toggle.On : Toggle.Off;
+                            } catch { standardMode = Toggle.Off; }
                         }
                         object o7 = key.GetValue(StringTable.AutoSaveValueName());
-                        if (o7 != null) autoSave = Convert.ToInt32(o7) != 0;
+                        if (o7 != null) checkRulerLines = Convert.ToInt32(o7) != 0;
                         object o8 = key.GetValue(StringTable.OpacityValueName());
                         int shrink;
-                        if (o8 != null && int.TryParse(o8.ToString(), out shrink) && shrink >= 0 && shrink <= 100) opacity = shrink;
+                        if (o8 != null && int.TryParse(o8.ToString(), out shrink) && shrink >= 0 && shrink <= 100) rulerTolerancePct = shrink;
                         object o9 = key.GetValue(StringTable.FontSizeValueName());
                         float minSizeVal;
                         if (o9 != null && float.TryParse(o9.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out minSizeVal) && minSizeVal >= 8f && minSizeVal <= 30f)
@@ -252,15 +252,15 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Ghi font preference hiện tại xuống Registry HKCU.
         /// </summary>
-        public static void SaveMode()
+        public static void SaveStandardMode()
         {
-            StoreMode(mode);
+            StoreStandardMode(standardMode);
         }
 
         /// <summary>
         /// Ghi riêng giá trị Font preference xuống Registry.
         /// </summary>
-        public static void StoreMode(Toggle value)
+        public static void StoreStandardMode(Toggle value)
         {
             try
             {
@@ -276,10 +276,10 @@ namespace DALNELOR.TheThucVanBan
             }
         }
 
-        public static void SaveViewOptions(bool enabled, int percent)
+        public static void SaveRulerCheckOptions(bool enabled, int percent)
         {
-            autoSave = enabled;
-            opacity = percent;
+            checkRulerLines = enabled;
+            rulerTolerancePct = percent;
             try
             {
                 using (RegistryKey key = Registry.CurrentUser.CreateSubKey(StringTable.SettingsKeyPath()))
@@ -316,7 +316,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Validate + ghi Registry. Trả false nếu validation fail hoặc Registry write fail.
         /// </summary>
-        public static bool SaveMargins(float top, float bottom, float left, float right, bool border, out string error)
+        public static bool SaveMargins(float top, float bottom, float left, float right, bool useCustom, out string error)
         {
             if (!ValidateMargins(top, bottom, left, right, out error))
                 return false;
@@ -331,9 +331,9 @@ namespace DALNELOR.TheThucVanBan
                         key.SetValue(StringTable.BottomMarginValueName(), bottom.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
                         key.SetValue(StringTable.LeftMarginValueName(), left.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
                         key.SetValue(StringTable.RightMarginValueName(), right.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
-                        key.SetValue(StringTable.ShowBorderValueName(), border ? 1 : 0);
-                        key.SetValue(StringTable.AutoSaveValueName(), autoSave ? 1 : 0, RegistryValueKind.DWord);
-                        key.SetValue(StringTable.OpacityValueName(), opacity, RegistryValueKind.DWord);
+                        key.SetValue(StringTable.ShowBorderValueName(), useCustom ? 1 : 0);
+                        key.SetValue(StringTable.AutoSaveValueName(), checkRulerLines ? 1 : 0, RegistryValueKind.DWord);
+                        key.SetValue(StringTable.OpacityValueName(), rulerTolerancePct, RegistryValueKind.DWord);
                         key.SetValue(StringTable.FontSizeValueName(), fontSize.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
                     }
                 }
@@ -341,7 +341,7 @@ namespace DALNELOR.TheThucVanBan
                 bottomMargin = bottom;
                 leftMargin = left;
                 rightMargin = right;
-                showBorder = border;
+                useCustomMargins = useCustom;
                 loaded = true;
                 error = null;
                 return true;
@@ -359,7 +359,7 @@ namespace DALNELOR.TheThucVanBan
         public static void SaveCurrent()
         {
             string tmp;
-            SaveMargins(topMargin, bottomMargin, leftMargin, rightMargin, showBorder, out tmp);
+            SaveMargins(topMargin, bottomMargin, leftMargin, rightMargin, useCustomMargins, out tmp);
         }
 
         /// <summary>

@@ -527,7 +527,7 @@ namespace DALNELOR.TheThucVanBan
             try
             {
                 AppSettings.EnsureLoaded();
-                bool alternate = AppSettings.IsAlternateMode();
+                bool alternate = AppSettings.IsHd05();
                 float expectedTop = alternate ? 20f : AppSettings.TopMarginMm();
                 float expectedBottom = alternate ? 20f : AppSettings.BottomMarginMm();
                 float expectedLeft = alternate ? 30f : AppSettings.LeftMarginMm();
@@ -1050,7 +1050,7 @@ namespace DALNELOR.TheThucVanBan
 
         private static void CheckHeader(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkImages)
         {
-            if (AppSettings.IsAlternateMode())
+            if (AppSettings.IsHd05())
             {
                 CheckHeaderStandard(doc, findings, checkImages);
                 return;
@@ -1577,7 +1577,7 @@ namespace DALNELOR.TheThucVanBan
                     {
                         string shortText = text.Length > 25 ? text.Substring(0, 25) : text;
 
-                        if (AppSettings.IsAlternateMode())
+                        if (AppSettings.IsHd05())
                         {
                             string trimmed = text.Trim();
                             bool isQuoted = trimmed.Contains(StringTable.Dj()) || trimmed.Contains(StringTable.DK());
@@ -1623,7 +1623,7 @@ namespace DALNELOR.TheThucVanBan
 
                 if (listItems.Count > 0)
                 {
-                    if (AppSettings.IsAlternateMode())
+                    if (AppSettings.IsHd05())
                     {
                         for (int i = 0; i < listItems.Count; i++)
                         {
@@ -1818,7 +1818,7 @@ namespace DALNELOR.TheThucVanBan
                                 if (text.StartsWith(StringTable.dH(), StringComparison.OrdinalIgnoreCase))
                                 {
                                     afterHeading = true;
-                                    if (AppSettings.IsAlternateMode())
+                                    if (AppSettings.IsHd05())
                                     {
                                         if (paragraph.Range.Font.Italic != 0)
                                             findings.Add(new Record(StringTable.cJ(), StringTable.dH(), StringTable.dj(), StringTable.dK(), StringTable.dk(), StringTable.BY(), StringTable.A()));
@@ -1838,7 +1838,7 @@ namespace DALNELOR.TheThucVanBan
                                 {
                                     items.Add(text);
 
-                                    if (AppSettings.IsAlternateMode())
+                                    if (AppSettings.IsHd05())
                                     {
                                         float itemSize = paragraph.Range.Font.Size;
                                         if (itemSize < 11.5f || itemSize > 12.5f)
@@ -1873,7 +1873,7 @@ namespace DALNELOR.TheThucVanBan
                             if (paragraph.LeftIndent > 1f || paragraph.FirstLineIndent > 1f)
                                 findings.Add(new Record(StringTable.cJ(), StringTable.dH(), StringTable.dh(), StringTable.dU(), StringTable.di(), string.Format(StringTable.dJ(), (paragraph.LeftIndent + paragraph.FirstLineIndent) / PointsPerMillimeter), StringTable.A()));
 
-                            if (AppSettings.IsAlternateMode())
+                            if (AppSettings.IsHd05())
                             {
                                 if (paragraph.Range.Font.Italic != 0)
                                     findings.Add(new Record(StringTable.cJ(), StringTable.dH(), StringTable.dj(), StringTable.dK(), StringTable.dk(), StringTable.BY(), StringTable.A()));
@@ -1894,7 +1894,7 @@ namespace DALNELOR.TheThucVanBan
                             if (IsSignatureTitle(text)) break;
                             
                             items.Add(text);
-                            if (AppSettings.IsAlternateMode())
+                            if (AppSettings.IsHd05())
                             {
                                 float itemSize = paragraph.Range.Font.Size;
                                 if (itemSize < 11.5f || itemSize > 12.5f)
@@ -2082,7 +2082,7 @@ namespace DALNELOR.TheThucVanBan
                     if (titleParagraph != null && !string.IsNullOrEmpty(titleText))
                     {
                         bool isUpper = (titleText == titleText.ToUpper());
-                        bool alternate = AppSettings.IsAlternateMode();
+                        bool alternate = AppSettings.IsHd05();
 
                         if (alternate)
                         {
@@ -2150,7 +2150,7 @@ namespace DALNELOR.TheThucVanBan
                 }
                 catch { }
 
-                bool alternate = AppSettings.IsAlternateMode();
+                bool alternate = AppSettings.IsHd05();
 
                 if (alternate)
                 {
@@ -2401,7 +2401,7 @@ namespace DALNELOR.TheThucVanBan
                         // "Về việc" dưới tên loại văn bản là trích yếu in đậm (TL05): định dạng trích yếu công văn chỉ xét dòng "V/v"
                         if (!lower.StartsWith(StringTable.h())) break;
 
-                        if (AppSettings.IsAlternateMode())
+                        if (AppSettings.IsHd05())
                         {
                             float size = paragraph.Range.Font.Size;
                             if (Math.Abs(size - 12f) > 0.5f)
@@ -2445,7 +2445,7 @@ namespace DALNELOR.TheThucVanBan
                 if (string.IsNullOrEmpty(content) || (content.IndexOf(StringTable.Df(), StringComparison.OrdinalIgnoreCase) < 0 && content.IndexOf(StringTable.FQ(), StringComparison.OrdinalIgnoreCase) < 0)) return;
 
                 bool needsPlural = false;
-                if (AppSettings.IsAlternateMode())
+                if (AppSettings.IsHd05())
                 {
                     string upperContent = content.ToUpper();
                     needsPlural = upperContent.Contains(StringTable.cB()) || upperContent.Contains(StringTable.Fq()) || upperContent.Contains(StringTable.FR());
@@ -2487,7 +2487,7 @@ namespace DALNELOR.TheThucVanBan
 
                 if (heading == null) return; 
 
-                if (AppSettings.IsAlternateMode())
+                if (AppSettings.IsHd05())
                 {
                     if (needsPlural && !isPlural)
                         findings.Add(new Record(StringTable.cJ(), StringTable.Fr(), StringTable.Ft(), StringTable.FU(), StringTable.Fs(), StringTable.Fr(), StringTable.A()));
@@ -2662,15 +2662,15 @@ namespace DALNELOR.TheThucVanBan
                         titleKind = StringTable.cA();
                         if (current.Alignment != Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter)
                         {
-                            findings.Add(new Record(StringTable.cJ(), StringTable.cA(), AppSettings.IsAlternateMode() ? StringTable.fZ() : StringTable.fy(), StringTable.fz(), StringTable.fi(), StringTable.fJ(), StringTable.A()));
+                            findings.Add(new Record(StringTable.cJ(), StringTable.cA(), AppSettings.IsHd05() ? StringTable.fZ() : StringTable.fy(), StringTable.fz(), StringTable.fi(), StringTable.fJ(), StringTable.A()));
                         }
                         if (current.Range.Font.Bold == 0)
                         {
-                            findings.Add(new Record(StringTable.cJ(), StringTable.cA(), AppSettings.IsAlternateMode() ? StringTable.fZ() : StringTable.fy(), StringTable.GA(), StringTable.fv(), StringTable.BF(), StringTable.A()));
+                            findings.Add(new Record(StringTable.cJ(), StringTable.cA(), AppSettings.IsHd05() ? StringTable.fZ() : StringTable.fy(), StringTable.GA(), StringTable.fv(), StringTable.BF(), StringTable.A()));
                         }
 
                         float size = current.Range.Font.Size;
-                        if (AppSettings.IsAlternateMode())
+                        if (AppSettings.IsHd05())
                         {
                             if (size < 14.5f || size > 16.5f)
                                 findings.Add(new Record(StringTable.cJ(), StringTable.cA(), StringTable.fZ(), StringTable.Ga(), StringTable.GB(), string.Format(StringTable.Bd(), size), StringTable.A()));
@@ -2695,20 +2695,20 @@ namespace DALNELOR.TheThucVanBan
                         titleKind = upper;
                         if (current.Alignment != Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter)
                         {
-                            findings.Add(new Record(StringTable.cJ(), upper, AppSettings.IsAlternateMode() ? StringTable.fZ() : StringTable.GF(), StringTable.Gf(), StringTable.fi(), StringTable.fJ(), StringTable.A()));
+                            findings.Add(new Record(StringTable.cJ(), upper, AppSettings.IsHd05() ? StringTable.fZ() : StringTable.GF(), StringTable.Gf(), StringTable.fi(), StringTable.fJ(), StringTable.A()));
                         }
                         if (current.Range.Font.Bold == 0)
                         {
-                            findings.Add(new Record(StringTable.cJ(), upper, AppSettings.IsAlternateMode() ? StringTable.fZ() : StringTable.GF(), StringTable.GG(), StringTable.fv(), StringTable.BF(), StringTable.A()));
+                            findings.Add(new Record(StringTable.cJ(), upper, AppSettings.IsHd05() ? StringTable.fZ() : StringTable.GF(), StringTable.GG(), StringTable.fv(), StringTable.BF(), StringTable.A()));
                         }
 
                         if (text != upper)
                         {
-                            findings.Add(new Record(StringTable.cJ(), text, AppSettings.IsAlternateMode() ? StringTable.fZ() : StringTable.Gg(), StringTable.GH(), upper, text, StringTable.A()));
+                            findings.Add(new Record(StringTable.cJ(), text, AppSettings.IsHd05() ? StringTable.fZ() : StringTable.Gg(), StringTable.GH(), upper, text, StringTable.A()));
                         }
 
                         float size = current.Range.Font.Size;
-                        if (AppSettings.IsAlternateMode())
+                        if (AppSettings.IsHd05())
                         {
                             if (size < 14.5f || size > 16.5f)
                                 findings.Add(new Record(StringTable.cJ(), upper, StringTable.fZ(), string.Format(StringTable.Gh(), upper), StringTable.GB(), string.Format(StringTable.Bd(), size), StringTable.A()));
@@ -2727,14 +2727,14 @@ namespace DALNELOR.TheThucVanBan
                             {
                                 if (subtitle.Alignment != Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter)
                                 {
-                                    findings.Add(new Record(StringTable.cJ(), subtitleText.Length > 25 ? subtitleText.Substring(0, 25) : subtitleText, AppSettings.IsAlternateMode() ? StringTable.GJ() : StringTable.Gi(), StringTable.Gj(), StringTable.fi(), StringTable.fJ(), StringTable.A()));
+                                    findings.Add(new Record(StringTable.cJ(), subtitleText.Length > 25 ? subtitleText.Substring(0, 25) : subtitleText, AppSettings.IsHd05() ? StringTable.GJ() : StringTable.Gi(), StringTable.Gj(), StringTable.fi(), StringTable.fJ(), StringTable.A()));
                                 }
                                 if (subtitle.Range.Font.Bold == 0)
                                 {
-                                    findings.Add(new Record(StringTable.cJ(), subtitleText.Length > 25 ? subtitleText.Substring(0, 25) : subtitleText, AppSettings.IsAlternateMode() ? StringTable.GJ() : StringTable.GK(), StringTable.Gk(), StringTable.fv(), StringTable.BF(), StringTable.A()));
+                                    findings.Add(new Record(StringTable.cJ(), subtitleText.Length > 25 ? subtitleText.Substring(0, 25) : subtitleText, AppSettings.IsHd05() ? StringTable.GJ() : StringTable.GK(), StringTable.Gk(), StringTable.fv(), StringTable.BF(), StringTable.A()));
                                 }
 
-                                if (AppSettings.IsAlternateMode())
+                                if (AppSettings.IsHd05())
                                 {
                                     float subtitleSize = subtitle.Range.Font.Size;
                                     if (subtitleSize < 13.5f || subtitleSize > 15.5f)
@@ -2769,7 +2769,7 @@ namespace DALNELOR.TheThucVanBan
                 {
                     string upperContent = content.ToUpper();
                     bool hasSignature = upperContent.Contains(StringTable.GO()) || upperContent.Contains(StringTable.Go());
-                    bool alternate = AppSettings.IsAlternateMode();
+                    bool alternate = AppSettings.IsHd05();
 
                     if (titleKind == StringTable.cb())
                     {
@@ -3047,7 +3047,7 @@ namespace DALNELOR.TheThucVanBan
 
                 range = doc.Content;
                 range.Collapse(Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseEnd);
-                string title = AppSettings.IsAlternateMode() ? StringTable.gV() : StringTable.gu();
+                string title = AppSettings.IsHd05() ? StringTable.gV() : StringTable.gu();
                 range.InsertAfter(title);
                 range.Font.Name = StringTable.eT();
                 range.Font.Size = 14;
@@ -3057,7 +3057,7 @@ namespace DALNELOR.TheThucVanBan
 
                 range = doc.Content;
                 range.Collapse(Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseEnd);
-                string info = string.Format(StringTable.gv(), AppSettings.ModeLabel(), DateTime.Now.ToString(StringTable.gW()));
+                string info = string.Format(StringTable.gv(), AppSettings.StandardLabel(), DateTime.Now.ToString(StringTable.gW()));
                 range.InsertAfter(info);
                 range.Font.Name = StringTable.eT();
                 range.Font.Size = 11;

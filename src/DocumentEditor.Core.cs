@@ -99,7 +99,7 @@ namespace DALNELOR.TheThucVanBan
         private static void FixPageSetup(Document l)
         {
             AppSettings.EnsureLoaded();
-            bool alternate = AppSettings.IsAlternateMode();
+            bool alternate = AppSettings.IsHd05();
             foreach (Section section in l.Sections)
             {
                 PageSetup setup = section.PageSetup;

@@ -1093,10 +1093,10 @@ namespace DALNELOR.TheThucVanBan
         {
             AppSettings.EnsureLoaded();
 
-            standardModeRadio.Checked = !AppSettings.IsAlternateMode();
-            alternateModeRadio.Checked = AppSettings.IsAlternateMode();
+            standardModeRadio.Checked = !AppSettings.IsHd05();
+            alternateModeRadio.Checked = AppSettings.IsHd05();
 
-            if (AppSettings.IsAlternateMode())
+            if (AppSettings.IsHd05())
             {
                 marginGroup.Text = StringTable.iw();
                 SetMargins(2f, 2f, 3f, 1.5f);
@@ -1114,9 +1114,9 @@ namespace DALNELOR.TheThucVanBan
                 rightMarginInput.Value  = (decimal)AppSettings.RightMargin();
             }
 
-            autoSaveCheckBox.Checked  = AppSettings.AutoSave();
-            opacityInput.Value    = (decimal)AppSettings.Opacity();
-            opacityInput.Enabled  = AppSettings.AutoSave();
+            autoSaveCheckBox.Checked  = AppSettings.CheckRulerLines();
+            opacityInput.Value    = (decimal)AppSettings.RulerTolerancePct();
+            opacityInput.Enabled  = AppSettings.CheckRulerLines();
 
             fontSizeInput.Value    = (decimal)((AppSettings.FontSize() > 0f) ? AppSettings.FontSize() : 13f);
 
@@ -1163,15 +1163,15 @@ namespace DALNELOR.TheThucVanBan
             try
             {
                 // Lưu khuôn khổ
-                AppSettings.Mode(alternateModeRadio.Checked ? Toggle.On : Toggle.Off);
+                AppSettings.StandardMode(alternateModeRadio.Checked ? Toggle.On : Toggle.Off);
                 AppSettings.TopMargin((float)topMarginInput.Value);
                 AppSettings.BottomMargin((float)bottomMarginInput.Value);
                 AppSettings.LeftMargin((float)leftMarginInput.Value);
                 AppSettings.RightMargin((float)rightMarginInput.Value);
 
-                AppSettings.AutoSave(autoSaveCheckBox.Checked);
-                AppSettings.Opacity((int)opacityInput.Value);
-                AppSettings.SaveMode();
+                AppSettings.CheckRulerLines(autoSaveCheckBox.Checked);
+                AppSettings.RulerTolerancePct((int)opacityInput.Value);
+                AppSettings.SaveStandardMode();
                 AppSettings.SaveCurrent();
 
                 // Lưu kích thước phông

@@ -140,7 +140,7 @@ namespace DALNELOR.TheThucVanBan
 
                 if (paragraphsToFormat.Count == 0) return;
 
-                bool isDomesticDoc = AppSettings.IsAlternateMode();
+                bool isDomesticDoc = AppSettings.IsHd05();
                 float chucDanhFontSize = isDomesticDoc ? 14f : 12f;
 
                 System.Collections.Generic.HashSet<int> boldIndices = new System.Collections.Generic.HashSet<int>();
@@ -286,7 +286,7 @@ namespace DALNELOR.TheThucVanBan
                     para.Range.Font.Bold = 0;
                     BoldWholeRange(para.Range);
 
-                    if (AppSettings.IsAlternateMode())
+                    if (AppSettings.IsHd05())
                     {
                         if (paraText.StartsWith(StringTables.StringTable.bD(), StringComparison.OrdinalIgnoreCase) ||
                             paraText.StartsWith(StringTables.StringTable.h(), StringComparison.OrdinalIgnoreCase) ||
@@ -433,7 +433,7 @@ namespace DALNELOR.TheThucVanBan
                 foreach (Microsoft.Office.Interop.Word.Paragraph para in cell.Range.Paragraphs)
                 {
                     para.Range.Font.Name = StringTables.StringTable.eT();
-                    para.Range.Font.Size = AppSettings.IsAlternateMode() ? 14f : 13f;
+                    para.Range.Font.Size = AppSettings.IsHd05() ? 14f : 13f;
                     para.Range.Font.Italic = 1;
                     para.Range.Font.Bold = 0;
                     BoldWholeRange(para.Range);
@@ -554,7 +554,7 @@ namespace DALNELOR.TheThucVanBan
                 }
                 catch { }
 
-                bool isUSNN = AppSettings.IsAlternateMode();
+                bool isUSNN = AppSettings.IsHd05();
                 int leftParaCount = leftCell.Range.Paragraphs.Count;
 
                 if (leftParaCount >= 1)
@@ -715,7 +715,7 @@ namespace DALNELOR.TheThucVanBan
 
                 bool isSuChungAuto = DetectLandscape(WordApp, doc, range, isSuChung);
 
-                if (AppSettings.IsAlternateMode())
+                if (AppSettings.IsHd05())
                 {
                     return InsertAlternateHeaderTable(WordApp, doc, range, isSuChungAuto);
                 }
@@ -1049,7 +1049,7 @@ namespace DALNELOR.TheThucVanBan
 
                 bool isSuChungAuto = DetectLandscape(WordApp, doc, range, isSuChung);
 
-                if (AppSettings.IsAlternateMode())
+                if (AppSettings.IsHd05())
                 {
                     return InsertAlternateInfoTable(WordApp, doc, range, isSuChungAuto);
                 }

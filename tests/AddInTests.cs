@@ -60,7 +60,7 @@ namespace TheThucVanBan.Tests
             Ribbon ribbon = Start();
             List<string> shown = Ui.Answer(DialogResult.OK, () => ribbon.Call("ddChuan", "onAction", "itemHD05", 1));
             AppSettings.LoadFromRegistry();
-            Assert.True(AppSettings.IsAlternateMode());
+            Assert.True(AppSettings.IsHd05());
             Assert.Contains("HD05", shown.Single());
             Assert.Contains("HD05", app.StatusBar);
             Assert.Equal(1, ribbon.Invalidations);
@@ -70,7 +70,7 @@ namespace TheThucVanBan.Tests
 
             shown = Ui.Answer(DialogResult.OK, () => ribbon.Call("btnDoiChuan", "onAction"));
             AppSettings.LoadFromRegistry();
-            Assert.False(AppSettings.IsAlternateMode());
+            Assert.False(AppSettings.IsHd05());
             Assert.Contains("ND30", shown.Single());
             Assert.Equal(StringTable.ActionSwitchToNew(), ribbon.Call("btnDoiChuan", "getLabel"));
             Assert.Equal(0, ribbon.Call("ddChuan", "getSelectedItemIndex"));
@@ -109,7 +109,7 @@ namespace TheThucVanBan.Tests
         private static List<Record> CheckAsTheCallback(Document doc)
         {
             DocumentChecker.ClearHighlights(doc);
-            List<Record> segments = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
+            List<Record> segments = DocumentChecker.Check(doc, AppSettings.CheckRulerLines(), AppSettings.RulerTolerancePct());
             DocumentChecker.HighlightFindings(doc, segments);
             if (segments.Count > 0) DocumentChecker.AppendReport(doc, segments);
             return segments;
@@ -118,7 +118,7 @@ namespace TheThucVanBan.Tests
         // Phần việc sau kiểm tra bản quyền, chạy đúng như OnTuDongSuaClicked chạy (hộp chọn lỗi: chọn tất cả).
         private int AutoFixAsTheCallback(Document doc)
         {
-            List<Record> segments = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
+            List<Record> segments = DocumentChecker.Check(doc, AppSettings.CheckRulerLines(), AppSettings.RulerTolerancePct());
             var report = new SelectionDialog(segments);
             Ui.Answer(DialogResult.OK, () => report.ShowDialog(), form => ((Button)form.AcceptButton).PerformClick());
             app.UndoRecord.StartCustomRecord(StringTable.UndoRecordName());

@@ -35,7 +35,7 @@ namespace TheThucVanBan.Tests
         [Fact]
         public void Hd05ModeChecksHd05Margins()
         {
-            AppSettings.Mode(Toggle.On);
+            AppSettings.StandardMode(Toggle.On);
             List<Record> found = DocumentChecker.Check(Docs.Open("congvan_dung.docx"));
             Assert.Contains("P03B | 15.0mm | 20.0mm (lệch 5.0mm)", found.Select(Row));
             Assert.Contains(found, r => r.ThirdValue() == "DQH00");

@@ -38,7 +38,7 @@ namespace TheThucVanBan.Tests
         [Fact]
         public void Hd05FixKeepsOneTitleAndReachesALineAnEarlierFixChanged()
         {
-            AppSettings.Mode(Toggle.On);
+            AppSettings.StandardMode(Toggle.On);
             Document doc = Docs.Open("congvan_dung.docx");
             List<Record> found = DocumentChecker.Check(doc);
             Assert.Contains("DSK02", Codes(found));

@@ -39,8 +39,8 @@ namespace TheThucVanBan.Tests
             Assert.Equal(1.5m, Ui.Get<NumericUpDown>(form, "rightMarginInput").Value);
             Ui.Answer(DialogResult.OK, () => ((Button)form.AcceptButton).PerformClick());
             AppSettings.LoadFromRegistry();
-            Assert.True(AppSettings.IsAlternateMode());
-            Assert.Equal("HD05", AppSettings.ModeLabel());
+            Assert.True(AppSettings.IsHd05());
+            Assert.Equal("HD05", AppSettings.StandardLabel());
         }
 
         [Fact]
@@ -97,10 +97,10 @@ namespace TheThucVanBan.Tests
         {
             string error;
             Assert.True(AppSettings.SaveMargins(2.5f, 2.5f, 3.5f, 2.0f, false, out error));
-            AppSettings.Mode(Toggle.On);
+            AppSettings.StandardMode(Toggle.On);
             Assert.Equal(new[] { 2f, 2f, 3f, 1.5f }, new[] { AppSettings.TopMargin(), AppSettings.BottomMargin(), AppSettings.LeftMargin(), AppSettings.RightMargin() });
-            Assert.False(AppSettings.ShowBorder);
-            AppSettings.Mode(Toggle.Off);
+            Assert.False(AppSettings.UseCustomMargins);
+            AppSettings.StandardMode(Toggle.Off);
             Assert.Equal(25f, AppSettings.TopMarginMm(), 3);
             Assert.Equal(20f * AppSettings.PointsPerMillimetre, AppSettings.RightMarginPoints, 2);
         }
@@ -108,15 +108,15 @@ namespace TheThucVanBan.Tests
         [Fact]
         public void RegistryValuesSurviveAndBadOnesFallBack()
         {
-            AppSettings.SaveViewOptions(true, 40);
+            AppSettings.SaveRulerCheckOptions(true, 40);
             AppSettings.SaveFontSize(13.5f);
-            AppSettings.Mode(Toggle.On);
-            AppSettings.Opacity(0);
+            AppSettings.StandardMode(Toggle.On);
+            AppSettings.RulerTolerancePct(0);
             AppSettings.LoadFromRegistry();
-            Assert.True(AppSettings.AutoSave());
-            Assert.Equal(40, AppSettings.Opacity());
+            Assert.True(AppSettings.CheckRulerLines());
+            Assert.Equal(40, AppSettings.RulerTolerancePct());
             Assert.Equal(13.5f, AppSettings.FontSize());
-            Assert.Equal(Toggle.On, AppSettings.Mode());
+            Assert.Equal(Toggle.On, AppSettings.StandardMode());
 
             using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(StringTables.StringTable.SettingsKeyPath()))
             {
@@ -124,9 +124,9 @@ namespace TheThucVanBan.Tests
                 key.SetValue(StringTables.StringTable.OpacityValueName(), 300);
             }
             AppSettings.LoadFromRegistry();
-            AppSettings.Mode(Toggle.Off);
+            AppSettings.StandardMode(Toggle.Off);
             Assert.Equal(AppSettings.DefaultTopMargin, AppSettings.TopMargin());
-            Assert.Equal(40, AppSettings.Opacity());
+            Assert.Equal(40, AppSettings.RulerTolerancePct());
         }
 
         [Fact]

@@ -61,7 +61,7 @@ namespace TheThucVanBan.Tests
         [Fact]
         public void Hd05GivesItsHeaderVariant()
         {
-            AppSettings.Mode(Toggle.On);
+            AppSettings.StandardMode(Toggle.On);
             Application app = Blank(false);
             Assert.True(WordLayoutHelper.FormatHeaderTable(app, false));
             string text = app.ActiveDocument.Content.Text;

@@ -40,8 +40,8 @@ namespace DALNELOR.TheThucVanBan
         {
             _wordApp = Application as Word.Application;
 
-            _checkRuler = AppSettings.AutoSave();
-            _rulerTolerancePct = AppSettings.Opacity();
+            _checkRuler = AppSettings.CheckRulerLines();
+            _rulerTolerancePct = AppSettings.RulerTolerancePct();
 
             AppSettings.EnsureLoaded();
 
@@ -92,13 +92,13 @@ namespace DALNELOR.TheThucVanBan
 
         public int GetSelectedStandardIndex(IRibbonControl control)
         {
-            return AppSettings.IsAlternateMode() ? 1 : 0;
+            return AppSettings.IsHd05() ? 1 : 0;
         }
 
         public void OnStandardIndexChanged(IRibbonControl control, string selectedId, int selectedIndex)
         {
-            AppSettings.Mode(selectedIndex == 1 ? Toggle.On : Toggle.Off);
-            AppSettings.SaveMode();
+            AppSettings.StandardMode(selectedIndex == 1 ? Toggle.On : Toggle.Off);
+            AppSettings.SaveStandardMode();
             
             if (_ribbon != null)
             {
@@ -106,7 +106,7 @@ namespace DALNELOR.TheThucVanBan
             }
 
             // Hiển thị trạng thái trên thanh trạng thái và thông báo
-            string stdStr = AppSettings.ModeLabel();
+            string stdStr = AppSettings.StandardLabel();
             if (_wordApp != null)
             {
                 _wordApp.StatusBar = StringTable.StatusBarPrefix() + stdStr + StringTable.StatusBarSuffix();
@@ -116,23 +116,23 @@ namespace DALNELOR.TheThucVanBan
 
         public string GetStandardMainLabel(IRibbonControl control)
         {
-            return AppSettings.IsAlternateMode() ? StringTable.ActionSwitchToOld() : StringTable.ActionSwitchToNew();
+            return AppSettings.IsHd05() ? StringTable.ActionSwitchToOld() : StringTable.ActionSwitchToNew();
         }
 
         public string GetStandardMainImage(IRibbonControl control)
         {
-            return AppSettings.IsAlternateMode() ? StringTable.IconSwitchOff() : StringTable.IconSwitchOn();
+            return AppSettings.IsHd05() ? StringTable.IconSwitchOff() : StringTable.IconSwitchOn();
         }
 
         public void OnToggleStandardClicked(IRibbonControl control)
         {
             // Toggle: nếu đang bật sẽ tắt, nếu đang tắt sẽ bật
-            if (AppSettings.IsAlternateMode())
-                AppSettings.Mode(Toggle.Off);
+            if (AppSettings.IsHd05())
+                AppSettings.StandardMode(Toggle.Off);
             else
-                AppSettings.Mode(Toggle.On);
+                AppSettings.StandardMode(Toggle.On);
             
-            AppSettings.SaveMode();
+            AppSettings.SaveStandardMode();
             
             if (_ribbon != null)
             {
@@ -140,7 +140,7 @@ namespace DALNELOR.TheThucVanBan
             }
 
             // Hiển thị trạng thái trên thanh trạng thái và thông báo
-            string stdStr = AppSettings.ModeLabel();
+            string stdStr = AppSettings.StandardLabel();
             if (_wordApp != null)
             {
                 _wordApp.StatusBar = StringTable.StatusBarPrefix() + stdStr + StringTable.StatusBarSuffix();
@@ -213,7 +213,7 @@ namespace DALNELOR.TheThucVanBan
             }
 
             Document doc = _wordApp.ActiveDocument;
-            string std = AppSettings.ModeLabel();
+            string std = AppSettings.StandardLabel();
             _wordApp.StatusBar = string.Format(StringTable.StatusBarScanning(), std);
 
             // Remove old highlights first
@@ -226,7 +226,7 @@ namespace DALNELOR.TheThucVanBan
             List<Record> segments = null;
             try
             {
-                segments = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
+                segments = DocumentChecker.Check(doc, AppSettings.CheckRulerLines(), AppSettings.RulerTolerancePct());
                 System.Windows.Forms.Application.DoEvents();
 
                 fixedCount = DocumentChecker.HighlightFindings(doc, segments);
@@ -293,7 +293,7 @@ namespace DALNELOR.TheThucVanBan
             }
 
             Document doc = _wordApp.ActiveDocument;
-            string std = AppSettings.ModeLabel();
+            string std = AppSettings.StandardLabel();
             _wordApp.StatusBar = string.Format(StringTable.StatusBarScanningAutoFix(), std);
 
             bool oldScreenUpdating = true;
@@ -303,7 +303,7 @@ namespace DALNELOR.TheThucVanBan
 
             try
             {
-                segments = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
+                segments = DocumentChecker.Check(doc, AppSettings.CheckRulerLines(), AppSettings.RulerTolerancePct());
                 System.Windows.Forms.Application.DoEvents();
             }
             finally
@@ -369,7 +369,7 @@ namespace DALNELOR.TheThucVanBan
                         DocumentChecker.ClearHighlights(doc);
                         System.Windows.Forms.Application.DoEvents();
                         // Rehighlight (để highlight lại lỗi sai còn sót lại)
-                        List<Record> explicitSegments = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
+                        List<Record> explicitSegments = DocumentChecker.Check(doc, AppSettings.CheckRulerLines(), AppSettings.RulerTolerancePct());
                         System.Windows.Forms.Application.DoEvents();
                         if (explicitSegments.Count > 0)
                         {
@@ -435,8 +435,8 @@ namespace DALNELOR.TheThucVanBan
             {
                 if (cfgForm.ShowDialog() == DialogResult.OK)
                 {
-                    _checkRuler = AppSettings.AutoSave();
-                    _rulerTolerancePct = AppSettings.Opacity();
+                    _checkRuler = AppSettings.CheckRulerLines();
+                    _rulerTolerancePct = AppSettings.RulerTolerancePct();
                     
                     if (_ribbon != null)
                     {
@@ -448,13 +448,13 @@ namespace DALNELOR.TheThucVanBan
 
         public bool GetKiemTraDuongKe(IRibbonControl control)
         {
-            return AppSettings.AutoSave();
+            return AppSettings.CheckRulerLines();
         }
 
         public void OnToggleKiemTraDuongKe(IRibbonControl control, bool pressed)
         {
-            AppSettings.AutoSave(pressed);
-            AppSettings.SaveViewOptions(AppSettings.AutoSave(), AppSettings.Opacity());
+            AppSettings.CheckRulerLines(pressed);
+            AppSettings.SaveRulerCheckOptions(AppSettings.CheckRulerLines(), AppSettings.RulerTolerancePct());
             if (_ribbon != null)
             {
                 _ribbon.InvalidateControl(StringTable.ControlIdKiemTraDuongKe());
@@ -467,7 +467,7 @@ namespace DALNELOR.TheThucVanBan
 
         public string GetDuongKeSaiSo(IRibbonControl control)
         {
-            return AppSettings.Opacity().ToString();
+            return AppSettings.RulerTolerancePct().ToString();
         }
 
         public void OnDuongKeSaiSoChanged(IRibbonControl control, string text)
@@ -475,8 +475,8 @@ namespace DALNELOR.TheThucVanBan
             int val;
             if (int.TryParse(text, out val) && val >= 0 && val <= 100)
             {
-                AppSettings.Opacity(val);
-                AppSettings.SaveViewOptions(AppSettings.AutoSave(), AppSettings.Opacity());
+                AppSettings.RulerTolerancePct(val);
+                AppSettings.SaveRulerCheckOptions(AppSettings.CheckRulerLines(), AppSettings.RulerTolerancePct());
             }
             if (_ribbon != null)
             {

@@ -57,8 +57,8 @@ namespace TheThucVanBan.Tests
             try { Registry.CurrentUser.DeleteSubKeyTree(StringTables.StringTable.SettingsKeyPath(), false); } catch { }
             string dir = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), StringTables.StringTable.QB());
             try { System.IO.File.Delete(System.IO.Path.Combine(dir, StringTables.StringTable.Qb())); } catch { }
-            DALNELOR.TheThucVanBan.AppSettings.Mode(DALNELOR.TheThucVanBan.Toggle.Off);
-            DALNELOR.TheThucVanBan.AppSettings.SaveViewOptions(false, 0);
+            DALNELOR.TheThucVanBan.AppSettings.StandardMode(DALNELOR.TheThucVanBan.Toggle.Off);
+            DALNELOR.TheThucVanBan.AppSettings.SaveRulerCheckOptions(false, 0);
             DALNELOR.TheThucVanBan.AppSettings.SaveFontSize(13f);
             DALNELOR.TheThucVanBan.AppSettings.ResetDefaults();
             DALNELOR.TheThucVanBan.LayoutStore.ResetSettings();
