@@ -8,13 +8,13 @@ namespace DALNELOR.TheThucVanBan
     public class SettingsForm : Form
     {
         private TabControl tabControl;
-        private RadioButton standardModeRadio, alternateModeRadio;
+        private RadioButton nd30Radio, hd05Radio;
         private NumericUpDown topMarginInput, bottomMarginInput, leftMarginInput, rightMarginInput; // top, bottom, left, right
         private Label rightMarginHintLabel;
         private GroupBox marginGroup;
         private Button defaultMarginsButton, minimumMarginsButton;
-        private CheckBox autoSaveCheckBox;
-        private NumericUpDown opacityInput;
+        private CheckBox checkRulerCheckBox;
+        private NumericUpDown rulerToleranceInput;
         private NumericUpDown fontSizeInput;
         private Label statusLabel;
         private ComboBox headerFooterCombo;
@@ -188,7 +188,7 @@ namespace DALNELOR.TheThucVanBan
                 Size      = new Size(615, 80),
                 ForeColor = Color.FromArgb(16, 54, 115)
             };
-            standardModeRadio = new RadioButton
+            nd30Radio = new RadioButton
             {
                 Text      = StringTable.iN(),
                 Location  = new Point(20, 22),
@@ -197,9 +197,9 @@ namespace DALNELOR.TheThucVanBan
                 ForeColor = Color.FromArgb(30, 30, 30),
                 Checked   = true
             };
-            standardModeRadio.CheckedChanged += OnModeChanged;
+            nd30Radio.CheckedChanged += OnModeChanged;
 
-            alternateModeRadio = new RadioButton
+            hd05Radio = new RadioButton
             {
                 Text      = StringTable.@in(),
                 Location  = new Point(20, 48),
@@ -207,10 +207,10 @@ namespace DALNELOR.TheThucVanBan
                 Font      = new Font(StringTable.iI(), 9.5f, FontStyle.Regular),
                 ForeColor = Color.FromArgb(30, 30, 30)
             };
-            alternateModeRadio.CheckedChanged += OnModeChanged;
+            hd05Radio.CheckedChanged += OnModeChanged;
 
-            groupBox.Controls.Add(standardModeRadio);
-            groupBox.Controls.Add(alternateModeRadio);
+            groupBox.Controls.Add(nd30Radio);
+            groupBox.Controls.Add(hd05Radio);
             page.Controls.Add(groupBox);
 
             marginGroup = new GroupBox
@@ -342,7 +342,7 @@ namespace DALNELOR.TheThucVanBan
                 Size      = new Size(615, 75),
                 ForeColor = Color.FromArgb(16, 54, 115)
             };
-            autoSaveCheckBox = new CheckBox
+            checkRulerCheckBox = new CheckBox
             {
                 Text      = StringTable.it(),
                 Location  = new Point(20, 22),
@@ -351,7 +351,7 @@ namespace DALNELOR.TheThucVanBan
                 ForeColor = Color.FromArgb(30, 30, 30),
                 Checked   = false
             };
-            autoSaveCheckBox.CheckedChanged += OnAutoSaveChanged;
+            checkRulerCheckBox.CheckedChanged += OnCheckRulerChanged;
 
             Label label8 = new Label
             {
@@ -361,7 +361,7 @@ namespace DALNELOR.TheThucVanBan
                 Font      = new Font(StringTable.iI(), 9.5f, FontStyle.Regular),
                 ForeColor = Color.FromArgb(60, 60, 60)
             };
-            opacityInput = new NumericUpDown
+            rulerToleranceInput = new NumericUpDown
             {
                 Minimum   = 0m,
                 Maximum   = 100m,
@@ -379,9 +379,9 @@ namespace DALNELOR.TheThucVanBan
                 Size      = new Size(25, 22),
                 ForeColor = Color.FromArgb(60, 60, 60)
             };
-            groupBox2.Controls.Add(autoSaveCheckBox);
+            groupBox2.Controls.Add(checkRulerCheckBox);
             groupBox2.Controls.Add(label8);
-            groupBox2.Controls.Add(opacityInput);
+            groupBox2.Controls.Add(rulerToleranceInput);
             groupBox2.Controls.Add(label9);
             page.Controls.Add(groupBox2);
 
@@ -481,7 +481,7 @@ namespace DALNELOR.TheThucVanBan
 
         private void OnModeChanged(object sender, EventArgs e)
         {
-            if (alternateModeRadio.Checked)
+            if (hd05Radio.Checked)
             {
                 if (marginGroup != null)
                 {
@@ -1093,8 +1093,8 @@ namespace DALNELOR.TheThucVanBan
         {
             AppSettings.EnsureLoaded();
 
-            standardModeRadio.Checked = !AppSettings.IsHd05();
-            alternateModeRadio.Checked = AppSettings.IsHd05();
+            nd30Radio.Checked = !AppSettings.IsHd05();
+            hd05Radio.Checked = AppSettings.IsHd05();
 
             if (AppSettings.IsHd05())
             {
@@ -1114,9 +1114,9 @@ namespace DALNELOR.TheThucVanBan
                 rightMarginInput.Value  = (decimal)AppSettings.RightMargin();
             }
 
-            autoSaveCheckBox.Checked  = AppSettings.CheckRulerLines();
-            opacityInput.Value    = (decimal)AppSettings.RulerTolerancePct();
-            opacityInput.Enabled  = AppSettings.CheckRulerLines();
+            checkRulerCheckBox.Checked  = AppSettings.CheckRulerLines();
+            rulerToleranceInput.Value    = (decimal)AppSettings.RulerTolerancePct();
+            rulerToleranceInput.Enabled  = AppSettings.CheckRulerLines();
 
             fontSizeInput.Value    = (decimal)((AppSettings.FontSize() > 0f) ? AppSettings.FontSize() : 13f);
 
@@ -1163,14 +1163,14 @@ namespace DALNELOR.TheThucVanBan
             try
             {
                 // Lưu khuôn khổ
-                AppSettings.StandardMode(alternateModeRadio.Checked ? Toggle.On : Toggle.Off);
+                AppSettings.StandardMode(hd05Radio.Checked ? Toggle.On : Toggle.Off);
                 AppSettings.TopMargin((float)topMarginInput.Value);
                 AppSettings.BottomMargin((float)bottomMarginInput.Value);
                 AppSettings.LeftMargin((float)leftMarginInput.Value);
                 AppSettings.RightMargin((float)rightMarginInput.Value);
 
-                AppSettings.CheckRulerLines(autoSaveCheckBox.Checked);
-                AppSettings.RulerTolerancePct((int)opacityInput.Value);
+                AppSettings.CheckRulerLines(checkRulerCheckBox.Checked);
+                AppSettings.RulerTolerancePct((int)rulerToleranceInput.Value);
                 AppSettings.SaveStandardMode();
                 AppSettings.SaveCurrent();
 
@@ -1247,9 +1247,9 @@ namespace DALNELOR.TheThucVanBan
             {
                 LayoutStore.ResetSettings();
                 SetMargins(2f, 2f, 3f, 2f);
-                standardModeRadio.Checked     = true;
-                autoSaveCheckBox.Checked     = false;
-                opacityInput.Value       = 0m;
+                nd30Radio.Checked     = true;
+                checkRulerCheckBox.Checked     = false;
+                rulerToleranceInput.Value       = 0m;
                 fontSizeInput.Value       = 13.0m;
                 AppSettings.SaveFontSize(13f);
                 FillCombos();
@@ -1272,9 +1272,9 @@ namespace DALNELOR.TheThucVanBan
             SetMargins(2f, 2f, 3f, 1.5f);
         }
 
-        private void OnAutoSaveChanged(object sender, EventArgs e)
+        private void OnCheckRulerChanged(object sender, EventArgs e)
         {
-            opacityInput.Enabled = autoSaveCheckBox.Checked;
+            rulerToleranceInput.Enabled = checkRulerCheckBox.Checked;
         }
 
         private void OnMarginValueChanged(object sender, EventArgs e)

@@ -34,7 +34,7 @@ namespace TheThucVanBan.Tests
             // Chế độ HD05: lề cố định, ô lề bị khoá; sau khi lưu, chế độ còn nguyên khi đọc lại.
             form = new SettingsForm();
             form.Show();
-            Ui.Get<RadioButton>(form, "alternateModeRadio").Checked = true;
+            Ui.Get<RadioButton>(form, "hd05Radio").Checked = true;
             Assert.False(Ui.Get<NumericUpDown>(form, "topMarginInput").Enabled);
             Assert.Equal(1.5m, Ui.Get<NumericUpDown>(form, "rightMarginInput").Value);
             Ui.Answer(DialogResult.OK, () => ((Button)form.AcceptButton).PerformClick());
