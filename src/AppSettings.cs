@@ -29,10 +29,10 @@ namespace DALNELOR.TheThucVanBan
         public const float MinLineGap = 1.5f;
 
         private static bool loaded = false;
-        private static float topMargin = 2.0f;
-        private static float bottomMargin = 2.0f;
-        private static float leftMargin = 3.0f;
-        private static float rightMargin = 2.0f;
+        private static float topMargin = DefaultTopMargin;
+        private static float bottomMargin = DefaultBottomMargin;
+        private static float leftMargin = DefaultLeftMargin;
+        private static float rightMargin = DefaultRightMargin;
         private static bool useCustomMargins = true;
         private static Toggle standardMode = Toggle.Off;
         private static bool checkRulerLines = false;
@@ -169,22 +169,22 @@ namespace DALNELOR.TheThucVanBan
         /// </summary>
         public static float TopMarginPoints
         {
-            get { return TopMarginMm() * 2.83465f; }
+            get { return TopMarginMm() * PointsPerMillimetre; }
         }
 
         public static float BottomMarginPoints
         {
-            get { return BottomMarginMm() * 2.83465f; }
+            get { return BottomMarginMm() * PointsPerMillimetre; }
         }
 
         public static float LeftMarginPoints
         {
-            get { return LeftMarginMm() * 2.83465f; }
+            get { return LeftMarginMm() * PointsPerMillimetre; }
         }
 
         public static float RightMarginPoints
         {
-            get { return RightMarginMm() * 2.83465f; }
+            get { return RightMarginMm() * PointsPerMillimetre; }
         }
 
         /// <summary>
@@ -210,13 +210,13 @@ namespace DALNELOR.TheThucVanBan
                         string s4 = key.GetValue(StringTable.RightMarginValueName()) as string;
                         object o5 = key.GetValue(StringTable.ShowBorderValueName());
                         float tmp;
-                        if (float.TryParse(s1, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 2.0f && tmp <= 2.5f)
+                        if (float.TryParse(s1, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultTopMargin && tmp <= MaxTopMargin)
                             topMargin = tmp; else topMargin = DefaultTopMargin;
-                        if (float.TryParse(s2, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 2.0f && tmp <= 2.5f)
+                        if (float.TryParse(s2, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultBottomMargin && tmp <= MaxBottomMargin)
                             bottomMargin = tmp; else bottomMargin = DefaultBottomMargin;
-                        if (float.TryParse(s3, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 3.0f && tmp <= 3.5f)
+                        if (float.TryParse(s3, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultLeftMargin && tmp <= MaxLeftMargin)
                             leftMargin = tmp; else leftMargin = DefaultLeftMargin;
-                        if (float.TryParse(s4, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 1.5f && tmp <= 2.0f)
+                        if (float.TryParse(s4, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= MinRightMargin && tmp <= DefaultRightMargin)
                             rightMargin = tmp; else rightMargin = DefaultRightMargin;
                         if (o5 != null)
                             useCustomMargins = Convert.ToInt32(o5) != 0;

@@ -487,7 +487,7 @@ namespace DALNELOR.TheThucVanBan
                 {
                     marginGroup.Text = StringTable.iw();
                 }
-                SetMargins(2.0f, 2.0f, 3.0f, 1.5f);
+                SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.MinRightMargin);
                 SetMarginsEnabled(false);
                 rightMarginHintLabel.Text     = StringTable.iX();
                 statusLabel.Text     = StringTable.ix();
@@ -1099,7 +1099,7 @@ namespace DALNELOR.TheThucVanBan
             if (AppSettings.IsHd05())
             {
                 marginGroup.Text = StringTable.iw();
-                SetMargins(2f, 2f, 3f, 1.5f);
+                SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.MinRightMargin);
                 SetMarginsEnabled(false);
                 rightMarginHintLabel.Text = StringTable.iX();
             }
@@ -1246,7 +1246,7 @@ namespace DALNELOR.TheThucVanBan
             if (MessageBox.Show(StringTable.JM(), StringTable.Jm(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 LayoutStore.ResetSettings();
-                SetMargins(2f, 2f, 3f, 2f);
+                SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.DefaultRightMargin);
                 nd30Radio.Checked     = true;
                 checkRulerCheckBox.Checked     = false;
                 rulerToleranceInput.Value       = 0m;
@@ -1264,12 +1264,12 @@ namespace DALNELOR.TheThucVanBan
 
         private void OnDefaultMarginsClick(object sender, EventArgs e)
         {
-            SetMargins(2f, 2f, 3f, 2f);
+            SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.DefaultRightMargin);
         }
 
         private void OnMinimumMarginsClick(object sender, EventArgs e)
         {
-            SetMargins(2f, 2f, 3f, 1.5f);
+            SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.MinRightMargin);
         }
 
         private void OnCheckRulerChanged(object sender, EventArgs e)
