@@ -204,38 +204,38 @@ namespace DALNELOR.TheThucVanBan
                 {
                     if (key != null)
                     {
-                        string s1 = key.GetValue(StringTable.TopMarginValueName()) as string;
-                        string s2 = key.GetValue(StringTable.BottomMarginValueName()) as string;
-                        string s3 = key.GetValue(StringTable.LeftMarginValueName()) as string;
-                        string s4 = key.GetValue(StringTable.RightMarginValueName()) as string;
-                        object o5 = key.GetValue(StringTable.ShowBorderValueName());
+                        string topText = key.GetValue(StringTable.TopMarginValueName()) as string;
+                        string bottomText = key.GetValue(StringTable.BottomMarginValueName()) as string;
+                        string leftText = key.GetValue(StringTable.LeftMarginValueName()) as string;
+                        string rightText = key.GetValue(StringTable.RightMarginValueName()) as string;
+                        object useCustomValue = key.GetValue(StringTable.ShowBorderValueName());
                         float tmp;
-                        if (float.TryParse(s1, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultTopMargin && tmp <= MaxTopMargin)
+                        if (float.TryParse(topText, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultTopMargin && tmp <= MaxTopMargin)
                             topMargin = tmp; else topMargin = DefaultTopMargin;
-                        if (float.TryParse(s2, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultBottomMargin && tmp <= MaxBottomMargin)
+                        if (float.TryParse(bottomText, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultBottomMargin && tmp <= MaxBottomMargin)
                             bottomMargin = tmp; else bottomMargin = DefaultBottomMargin;
-                        if (float.TryParse(s3, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultLeftMargin && tmp <= MaxLeftMargin)
+                        if (float.TryParse(leftText, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultLeftMargin && tmp <= MaxLeftMargin)
                             leftMargin = tmp; else leftMargin = DefaultLeftMargin;
-                        if (float.TryParse(s4, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= MinRightMargin && tmp <= DefaultRightMargin)
+                        if (float.TryParse(rightText, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= MinRightMargin && tmp <= DefaultRightMargin)
                             rightMargin = tmp; else rightMargin = DefaultRightMargin;
-                        if (o5 != null)
-                            useCustomMargins = Convert.ToInt32(o5) != 0;
-                        object o6 = key.GetValue(StringTable.ModeValueName());
-                        if (o6 != null)
+                        if (useCustomValue != null)
+                            useCustomMargins = Convert.ToInt32(useCustomValue) != 0;
+                        object modeValue = key.GetValue(StringTable.ModeValueName());
+                        if (modeValue != null)
                         {
-                            try { int fp = Convert.ToInt32(o6);
-                                standardMode = fp == 1 ? Toggle.On : Toggle.Off;
+                            try { int storedMode = Convert.ToInt32(modeValue);
+                                standardMode = storedMode == 1 ? Toggle.On : Toggle.Off;
                             } catch { standardMode = Toggle.Off; }
                         }
-                        object o7 = key.GetValue(StringTable.AutoSaveValueName());
-                        if (o7 != null) checkRulerLines = Convert.ToInt32(o7) != 0;
-                        object o8 = key.GetValue(StringTable.OpacityValueName());
-                        int shrink;
-                        if (o8 != null && int.TryParse(o8.ToString(), out shrink) && shrink >= 0 && shrink <= 100) rulerTolerancePct = shrink;
-                        object o9 = key.GetValue(StringTable.FontSizeValueName());
-                        float minSizeVal;
-                        if (o9 != null && float.TryParse(o9.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out minSizeVal) && minSizeVal >= 8f && minSizeVal <= 30f)
-                            fontSize = minSizeVal;
+                        object checkRulerValue = key.GetValue(StringTable.AutoSaveValueName());
+                        if (checkRulerValue != null) checkRulerLines = Convert.ToInt32(checkRulerValue) != 0;
+                        object toleranceValue = key.GetValue(StringTable.OpacityValueName());
+                        int tolerance;
+                        if (toleranceValue != null && int.TryParse(toleranceValue.ToString(), out tolerance) && tolerance >= 0 && tolerance <= 100) rulerTolerancePct = tolerance;
+                        object fontSizeValue = key.GetValue(StringTable.FontSizeValueName());
+                        float size;
+                        if (fontSizeValue != null && float.TryParse(fontSizeValue.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out size) && size >= 8f && size <= 30f)
+                            fontSize = size;
                     }
                 }
             }
