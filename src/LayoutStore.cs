@@ -12,7 +12,7 @@ namespace DALNELOR.TheThucVanBan
         private static readonly object _lock = new object();
         private static LayoutConfig _cache;
 
-        private static string _duongDanFileThietLapRoaming()
+        private static string SettingsFilePath()
         {
             try
             {
@@ -47,7 +47,7 @@ namespace DALNELOR.TheThucVanBan
 
         public static void LoadSettings()
         {
-            var duongDan = _duongDanFileThietLapRoaming();
+            var duongDan = SettingsFilePath();
             if (File.Exists(duongDan))
             {
                 try
@@ -235,7 +235,7 @@ namespace DALNELOR.TheThucVanBan
         {
             try
             {
-                var duongDan = _duongDanFileThietLapRoaming();
+                var duongDan = SettingsFilePath();
                 var boLuuTru = new JavaScriptSerializer();
                 var noiDungJson = boLuuTru.Serialize(Instance());
                 File.WriteAllText(duongDan, noiDungJson, Encoding.UTF8);
