@@ -103,21 +103,21 @@ namespace DALNELOR.TheThucVanBan
                 Font     = new Font(StringTable.iI(), 9.5f, FontStyle.Regular)
             };
 
-            TabPage tabPage = new TabPage(StringTable.ij());
-            BuildMarginsTab(tabPage);
-            tabControl.TabPages.Add(tabPage);
-            TabPage tabPage2 = new TabPage(StringTable.iK());
-            BuildHeaderFooterTab(tabPage2);
-            tabControl.TabPages.Add(tabPage2);
-            TabPage tabPage3 = new TabPage(StringTable.ik());
-            BuildCaptionTab(tabPage3);
-            tabControl.TabPages.Add(tabPage3);
-            TabPage tabPage4 = new TabPage(StringTable.Ek());
-            BuildItemTab(tabPage4);
-            tabControl.TabPages.Add(tabPage4);
-            TabPage tabPage5 = new TabPage(StringTable.DG());
-            BuildGroupTab(tabPage5);
-            tabControl.TabPages.Add(tabPage5);
+            TabPage marginsTab = new TabPage(StringTable.ij());
+            BuildMarginsTab(marginsTab);
+            tabControl.TabPages.Add(marginsTab);
+            TabPage headerFooterTab = new TabPage(StringTable.iK());
+            BuildHeaderFooterTab(headerFooterTab);
+            tabControl.TabPages.Add(headerFooterTab);
+            TabPage captionTab = new TabPage(StringTable.ik());
+            BuildCaptionTab(captionTab);
+            tabControl.TabPages.Add(captionTab);
+            TabPage itemTab = new TabPage(StringTable.Ek());
+            BuildItemTab(itemTab);
+            tabControl.TabPages.Add(itemTab);
+            TabPage groupTab = new TabPage(StringTable.DG());
+            BuildGroupTab(groupTab);
+            tabControl.TabPages.Add(groupTab);
 
             Controls.Add(tabControl);
 
