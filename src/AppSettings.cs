@@ -29,53 +29,53 @@ namespace DALNELOR.TheThucVanBan
         public const float MinLineGap = 1.5f;
 
         private static bool loaded = false;
-        private static float topMargin = 2.0f;
-        private static float bottomMargin = 2.0f;
-        private static float leftMargin = 3.0f;
-        private static float rightMargin = 2.0f;
-        private static bool showBorder = true;
-        private static Toggle mode = Toggle.Off;
-        private static bool autoSave = false;
-        private static int opacity = 0;                // 0-100
+        private static float topMargin = DefaultTopMargin;
+        private static float bottomMargin = DefaultBottomMargin;
+        private static float leftMargin = DefaultLeftMargin;
+        private static float rightMargin = DefaultRightMargin;
+        private static bool useCustomMargins = true;
+        private static Toggle standardMode = Toggle.Off;
+        private static bool checkRulerLines = false;
+        private static int rulerTolerancePct = 0;                // 0-100
         private static float fontSize = 13.0f;         // pt
 
         public static float FontSize() { EnsureLoaded(); return fontSize; }
         public static void FontSize(float value) { fontSize = value; }
 
-        public static bool AutoSave() { EnsureLoaded(); return autoSave; }
-        public static void AutoSave(bool value) { autoSave = value; }
+        public static bool CheckRulerLines() { EnsureLoaded(); return checkRulerLines; }
+        public static void CheckRulerLines(bool value) { checkRulerLines = value; }
 
         /// <summary>Tỷ lệ (0-100%)</summary>
-        public static int Opacity() { EnsureLoaded(); return opacity; }
-        public static void Opacity(int value) { opacity = value; }
+        public static int RulerTolerancePct() { EnsureLoaded(); return rulerTolerancePct; }
+        public static void RulerTolerancePct(int value) { rulerTolerancePct = value; }
 
         /// <summary>
         /// Font preference hiện tại (load từ Registry lần đầu; cache cho lần sau).
         /// Khi đặt giá trị thì ghi Registry ngay.
         /// </summary>
-        public static Toggle Mode()
+        public static Toggle StandardMode()
         {
                 EnsureLoaded();
-                return mode;
+                return standardMode;
         }
 
-        public static void Mode(Toggle value)
+        public static void StandardMode(Toggle value)
         {
-                mode = value;
-                StoreMode(value);
+                standardMode = value;
+                StoreStandardMode(value);
         }
 
-        public static bool IsAlternateMode()
+        public static bool IsHd05()
         {
-            return Mode() == Toggle.On;
+            return StandardMode() == Toggle.On;
         }
 
         /// <summary>
         /// Tên font mặc định theo preference.
         /// </summary>
-        public static string ModeLabel()
+        public static string StandardLabel()
         {
-            return IsAlternateMode() ? StringTable.AlternateFontName() : StringTable.PrimaryFontName();
+            return IsHd05() ? StringTable.AlternateFontName() : StringTable.PrimaryFontName();
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace DALNELOR.TheThucVanBan
         public static float TopMargin()
         {
                 EnsureLoaded();
-                return IsAlternateMode() ? DefaultTopMargin : topMargin;
+                return IsHd05() ? DefaultTopMargin : topMargin;
         }
 
         public static void TopMargin(float value)
@@ -95,7 +95,7 @@ namespace DALNELOR.TheThucVanBan
         public static float BottomMargin()
         {
                 EnsureLoaded();
-                return IsAlternateMode() ? DefaultBottomMargin : bottomMargin;
+                return IsHd05() ? DefaultBottomMargin : bottomMargin;
         }
 
         public static void BottomMargin(float value)
@@ -106,7 +106,7 @@ namespace DALNELOR.TheThucVanBan
         public static float LeftMargin()
         {
                 EnsureLoaded();
-                return IsAlternateMode() ? DefaultLeftMargin : leftMargin;
+                return IsHd05() ? DefaultLeftMargin : leftMargin;
         }
 
         public static void LeftMargin(float value)
@@ -117,7 +117,7 @@ namespace DALNELOR.TheThucVanBan
         public static float RightMargin()
         {
                 EnsureLoaded();
-                return IsAlternateMode() ? MinRightMargin : rightMargin;
+                return IsHd05() ? MinRightMargin : rightMargin;
         }
 
         public static void RightMargin(float value)
@@ -128,16 +128,16 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Cờ bật/tắt (luôn tắt ở chế độ thay thế).
         /// </summary>
-        public static bool ShowBorder
+        public static bool UseCustomMargins
         {
             get
             {
                 EnsureLoaded();
-                return IsAlternateMode() ? false : showBorder;
+                return IsHd05() ? false : useCustomMargins;
             }
             set
             {
-                showBorder = value;
+                useCustomMargins = value;
             }
         }
 
@@ -169,22 +169,22 @@ namespace DALNELOR.TheThucVanBan
         /// </summary>
         public static float TopMarginPoints
         {
-            get { return TopMarginMm() * 2.83465f; }
+            get { return TopMarginMm() * PointsPerMillimetre; }
         }
 
         public static float BottomMarginPoints
         {
-            get { return BottomMarginMm() * 2.83465f; }
+            get { return BottomMarginMm() * PointsPerMillimetre; }
         }
 
         public static float LeftMarginPoints
         {
-            get { return LeftMarginMm() * 2.83465f; }
+            get { return LeftMarginMm() * PointsPerMillimetre; }
         }
 
         public static float RightMarginPoints
         {
-            get { return RightMarginMm() * 2.83465f; }
+            get { return RightMarginMm() * PointsPerMillimetre; }
         }
 
         /// <summary>
@@ -204,38 +204,38 @@ namespace DALNELOR.TheThucVanBan
                 {
                     if (key != null)
                     {
-                        string s1 = key.GetValue(StringTable.TopMarginValueName()) as string;
-                        string s2 = key.GetValue(StringTable.BottomMarginValueName()) as string;
-                        string s3 = key.GetValue(StringTable.LeftMarginValueName()) as string;
-                        string s4 = key.GetValue(StringTable.RightMarginValueName()) as string;
-                        object o5 = key.GetValue(StringTable.ShowBorderValueName());
+                        string topText = key.GetValue(StringTable.TopMarginValueName()) as string;
+                        string bottomText = key.GetValue(StringTable.BottomMarginValueName()) as string;
+                        string leftText = key.GetValue(StringTable.LeftMarginValueName()) as string;
+                        string rightText = key.GetValue(StringTable.RightMarginValueName()) as string;
+                        object useCustomValue = key.GetValue(StringTable.ShowBorderValueName());
                         float tmp;
-                        if (float.TryParse(s1, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 2.0f && tmp <= 2.5f)
+                        if (float.TryParse(topText, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultTopMargin && tmp <= MaxTopMargin)
                             topMargin = tmp; else topMargin = DefaultTopMargin;
-                        if (float.TryParse(s2, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 2.0f && tmp <= 2.5f)
+                        if (float.TryParse(bottomText, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultBottomMargin && tmp <= MaxBottomMargin)
                             bottomMargin = tmp; else bottomMargin = DefaultBottomMargin;
-                        if (float.TryParse(s3, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 3.0f && tmp <= 3.5f)
+                        if (float.TryParse(leftText, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= DefaultLeftMargin && tmp <= MaxLeftMargin)
                             leftMargin = tmp; else leftMargin = DefaultLeftMargin;
-                        if (float.TryParse(s4, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= 1.5f && tmp <= 2.0f)
+                        if (float.TryParse(rightText, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp) && tmp >= MinRightMargin && tmp <= DefaultRightMargin)
                             rightMargin = tmp; else rightMargin = DefaultRightMargin;
-                        if (o5 != null)
-                            showBorder = Convert.ToInt32(o5) != 0;
-                        object o6 = key.GetValue(StringTable.ModeValueName());
-                        if (o6 != null)
+                        if (useCustomValue != null)
+                            useCustomMargins = Convert.ToInt32(useCustomValue) != 0;
+                        object modeValue = key.GetValue(StringTable.ModeValueName());
+                        if (modeValue != null)
                         {
-                            try { int fp = Convert.ToInt32(o6);
-                                mode = fp == 1 ? Toggle.On : Toggle.Off;
-                            } catch { mode = Toggle.Off; }
+                            try { int storedMode = Convert.ToInt32(modeValue);
+                                standardMode = storedMode == 1 ? Toggle.On : Toggle.Off;
+                            } catch { standardMode = Toggle.Off; }
                         }
-                        object o7 = key.GetValue(StringTable.AutoSaveValueName());
-                        if (o7 != null) autoSave = Convert.ToInt32(o7) != 0;
-                        object o8 = key.GetValue(StringTable.OpacityValueName());
-                        int shrink;
-                        if (o8 != null && int.TryParse(o8.ToString(), out shrink) && shrink >= 0 && shrink <= 100) opacity = shrink;
-                        object o9 = key.GetValue(StringTable.FontSizeValueName());
-                        float minSizeVal;
-                        if (o9 != null && float.TryParse(o9.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out minSizeVal) && minSizeVal >= 8f && minSizeVal <= 30f)
-                            fontSize = minSizeVal;
+                        object checkRulerValue = key.GetValue(StringTable.AutoSaveValueName());
+                        if (checkRulerValue != null) checkRulerLines = Convert.ToInt32(checkRulerValue) != 0;
+                        object toleranceValue = key.GetValue(StringTable.OpacityValueName());
+                        int tolerance;
+                        if (toleranceValue != null && int.TryParse(toleranceValue.ToString(), out tolerance) && tolerance >= 0 && tolerance <= 100) rulerTolerancePct = tolerance;
+                        object fontSizeValue = key.GetValue(StringTable.FontSizeValueName());
+                        float size;
+                        if (fontSizeValue != null && float.TryParse(fontSizeValue.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out size) && size >= 8f && size <= 30f)
+                            fontSize = size;
                     }
                 }
             }
@@ -252,15 +252,15 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Ghi font preference hiện tại xuống Registry HKCU.
         /// </summary>
-        public static void SaveMode()
+        public static void SaveStandardMode()
         {
-            StoreMode(mode);
+            StoreStandardMode(standardMode);
         }
 
         /// <summary>
         /// Ghi riêng giá trị Font preference xuống Registry.
         /// </summary>
-        public static void StoreMode(Toggle value)
+        public static void StoreStandardMode(Toggle value)
         {
             try
             {
@@ -276,10 +276,10 @@ namespace DALNELOR.TheThucVanBan
             }
         }
 
-        public static void SaveViewOptions(bool enabled, int percent)
+        public static void SaveRulerCheckOptions(bool enabled, int percent)
         {
-            autoSave = enabled;
-            opacity = percent;
+            checkRulerLines = enabled;
+            rulerTolerancePct = percent;
             try
             {
                 using (RegistryKey key = Registry.CurrentUser.CreateSubKey(StringTable.SettingsKeyPath()))
@@ -316,7 +316,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Validate + ghi Registry. Trả false nếu validation fail hoặc Registry write fail.
         /// </summary>
-        public static bool SaveMargins(float top, float bottom, float left, float right, bool border, out string error)
+        public static bool SaveMargins(float top, float bottom, float left, float right, bool useCustom, out string error)
         {
             if (!ValidateMargins(top, bottom, left, right, out error))
                 return false;
@@ -331,9 +331,9 @@ namespace DALNELOR.TheThucVanBan
                         key.SetValue(StringTable.BottomMarginValueName(), bottom.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
                         key.SetValue(StringTable.LeftMarginValueName(), left.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
                         key.SetValue(StringTable.RightMarginValueName(), right.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
-                        key.SetValue(StringTable.ShowBorderValueName(), border ? 1 : 0);
-                        key.SetValue(StringTable.AutoSaveValueName(), autoSave ? 1 : 0, RegistryValueKind.DWord);
-                        key.SetValue(StringTable.OpacityValueName(), opacity, RegistryValueKind.DWord);
+                        key.SetValue(StringTable.ShowBorderValueName(), useCustom ? 1 : 0);
+                        key.SetValue(StringTable.AutoSaveValueName(), checkRulerLines ? 1 : 0, RegistryValueKind.DWord);
+                        key.SetValue(StringTable.OpacityValueName(), rulerTolerancePct, RegistryValueKind.DWord);
                         key.SetValue(StringTable.FontSizeValueName(), fontSize.ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture));
                     }
                 }
@@ -341,7 +341,7 @@ namespace DALNELOR.TheThucVanBan
                 bottomMargin = bottom;
                 leftMargin = left;
                 rightMargin = right;
-                showBorder = border;
+                useCustomMargins = useCustom;
                 loaded = true;
                 error = null;
                 return true;
@@ -359,7 +359,7 @@ namespace DALNELOR.TheThucVanBan
         public static void SaveCurrent()
         {
             string tmp;
-            SaveMargins(topMargin, bottomMargin, leftMargin, rightMargin, showBorder, out tmp);
+            SaveMargins(topMargin, bottomMargin, leftMargin, rightMargin, useCustomMargins, out tmp);
         }
 
         /// <summary>

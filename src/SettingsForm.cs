@@ -8,13 +8,13 @@ namespace DALNELOR.TheThucVanBan
     public class SettingsForm : Form
     {
         private TabControl tabControl;
-        private RadioButton standardModeRadio, alternateModeRadio;
+        private RadioButton nd30Radio, hd05Radio;
         private NumericUpDown topMarginInput, bottomMarginInput, leftMarginInput, rightMarginInput; // top, bottom, left, right
         private Label rightMarginHintLabel;
         private GroupBox marginGroup;
         private Button defaultMarginsButton, minimumMarginsButton;
-        private CheckBox autoSaveCheckBox;
-        private NumericUpDown opacityInput;
+        private CheckBox checkRulerCheckBox;
+        private NumericUpDown rulerToleranceInput;
         private NumericUpDown fontSizeInput;
         private Label statusLabel;
         private ComboBox headerFooterCombo;
@@ -103,21 +103,21 @@ namespace DALNELOR.TheThucVanBan
                 Font     = new Font(StringTable.iI(), 9.5f, FontStyle.Regular)
             };
 
-            TabPage tabPage = new TabPage(StringTable.ij());
-            BuildMarginsTab(tabPage);
-            tabControl.TabPages.Add(tabPage);
-            TabPage tabPage2 = new TabPage(StringTable.iK());
-            BuildHeaderFooterTab(tabPage2);
-            tabControl.TabPages.Add(tabPage2);
-            TabPage tabPage3 = new TabPage(StringTable.ik());
-            BuildCaptionTab(tabPage3);
-            tabControl.TabPages.Add(tabPage3);
-            TabPage tabPage4 = new TabPage(StringTable.Ek());
-            BuildItemTab(tabPage4);
-            tabControl.TabPages.Add(tabPage4);
-            TabPage tabPage5 = new TabPage(StringTable.DG());
-            BuildGroupTab(tabPage5);
-            tabControl.TabPages.Add(tabPage5);
+            TabPage marginsTab = new TabPage(StringTable.ij());
+            BuildMarginsTab(marginsTab);
+            tabControl.TabPages.Add(marginsTab);
+            TabPage headerFooterTab = new TabPage(StringTable.iK());
+            BuildHeaderFooterTab(headerFooterTab);
+            tabControl.TabPages.Add(headerFooterTab);
+            TabPage captionTab = new TabPage(StringTable.ik());
+            BuildCaptionTab(captionTab);
+            tabControl.TabPages.Add(captionTab);
+            TabPage itemTab = new TabPage(StringTable.Ek());
+            BuildItemTab(itemTab);
+            tabControl.TabPages.Add(itemTab);
+            TabPage groupTab = new TabPage(StringTable.DG());
+            BuildGroupTab(groupTab);
+            tabControl.TabPages.Add(groupTab);
 
             Controls.Add(tabControl);
 
@@ -188,7 +188,7 @@ namespace DALNELOR.TheThucVanBan
                 Size      = new Size(615, 80),
                 ForeColor = Color.FromArgb(16, 54, 115)
             };
-            standardModeRadio = new RadioButton
+            nd30Radio = new RadioButton
             {
                 Text      = StringTable.iN(),
                 Location  = new Point(20, 22),
@@ -197,9 +197,9 @@ namespace DALNELOR.TheThucVanBan
                 ForeColor = Color.FromArgb(30, 30, 30),
                 Checked   = true
             };
-            standardModeRadio.CheckedChanged += OnModeChanged;
+            nd30Radio.CheckedChanged += OnModeChanged;
 
-            alternateModeRadio = new RadioButton
+            hd05Radio = new RadioButton
             {
                 Text      = StringTable.@in(),
                 Location  = new Point(20, 48),
@@ -207,10 +207,10 @@ namespace DALNELOR.TheThucVanBan
                 Font      = new Font(StringTable.iI(), 9.5f, FontStyle.Regular),
                 ForeColor = Color.FromArgb(30, 30, 30)
             };
-            alternateModeRadio.CheckedChanged += OnModeChanged;
+            hd05Radio.CheckedChanged += OnModeChanged;
 
-            groupBox.Controls.Add(standardModeRadio);
-            groupBox.Controls.Add(alternateModeRadio);
+            groupBox.Controls.Add(nd30Radio);
+            groupBox.Controls.Add(hd05Radio);
             page.Controls.Add(groupBox);
 
             marginGroup = new GroupBox
@@ -342,7 +342,7 @@ namespace DALNELOR.TheThucVanBan
                 Size      = new Size(615, 75),
                 ForeColor = Color.FromArgb(16, 54, 115)
             };
-            autoSaveCheckBox = new CheckBox
+            checkRulerCheckBox = new CheckBox
             {
                 Text      = StringTable.it(),
                 Location  = new Point(20, 22),
@@ -351,7 +351,7 @@ namespace DALNELOR.TheThucVanBan
                 ForeColor = Color.FromArgb(30, 30, 30),
                 Checked   = false
             };
-            autoSaveCheckBox.CheckedChanged += OnAutoSaveChanged;
+            checkRulerCheckBox.CheckedChanged += OnCheckRulerChanged;
 
             Label label8 = new Label
             {
@@ -361,7 +361,7 @@ namespace DALNELOR.TheThucVanBan
                 Font      = new Font(StringTable.iI(), 9.5f, FontStyle.Regular),
                 ForeColor = Color.FromArgb(60, 60, 60)
             };
-            opacityInput = new NumericUpDown
+            rulerToleranceInput = new NumericUpDown
             {
                 Minimum   = 0m,
                 Maximum   = 100m,
@@ -379,9 +379,9 @@ namespace DALNELOR.TheThucVanBan
                 Size      = new Size(25, 22),
                 ForeColor = Color.FromArgb(60, 60, 60)
             };
-            groupBox2.Controls.Add(autoSaveCheckBox);
+            groupBox2.Controls.Add(checkRulerCheckBox);
             groupBox2.Controls.Add(label8);
-            groupBox2.Controls.Add(opacityInput);
+            groupBox2.Controls.Add(rulerToleranceInput);
             groupBox2.Controls.Add(label9);
             page.Controls.Add(groupBox2);
 
@@ -481,13 +481,13 @@ namespace DALNELOR.TheThucVanBan
 
         private void OnModeChanged(object sender, EventArgs e)
         {
-            if (alternateModeRadio.Checked)
+            if (hd05Radio.Checked)
             {
                 if (marginGroup != null)
                 {
                     marginGroup.Text = StringTable.iw();
                 }
-                SetMargins(2.0f, 2.0f, 3.0f, 1.5f);
+                SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.MinRightMargin);
                 SetMarginsEnabled(false);
                 rightMarginHintLabel.Text     = StringTable.iX();
                 statusLabel.Text     = StringTable.ix();
@@ -1093,13 +1093,13 @@ namespace DALNELOR.TheThucVanBan
         {
             AppSettings.EnsureLoaded();
 
-            standardModeRadio.Checked = !AppSettings.IsAlternateMode();
-            alternateModeRadio.Checked = AppSettings.IsAlternateMode();
+            nd30Radio.Checked = !AppSettings.IsHd05();
+            hd05Radio.Checked = AppSettings.IsHd05();
 
-            if (AppSettings.IsAlternateMode())
+            if (AppSettings.IsHd05())
             {
                 marginGroup.Text = StringTable.iw();
-                SetMargins(2f, 2f, 3f, 1.5f);
+                SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.MinRightMargin);
                 SetMarginsEnabled(false);
                 rightMarginHintLabel.Text = StringTable.iX();
             }
@@ -1114,9 +1114,9 @@ namespace DALNELOR.TheThucVanBan
                 rightMarginInput.Value  = (decimal)AppSettings.RightMargin();
             }
 
-            autoSaveCheckBox.Checked  = AppSettings.AutoSave();
-            opacityInput.Value    = (decimal)AppSettings.Opacity();
-            opacityInput.Enabled  = AppSettings.AutoSave();
+            checkRulerCheckBox.Checked  = AppSettings.CheckRulerLines();
+            rulerToleranceInput.Value    = (decimal)AppSettings.RulerTolerancePct();
+            rulerToleranceInput.Enabled  = AppSettings.CheckRulerLines();
 
             fontSizeInput.Value    = (decimal)((AppSettings.FontSize() > 0f) ? AppSettings.FontSize() : 13f);
 
@@ -1163,15 +1163,15 @@ namespace DALNELOR.TheThucVanBan
             try
             {
                 // Lưu khuôn khổ
-                AppSettings.Mode(alternateModeRadio.Checked ? Toggle.On : Toggle.Off);
+                AppSettings.StandardMode(hd05Radio.Checked ? Toggle.On : Toggle.Off);
                 AppSettings.TopMargin((float)topMarginInput.Value);
                 AppSettings.BottomMargin((float)bottomMarginInput.Value);
                 AppSettings.LeftMargin((float)leftMarginInput.Value);
                 AppSettings.RightMargin((float)rightMarginInput.Value);
 
-                AppSettings.AutoSave(autoSaveCheckBox.Checked);
-                AppSettings.Opacity((int)opacityInput.Value);
-                AppSettings.SaveMode();
+                AppSettings.CheckRulerLines(checkRulerCheckBox.Checked);
+                AppSettings.RulerTolerancePct((int)rulerToleranceInput.Value);
+                AppSettings.SaveStandardMode();
                 AppSettings.SaveCurrent();
 
                 // Lưu kích thước phông
@@ -1246,10 +1246,10 @@ namespace DALNELOR.TheThucVanBan
             if (MessageBox.Show(StringTable.JM(), StringTable.Jm(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 LayoutStore.ResetSettings();
-                SetMargins(2f, 2f, 3f, 2f);
-                standardModeRadio.Checked     = true;
-                autoSaveCheckBox.Checked     = false;
-                opacityInput.Value       = 0m;
+                SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.DefaultRightMargin);
+                nd30Radio.Checked     = true;
+                checkRulerCheckBox.Checked     = false;
+                rulerToleranceInput.Value       = 0m;
                 fontSizeInput.Value       = 13.0m;
                 AppSettings.SaveFontSize(13f);
                 FillCombos();
@@ -1264,17 +1264,17 @@ namespace DALNELOR.TheThucVanBan
 
         private void OnDefaultMarginsClick(object sender, EventArgs e)
         {
-            SetMargins(2f, 2f, 3f, 2f);
+            SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.DefaultRightMargin);
         }
 
         private void OnMinimumMarginsClick(object sender, EventArgs e)
         {
-            SetMargins(2f, 2f, 3f, 1.5f);
+            SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.MinRightMargin);
         }
 
-        private void OnAutoSaveChanged(object sender, EventArgs e)
+        private void OnCheckRulerChanged(object sender, EventArgs e)
         {
-            opacityInput.Enabled = autoSaveCheckBox.Checked;
+            rulerToleranceInput.Enabled = checkRulerCheckBox.Checked;
         }
 
         private void OnMarginValueChanged(object sender, EventArgs e)

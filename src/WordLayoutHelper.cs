@@ -140,8 +140,8 @@ namespace DALNELOR.TheThucVanBan
 
                 if (paragraphsToFormat.Count == 0) return;
 
-                bool isAlternateMode = AppSettings.IsAlternateMode();
-                float chucDanhFontSize = isAlternateMode ? 14f : 12f;
+                bool isHd05 = AppSettings.IsHd05();
+                float chucDanhFontSize = isHd05 ? 14f : 12f;
 
                 System.Collections.Generic.HashSet<int> boldIndices = new System.Collections.Generic.HashSet<int>();
                 if (paragraphsToFormat.Count == 1)
@@ -286,7 +286,7 @@ namespace DALNELOR.TheThucVanBan
                     para.Range.Font.Bold = 0;
                     UnboldWholeRange(para.Range);
 
-                    if (AppSettings.IsAlternateMode())
+                    if (AppSettings.IsHd05())
                     {
                         if (paraText.StartsWith(StringTables.StringTable.bD(), StringComparison.OrdinalIgnoreCase) ||
                             paraText.StartsWith(StringTables.StringTable.h(), StringComparison.OrdinalIgnoreCase) ||
@@ -433,7 +433,7 @@ namespace DALNELOR.TheThucVanBan
                 foreach (Microsoft.Office.Interop.Word.Paragraph para in cell.Range.Paragraphs)
                 {
                     para.Range.Font.Name = StringTables.StringTable.eT();
-                    para.Range.Font.Size = AppSettings.IsAlternateMode() ? 14f : 13f;
+                    para.Range.Font.Size = AppSettings.IsHd05() ? 14f : 13f;
                     para.Range.Font.Italic = 1;
                     para.Range.Font.Bold = 0;
                     UnboldWholeRange(para.Range);
@@ -554,17 +554,17 @@ namespace DALNELOR.TheThucVanBan
                 }
                 catch { }
 
-                bool isAlternateMode = AppSettings.IsAlternateMode();
+                bool isHd05 = AppSettings.IsHd05();
                 int leftParaCount = leftCell.Range.Paragraphs.Count;
 
                 if (leftParaCount >= 1)
                 {
                     var para1 = leftCell.Range.Paragraphs[1];
                     para1.Range.Font.Name = StringTables.StringTable.eT();
-                    para1.Range.Font.Size = isAlternateMode ? 14f : 12f;
+                    para1.Range.Font.Size = isHd05 ? 14f : 12f;
                     para1.Range.Font.Bold = 1;
-                    para1.Range.Font.Italic = isAlternateMode ? 0 : 1;
-                    if (isAlternateMode)
+                    para1.Range.Font.Italic = isHd05 ? 0 : 1;
+                    if (isHd05)
                     {
                         para1.Range.Font.Underline = Microsoft.Office.Interop.Word.WdUnderline.wdUnderlineSingle;
                     }
@@ -581,7 +581,7 @@ namespace DALNELOR.TheThucVanBan
                     {
                         var para = leftCell.Range.Paragraphs[i];
                         para.Range.Font.Name = StringTables.StringTable.eT();
-                        para.Range.Font.Size = isAlternateMode ? 12f : 11f;
+                        para.Range.Font.Size = isHd05 ? 12f : 11f;
                         para.Range.Font.Bold = 0;
                         para.Range.Font.Italic = 0;
                         para.Range.Font.Underline = Microsoft.Office.Interop.Word.WdUnderline.wdUnderlineNone;
@@ -633,7 +633,7 @@ namespace DALNELOR.TheThucVanBan
                 {
                     var para1 = rightCell.Range.Paragraphs[1];
                     para1.Range.Font.Name = StringTables.StringTable.eT();
-                    para1.Range.Font.Size = isAlternateMode ? 14f : 13f;
+                    para1.Range.Font.Size = isHd05 ? 14f : 13f;
                     para1.Range.Font.Bold = 1;
                     para1.Range.Font.Italic = 0;
 
@@ -715,7 +715,7 @@ namespace DALNELOR.TheThucVanBan
 
                 bool isLandscape = DetectLandscape(WordApp, doc, range, landscape);
 
-                if (AppSettings.IsAlternateMode())
+                if (AppSettings.IsHd05())
                 {
                     return InsertAlternateHeaderTable(WordApp, doc, range, isLandscape);
                 }
@@ -1048,7 +1048,7 @@ namespace DALNELOR.TheThucVanBan
 
                 bool isLandscape = DetectLandscape(WordApp, doc, range, landscape);
 
-                if (AppSettings.IsAlternateMode())
+                if (AppSettings.IsHd05())
                 {
                     return InsertAlternateInfoTable(WordApp, doc, range, isLandscape);
                 }
