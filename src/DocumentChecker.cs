@@ -759,7 +759,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckHeaderStandard(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkImages)
+        private static void CheckHeaderAlternate(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkImages)
         {
             try
             {
@@ -795,15 +795,15 @@ namespace DALNELOR.TheThucVanBan
 
                     try
                     {
-                        if (table.Rows.Count >= 2) CheckDateLine(table.Cell(2, 2).Range, findings);
-                        else CheckDateLine(table.Cell(1, 2).Range, findings);
+                        if (table.Rows.Count >= 2) CheckDateLineAlternate(table.Cell(2, 2).Range, findings);
+                        else CheckDateLineAlternate(table.Cell(1, 2).Range, findings);
                     }
                     catch { }
                     
                     try
                     {
                         Microsoft.Office.Interop.Word.Cell leftCell = table.Cell(1, 1);
-                        CheckIssuerBlock(leftCell.Range, findings);
+                        CheckIssuerBlockAlternate(leftCell.Range, findings);
                     }
                     catch { }
 
@@ -890,7 +890,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckDateLine(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
+        private static void CheckDateLineAlternate(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
         {
             try
             {
@@ -934,7 +934,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckIssuerBlock(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
+        private static void CheckIssuerBlockAlternate(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
         {
             try
             {
@@ -1052,7 +1052,7 @@ namespace DALNELOR.TheThucVanBan
         {
             if (AppSettings.IsAlternateMode())
             {
-                CheckHeaderStandard(doc, findings, checkImages);
+                CheckHeaderAlternate(doc, findings, checkImages);
                 return;
             }
 
@@ -1113,15 +1113,15 @@ namespace DALNELOR.TheThucVanBan
 
                     try
                     {
-                        if (table.Rows.Count >= 2) CheckDateLineAlternate(table.Cell(2, 2).Range, findings);
-                        else CheckDateLineAlternate(table.Cell(1, 2).Range, findings);
+                        if (table.Rows.Count >= 2) CheckDateLine(table.Cell(2, 2).Range, findings);
+                        else CheckDateLine(table.Cell(1, 2).Range, findings);
                     }
                     catch { }
 
                     try
                     {
                         Microsoft.Office.Interop.Word.Cell leftCell = table.Cell(1, 1);
-                        CheckIssuerBlockAlternate(leftCell.Range, findings);
+                        CheckIssuerBlock(leftCell.Range, findings);
                     }
                     catch { }
 
@@ -1178,7 +1178,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckDateLineAlternate(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
+        private static void CheckDateLine(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
         {
             try
             {
@@ -1222,7 +1222,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckIssuerBlockAlternate(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
+        private static void CheckIssuerBlock(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
         {
             try
             {
