@@ -696,7 +696,7 @@ namespace DALNELOR.TheThucVanBan
             return 14.0f; 
         }
 
-        private static void CheckMottoLine(Microsoft.Office.Interop.Word.Range range, string text, List<Record> findings, Microsoft.Office.Interop.Word.Document doc)
+        private static void CheckPartyTitle(Microsoft.Office.Interop.Word.Range range, string text, List<Record> findings, Microsoft.Office.Interop.Word.Document doc)
         {
             try
             {
@@ -763,7 +763,7 @@ namespace DALNELOR.TheThucVanBan
         {
             try
             {
-                bool hasMotto = false;
+                bool hasPartyTitle = false;
                 bool hasNumber = false;
 
                 if (doc.Tables.Count >= 1)
@@ -781,8 +781,8 @@ namespace DALNELOR.TheThucVanBan
                             string upper = text.ToUpper();
                             if (upper.Contains(StringTable.BA()))
                             {
-                                hasMotto = true;
-                                CheckMottoLine(paragraph.Range, text, findings, doc);
+                                hasPartyTitle = true;
+                                CheckPartyTitle(paragraph.Range, text, findings, doc);
                             }
 
                             if (upper.Contains(StringTable.Bh()) || upper.Contains(StringTable.BI()) || upper.Contains(StringTable.Bi()) || (upper.Contains(StringTable.BJ()) && upper.Contains(StringTable.Bj())))
@@ -831,7 +831,7 @@ namespace DALNELOR.TheThucVanBan
                     catch { }
                 }
 
-                if (!hasMotto || !hasNumber)
+                if (!hasPartyTitle || !hasNumber)
                 {
                     int limit = Math.Min(doc.Paragraphs.Count, 25);
                     for (int index = 1; index <= limit; index++)
@@ -840,9 +840,9 @@ namespace DALNELOR.TheThucVanBan
                         string raw = paragraph.Range.Text ?? StringTable.A();
                         string upper = CleanText(raw).ToUpper();
 
-                        if (!hasMotto && upper.Contains(StringTable.BA()))
+                        if (!hasPartyTitle && upper.Contains(StringTable.BA()))
                         {
-                            hasMotto = true;
+                            hasPartyTitle = true;
                             try
                             {
                                 Microsoft.Office.Interop.Word.Range found = paragraph.Range.Duplicate;
@@ -853,16 +853,16 @@ namespace DALNELOR.TheThucVanBan
 
                                 if (found.Find.Execute())
                                 {
-                                    CheckMottoLine(found, StringTable.BA(), findings, doc);
+                                    CheckPartyTitle(found, StringTable.BA(), findings, doc);
                                 }
                                 else
                                 {
-                                    CheckMottoLine(paragraph.Range, StringTable.BA(), findings, doc);
+                                    CheckPartyTitle(paragraph.Range, StringTable.BA(), findings, doc);
                                 }
                             }
                             catch 
                             {
-                                CheckMottoLine(paragraph.Range, StringTable.BA(), findings, doc);
+                                CheckPartyTitle(paragraph.Range, StringTable.BA(), findings, doc);
                             }
                         }
                         
@@ -877,7 +877,7 @@ namespace DALNELOR.TheThucVanBan
                     }
                 }
 
-                if (!hasMotto)
+                if (!hasPartyTitle)
                 {
                     findings.Add(new Record(StringTable.i(), StringTable.A(), StringTable.Bn(), StringTable.BO(), StringTable.BA(), StringTable.Bo(), StringTable.A()));
                 }
