@@ -52,16 +52,16 @@ namespace DALNELOR.TheThucVanBan
             return false;
         }
 
-        public static List<Record> Check(Microsoft.Office.Interop.Word.Document doc, bool checkImages = false, int tolerancePercent = 5)
+        public static List<Record> Check(Microsoft.Office.Interop.Word.Document doc, bool checkRulerLines = false, int tolerancePercent = 5)
         {
             List<Record> findings = new List<Record>();
             if (doc == null) return findings;
 
-            RunChecks(doc, findings, checkImages, tolerancePercent);
+            RunChecks(doc, findings, checkRulerLines, tolerancePercent);
             return findings;
         }
 
-        private static void RunChecks(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkImages, int tolerancePercent = 5)
+        private static void RunChecks(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkRulerLines, int tolerancePercent = 5)
         {
             string content = StringTable.A();
             try
@@ -96,7 +96,7 @@ namespace DALNELOR.TheThucVanBan
             CheckPageSetup(doc, findings);
             CheckTrailingBlankPage(doc, findings);
             CheckTableWidths(doc, findings);
-            CheckHeader(doc, findings, checkImages);
+            CheckHeader(doc, findings, checkRulerLines);
 
             CheckSubjectLine(doc, findings, content);
             CheckRecitals(doc, findings, content);
@@ -111,10 +111,10 @@ namespace DALNELOR.TheThucVanBan
 
             ProofReader.a(doc, findings);
 
-            if (checkImages) CheckHeaderImages(doc, findings, tolerancePercent);
+            if (checkRulerLines) CheckRulerLines(doc, findings, tolerancePercent);
         }
 
-        private static void CheckHeaderImages(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, int tolerancePercent = 5)
+        private static void CheckRulerLines(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, int tolerancePercent = 5)
         {
             try
             {
@@ -759,7 +759,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckHeaderAlternate(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkImages)
+        private static void CheckHeaderAlternate(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkRulerLines)
         {
             try
             {
@@ -1048,11 +1048,11 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckHeader(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkImages)
+        private static void CheckHeader(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkRulerLines)
         {
             if (AppSettings.IsAlternateMode())
             {
-                CheckHeaderAlternate(doc, findings, checkImages);
+                CheckHeaderAlternate(doc, findings, checkRulerLines);
                 return;
             }
 
