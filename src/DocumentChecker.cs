@@ -99,13 +99,13 @@ namespace DALNELOR.TheThucVanBan
             CheckHeader(doc, findings, checkRulerLines);
 
             CheckSubjectLine(doc, findings, content);
-            CheckRecitals(doc, findings, content);
+            CheckAddressee(doc, findings, content);
             CheckBody(doc, findings, isInTable, content);
             CheckRecipients(doc, findings, content);
             CheckSignatureBlock(doc, findings, content);
             CheckCitations(doc, findings);
             CheckOtherRules(doc, findings);
-            CheckAddresseeLine(doc, findings, content);
+            CheckAppendixHeading(doc, findings, content);
             CheckDocumentTitle(doc, findings, content);
             CheckFontFamily(doc, findings);
 
@@ -2438,17 +2438,17 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckRecitals(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, string content)
+        private static void CheckAddressee(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, string content)
         {
             try
             {
                 if (string.IsNullOrEmpty(content) || (content.IndexOf(StringTable.Df(), StringComparison.OrdinalIgnoreCase) < 0 && content.IndexOf(StringTable.FQ(), StringComparison.OrdinalIgnoreCase) < 0)) return;
 
-                bool needsPlural = false;
+                bool isSubmission = false;
                 if (AppSettings.IsAlternateMode())
                 {
                     string upperContent = content.ToUpper();
-                    needsPlural = upperContent.Contains(StringTable.cB()) || upperContent.Contains(StringTable.Fq()) || upperContent.Contains(StringTable.FR());
+                    isSubmission = upperContent.Contains(StringTable.cB()) || upperContent.Contains(StringTable.Fq()) || upperContent.Contains(StringTable.FR());
                 }
 
                 List<Microsoft.Office.Interop.Word.Paragraph> paragraphs = new List<Microsoft.Office.Interop.Word.Paragraph>();
@@ -2462,7 +2462,7 @@ namespace DALNELOR.TheThucVanBan
 
                 Microsoft.Office.Interop.Word.Paragraph heading = null;
                 int headingIndex = -1;
-                bool isPlural = false;
+                bool isSubmitHeading = false;
 
                 for (int index = 0; index < paragraphs.Count; index++)
                 {
@@ -2473,14 +2473,14 @@ namespace DALNELOR.TheThucVanBan
                     {
                         heading = candidate;
                         headingIndex = index;
-                        isPlural = false;
+                        isSubmitHeading = false;
                         break;
                     }
                     else if (text.StartsWith(StringTable.Fs(), StringComparison.OrdinalIgnoreCase) || text.StartsWith(StringTable.FT(), StringComparison.OrdinalIgnoreCase))
                     {
                         heading = candidate;
                         headingIndex = index;
-                        isPlural = true;
+                        isSubmitHeading = true;
                         break;
                     }
                 }
@@ -2489,15 +2489,15 @@ namespace DALNELOR.TheThucVanBan
 
                 if (AppSettings.IsAlternateMode())
                 {
-                    if (needsPlural && !isPlural)
+                    if (isSubmission && !isSubmitHeading)
                         findings.Add(new Record(StringTable.cJ(), StringTable.Fr(), StringTable.Ft(), StringTable.FU(), StringTable.Fs(), StringTable.Fr(), StringTable.A()));
 
                     float size = heading.Range.Font.Size;
                     if (size < 13.5f || size > 15.5f)
-                        findings.Add(new Record(StringTable.cJ(), isPlural ? StringTable.Fs() : StringTable.Fr(), StringTable.Fu(), StringTable.FV(), StringTable.bA(), string.Format(StringTable.Bd(), size), StringTable.A()));
+                        findings.Add(new Record(StringTable.cJ(), isSubmitHeading ? StringTable.Fs() : StringTable.Fr(), StringTable.Fu(), StringTable.FV(), StringTable.bA(), string.Format(StringTable.Bd(), size), StringTable.A()));
 
                     if (heading.Range.Font.Italic == 0)
-                        findings.Add(new Record(StringTable.cJ(), isPlural ? StringTable.Fs() : StringTable.Fr(), StringTable.Fu(), StringTable.Fv(), StringTable.BY(), StringTable.ew(), StringTable.A()));
+                        findings.Add(new Record(StringTable.cJ(), isSubmitHeading ? StringTable.Fs() : StringTable.Fr(), StringTable.Fu(), StringTable.Fv(), StringTable.BY(), StringTable.ew(), StringTable.A()));
                 }
 
                 string headingText = CleanText(heading.Range.Text).Trim();
@@ -2555,7 +2555,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckAddresseeLine(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, string content)
+        private static void CheckAppendixHeading(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, string content)
         {
             try
             {
