@@ -2768,7 +2768,7 @@ namespace DALNELOR.TheThucVanBan
                 if (!string.IsNullOrEmpty(titleKind))
                 {
                     string upperContent = content.ToUpper();
-                    bool hasSignature = upperContent.Contains(StringTable.GO()) || upperContent.Contains(StringTable.Go());
+                    bool hasAddressee = upperContent.Contains(StringTable.GO()) || upperContent.Contains(StringTable.Go());
                     bool alternate = AppSettings.IsAlternateMode();
 
                     if (titleKind == StringTable.cb())
@@ -2788,7 +2788,7 @@ namespace DALNELOR.TheThucVanBan
                             }
                         }
 
-                        if (!hasSignature)
+                        if (!hasAddressee)
                         {
                             findings.Add(new Record(StringTable.cJ(), StringTable.cb(), StringTable.Gu(), StringTable.GV(), StringTable.Gv(), StringTable.Bo(), StringTable.A()));
                         }
@@ -2810,7 +2810,7 @@ namespace DALNELOR.TheThucVanBan
                             }
                         }
 
-                        if (!hasSignature)
+                        if (!hasAddressee)
                         {
                             findings.Add(new Record(StringTable.cJ(), StringTable.cB(), StringTable.Gu(), StringTable.ga(), StringTable.Gv(), StringTable.Bo(), StringTable.A()));
                         }
@@ -2832,7 +2832,7 @@ namespace DALNELOR.TheThucVanBan
                             }
                         }
 
-                        if (hasSignature)
+                        if (hasAddressee)
                         {
                             findings.Add(new Record(StringTable.cJ(), StringTable.cC(), StringTable.gG(), StringTable.gg(), StringTable.gH(), StringTable.gh(), StringTable.A()));
                         }
@@ -2854,7 +2854,7 @@ namespace DALNELOR.TheThucVanBan
                             }
                         }
 
-                        if (hasSignature)
+                        if (hasAddressee)
                         {
                             findings.Add(new Record(StringTable.cJ(), StringTable.cc(), StringTable.gG(), StringTable.gN(), StringTable.gH(), StringTable.gh(), StringTable.A()));
                         }
