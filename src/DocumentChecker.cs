@@ -103,7 +103,7 @@ namespace DALNELOR.TheThucVanBan
             CheckBody(doc, findings, isInTable, content);
             CheckRecipients(doc, findings, content);
             CheckSignatureBlock(doc, findings, content);
-            CheckCitations(doc, findings);
+            CheckSigningAuthority(doc, findings);
             CheckOtherRules(doc, findings);
             CheckAppendixHeading(doc, findings, content);
             CheckDocumentTitle(doc, findings, content);
@@ -1527,13 +1527,13 @@ namespace DALNELOR.TheThucVanBan
 
                     if (text.IndexOf(StringTable.Cy(), StringComparison.OrdinalIgnoreCase) >= 0 || text.IndexOf(StringTable.Cz(), StringComparison.OrdinalIgnoreCase) >= 0 || text.IndexOf(StringTable.CZ(), StringComparison.OrdinalIgnoreCase) >= 0 || text.IndexOf(StringTable.cU(), StringComparison.OrdinalIgnoreCase) >= 0)
                     {
-                        Match citation = Regex.Match(text, StringTable.cu(), RegexOptions.None);
-                        if (citation.Success)
+                        Match authority = Regex.Match(text, StringTable.cu(), RegexOptions.None);
+                        if (authority.Success)
                         {
-                            string found = citation.Value;
-                            string kind = citation.Groups[1].Value;
-                            string number = citation.Groups[2].Value;
-                            string suggestion = kind + StringTable.cV() + number;
+                            string found = authority.Value;
+                            string kind = authority.Groups[1].Value;
+                            string title = authority.Groups[2].Value;
+                            string suggestion = kind + StringTable.cV() + title;
                             findings.Add(new Record(StringTable.cJ(), found, StringTable.cv(), StringTable.cW(), suggestion, found, StringTable.A()));
                         }
                     }
@@ -2139,7 +2139,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckCitations(Microsoft.Office.Interop.Word.Document doc, List<Record> findings)
+        private static void CheckSigningAuthority(Microsoft.Office.Interop.Word.Document doc, List<Record> findings)
         {
             try
             {
@@ -2158,9 +2158,9 @@ namespace DALNELOR.TheThucVanBan
                     if (match.Success)
                     {
                         string code = match.Groups[1].Value;
-                        string number = match.Groups[2].Value;
+                        string title = match.Groups[2].Value;
                         string suggestion = code[0] + StringTable.eH() + code[1];
-                        findings.Add(new Record(StringTable.cJ(), match.Value, StringTable.eh(), StringTable.eI() + suggestion + StringTable.ei() + code + StringTable.eJ(), suggestion + StringTable.B() + number, match.Value, StringTable.A()));
+                        findings.Add(new Record(StringTable.cJ(), match.Value, StringTable.eh(), StringTable.eI() + suggestion + StringTable.ei() + code + StringTable.eJ(), suggestion + StringTable.B() + title, match.Value, StringTable.A()));
                     }
                     return;
                 }
@@ -2178,15 +2178,15 @@ namespace DALNELOR.TheThucVanBan
                     return; 
                 }
 
-                string prefixPart = StringTable.eM();
-                string numberPart = StringTable.em();
+                string titlePart = StringTable.eM();
+                string wordPart = StringTable.em();
 
-                Regex primaryPattern = new Regex(StringTable.eN() + numberPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
-                Regex prefixedPattern = new Regex(StringTable.eo() + prefixPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
-                Regex secondPattern = new Regex(StringTable.eP() + numberPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
-                Regex thirdPattern = new Regex(StringTable.ep() + numberPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
-                Regex fourthPattern = new Regex(StringTable.eQ() + numberPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
-                Regex prefixedFifthPattern = new Regex(StringTable.eq() + prefixPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
+                Regex missingSpacePattern = new Regex(StringTable.eN() + wordPart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
+                Regex actingMissingSpacePattern = new Regex(StringTable.eo() + titlePart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
+                Regex spaceBeforeDotPattern = new Regex(StringTable.eP() + wordPart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
+                Regex extraSpacePattern = new Regex(StringTable.ep() + wordPart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
+                Regex lowerCasePattern = new Regex(StringTable.eQ() + wordPart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
+                Regex missingDotPattern = new Regex(StringTable.eq() + titlePart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
 
                 HashSet<string> reported = new HashSet<string>();
 
@@ -2211,19 +2211,19 @@ namespace DALNELOR.TheThucVanBan
                                 {
                                     reported.Add(value);
                                     string kind = usePrefix ? StringTable.sp() : found.Groups[1].Value.ToUpper();
-                                    string number = found.Groups[2].Value.Trim();
-                                    string suggestion = kind + StringTable.cV() + number;
+                                    string title = found.Groups[2].Value.Trim();
+                                    string suggestion = kind + StringTable.cV() + title;
                                     findings.Add(new Record(StringTable.cJ(), value, StringTable.cv(), description, suggestion, value, source));
                                 }
                             }
                         };
 
-                        report.Invoke(primaryPattern, StringTable.cW(), false);
-                        report.Invoke(prefixedPattern, StringTable.cW(), true);
-                        report.Invoke(secondPattern, StringTable.sn(), false);
-                        report.Invoke(thirdPattern, StringTable.sO(), false);
-                        report.Invoke(fourthPattern, StringTable.so(), false);
-                        report.Invoke(prefixedFifthPattern, StringTable.sP(), false);
+                        report.Invoke(missingSpacePattern, StringTable.cW(), false);
+                        report.Invoke(actingMissingSpacePattern, StringTable.cW(), true);
+                        report.Invoke(spaceBeforeDotPattern, StringTable.sn(), false);
+                        report.Invoke(extraSpacePattern, StringTable.sO(), false);
+                        report.Invoke(lowerCasePattern, StringTable.so(), false);
+                        report.Invoke(missingDotPattern, StringTable.sP(), false);
                     }
                 };
 
