@@ -1021,10 +1021,10 @@ namespace DALNELOR.TheThucVanBan
                 Match numberMatch = Regex.Match(text, StringTable.bM());
                 if (numberMatch.Success)
                 {
-                    string first = numberMatch.Groups[1].Value;
-                    string second = numberMatch.Groups[2].Value;
-                    string third = numberMatch.Groups[3].Value;
-                    string suggestion = string.Format(StringTable.bm(), first, second, third);
+                    string number = numberMatch.Groups[1].Value;
+                    string typeCode = numberMatch.Groups[2].Value;
+                    string issuerCode = numberMatch.Groups[3].Value;
+                    string suggestion = string.Format(StringTable.bm(), number, typeCode, issuerCode);
                     findings.Add(new Record(StringTable.Ba(), numberMatch.Value, StringTable.bN(), StringTable.bn() + suggestion + StringTable.BU(), suggestion, numberMatch.Value, StringTable.A()));
                 }
 
