@@ -1522,7 +1522,7 @@ namespace DALNELOR.TheThucVanBan
 
                     if (raw.Contains(StringTable.ct()))
                     {
-                        CheckMarkerFormatting(paragraph, findings);
+                        CheckCompanyNameFormatting(paragraph, findings);
                     }
 
                     if (text.IndexOf(StringTable.Cy(), StringComparison.OrdinalIgnoreCase) >= 0 || text.IndexOf(StringTable.Cz(), StringComparison.OrdinalIgnoreCase) >= 0 || text.IndexOf(StringTable.CZ(), StringComparison.OrdinalIgnoreCase) >= 0 || text.IndexOf(StringTable.cU(), StringComparison.OrdinalIgnoreCase) >= 0)
@@ -1688,7 +1688,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckMarkerFormatting(Microsoft.Office.Interop.Word.Paragraph paragraph, List<Record> findings)
+        private static void CheckCompanyNameFormatting(Microsoft.Office.Interop.Word.Paragraph paragraph, List<Record> findings)
         {
             try
             {
