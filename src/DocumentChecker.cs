@@ -143,7 +143,7 @@ namespace DALNELOR.TheThucVanBan
                     catch { }
                 }
 
-                float tolerance = (float)tolerancePercent / 100.0f;
+                float tolerance = tolerancePercent / 100.0f;
 
                 float mottoFontSize = 13f;
                 Microsoft.Office.Interop.Word.Paragraph mottoParagraph = null;
@@ -583,7 +583,7 @@ namespace DALNELOR.TheThucVanBan
                 if (doc == null || doc.Paragraphs == null || doc.Paragraphs.Count == 0) return;
 
                 int pageCount = 0;
-                try { pageCount = (int)doc.ComputeStatistics(Microsoft.Office.Interop.Word.WdStatistic.wdStatisticPages, Type.Missing); } catch { }
+                try { pageCount = doc.ComputeStatistics(Microsoft.Office.Interop.Word.WdStatistic.wdStatisticPages, Type.Missing); } catch { }
                 if (pageCount <= 1) return;
 
                 bool hasContent = false;
