@@ -464,8 +464,7 @@ namespace DALNELOR.TheThucVanBan
                 {
                     try
                     {
-                        string text = characters[index].Text;
-                        if (HasVisibleChar(text))
+                        if (HasVisibleChar(characters[index].Text))
                         {
                             first = characters[index];
                             break;
@@ -480,8 +479,7 @@ namespace DALNELOR.TheThucVanBan
                 {
                     try
                     {
-                        string text = characters[index].Text;
-                        if (HasVisibleChar(text))
+                        if (HasVisibleChar(characters[index].Text))
                         {
                             last = characters[index];
                             break;
@@ -2921,13 +2919,11 @@ namespace DALNELOR.TheThucVanBan
 
                         while (search.Find.Execute())
                         {
-                            int start = search.Start;
-                            int end = search.End;
                             int paragraphStart = search.Paragraphs[1].Range.Start;
                             int paragraphEnd = search.Paragraphs[1].Range.End - 1;
 
-                            int from = Math.Max(paragraphStart, start - 5);
-                            int to = Math.Min(paragraphEnd, end + 5);
+                            int from = Math.Max(paragraphStart, search.Start - 5);
+                            int to = Math.Min(paragraphEnd, search.End + 5);
 
                             Microsoft.Office.Interop.Word.Range highlight = doc.Range(from, to);
                             highlight.HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdYellow;
@@ -2961,8 +2957,7 @@ namespace DALNELOR.TheThucVanBan
                             {
                                 try
                                 {
-                                    Microsoft.Office.Interop.Word.Table table = doc.Tables[tableNumber];
-                                    table.Range.HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdYellow;
+                                    doc.Tables[tableNumber].Range.HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdYellow;
                                 }
                                 catch { }
                                 count++;
