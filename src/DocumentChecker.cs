@@ -1370,7 +1370,7 @@ namespace DALNELOR.TheThucVanBan
                     };
                 }
 
-                List<Microsoft.Office.Interop.Word.Paragraph> listItems = new List<Microsoft.Office.Interop.Word.Paragraph>();
+                List<Microsoft.Office.Interop.Word.Paragraph> recitals = new List<Microsoft.Office.Interop.Word.Paragraph>();
 
                 int closingCount = 0;
                 Microsoft.Office.Interop.Word.Table signatureTable = null;
@@ -1472,7 +1472,7 @@ namespace DALNELOR.TheThucVanBan
                     if (text.Length < 3) continue;
 
                     if (text.StartsWith(StringTable.Cr(), StringComparison.OrdinalIgnoreCase))
-                        listItems.Add(paragraph);
+                        recitals.Add(paragraph);
 
                     if (text.IndexOf(StringTable.cH(), StringComparison.OrdinalIgnoreCase) >= 0)
                     {
@@ -1619,14 +1619,14 @@ namespace DALNELOR.TheThucVanBan
                     findings.Add(new Record(StringTable.cJ(), StringTable.cz(), StringTable.DE(), StringTable.Du(), StringTable.DV(), string.Format(StringTable.Dv(), closingCount), StringTable.A()));
                 }
 
-                if (listItems.Count > 0)
+                if (recitals.Count > 0)
                 {
                     if (AppSettings.IsAlternateMode())
                     {
-                        for (int i = 0; i < listItems.Count; i++)
+                        for (int i = 0; i < recitals.Count; i++)
                         {
-                            string itemText = CleanText(listItems[i].Range.Text).Replace(StringTable.a(), StringTable.A()).Replace(StringTable.b(), StringTable.A()).Trim();
-                            bool isLast = (i == listItems.Count - 1);
+                            string itemText = CleanText(recitals[i].Range.Text).Replace(StringTable.a(), StringTable.A()).Replace(StringTable.b(), StringTable.A()).Trim();
+                            bool isLast = (i == recitals.Count - 1);
 
                             if (!itemText.StartsWith(StringTable.DW()) && !itemText.StartsWith(StringTable.Dw()))
                             {
@@ -1656,10 +1656,10 @@ namespace DALNELOR.TheThucVanBan
                     }
                     else
                     {
-                        for (int i = 0; i < listItems.Count; i++)
+                        for (int i = 0; i < recitals.Count; i++)
                         {
-                            string itemText = CleanText(listItems[i].Range.Text).Replace(StringTable.a(), StringTable.A()).Replace(StringTable.b(), StringTable.A()).Trim();
-                            bool isLast = (i == listItems.Count - 1);
+                            string itemText = CleanText(recitals[i].Range.Text).Replace(StringTable.a(), StringTable.A()).Replace(StringTable.b(), StringTable.A()).Trim();
+                            bool isLast = (i == recitals.Count - 1);
 
                             string body;
                             char ending;
