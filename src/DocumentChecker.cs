@@ -52,16 +52,16 @@ namespace DALNELOR.TheThucVanBan
             return false;
         }
 
-        public static List<Record> Check(Microsoft.Office.Interop.Word.Document doc, bool checkImages = false, int tolerancePercent = 5)
+        public static List<Record> Check(Microsoft.Office.Interop.Word.Document doc, bool checkRulerLines = false, int tolerancePercent = 5)
         {
             List<Record> findings = new List<Record>();
             if (doc == null) return findings;
 
-            RunChecks(doc, findings, checkImages, tolerancePercent);
+            RunChecks(doc, findings, checkRulerLines, tolerancePercent);
             return findings;
         }
 
-        private static void RunChecks(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkImages, int tolerancePercent = 5)
+        private static void RunChecks(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkRulerLines, int tolerancePercent = 5)
         {
             string content = StringTable.A();
             try
@@ -96,25 +96,25 @@ namespace DALNELOR.TheThucVanBan
             CheckPageSetup(doc, findings);
             CheckTrailingBlankPage(doc, findings);
             CheckTableWidths(doc, findings);
-            CheckHeader(doc, findings, checkImages);
+            CheckHeader(doc, findings, checkRulerLines);
 
             CheckSubjectLine(doc, findings, content);
-            CheckRecitals(doc, findings, content);
+            CheckAddressee(doc, findings, content);
             CheckBody(doc, findings, isInTable, content);
             CheckRecipients(doc, findings, content);
             CheckSignatureBlock(doc, findings, content);
-            CheckCitations(doc, findings);
+            CheckSigningAuthority(doc, findings);
             CheckOtherRules(doc, findings);
-            CheckAddresseeLine(doc, findings, content);
+            CheckAppendixHeading(doc, findings, content);
             CheckDocumentTitle(doc, findings, content);
             CheckFontFamily(doc, findings);
 
             ProofReader.a(doc, findings);
 
-            if (checkImages) CheckHeaderImages(doc, findings, tolerancePercent);
+            if (checkRulerLines) CheckRulerLines(doc, findings, tolerancePercent);
         }
 
-        private static void CheckHeaderImages(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, int tolerancePercent = 5)
+        private static void CheckRulerLines(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, int tolerancePercent = 5)
         {
             try
             {
@@ -143,7 +143,7 @@ namespace DALNELOR.TheThucVanBan
                     catch { }
                 }
 
-                float tolerance = (float)tolerancePercent / 100.0f;
+                float tolerance = tolerancePercent / 100.0f;
 
                 float mottoFontSize = 13f;
                 Microsoft.Office.Interop.Word.Paragraph mottoParagraph = null;
@@ -464,8 +464,7 @@ namespace DALNELOR.TheThucVanBan
                 {
                     try
                     {
-                        string text = characters[index].Text;
-                        if (HasVisibleChar(text))
+                        if (HasVisibleChar(characters[index].Text))
                         {
                             first = characters[index];
                             break;
@@ -480,8 +479,7 @@ namespace DALNELOR.TheThucVanBan
                 {
                     try
                     {
-                        string text = characters[index].Text;
-                        if (HasVisibleChar(text))
+                        if (HasVisibleChar(characters[index].Text))
                         {
                             last = characters[index];
                             break;
@@ -583,7 +581,7 @@ namespace DALNELOR.TheThucVanBan
                 if (doc == null || doc.Paragraphs == null || doc.Paragraphs.Count == 0) return;
 
                 int pageCount = 0;
-                try { pageCount = (int)doc.ComputeStatistics(Microsoft.Office.Interop.Word.WdStatistic.wdStatisticPages, Type.Missing); } catch { }
+                try { pageCount = doc.ComputeStatistics(Microsoft.Office.Interop.Word.WdStatistic.wdStatisticPages, Type.Missing); } catch { }
                 if (pageCount <= 1) return;
 
                 bool hasContent = false;
@@ -696,7 +694,7 @@ namespace DALNELOR.TheThucVanBan
             return 14.0f; 
         }
 
-        private static void CheckMottoLine(Microsoft.Office.Interop.Word.Range range, string text, List<Record> findings, Microsoft.Office.Interop.Word.Document doc)
+        private static void CheckPartyTitle(Microsoft.Office.Interop.Word.Range range, string text, List<Record> findings, Microsoft.Office.Interop.Word.Document doc)
         {
             try
             {
@@ -759,11 +757,11 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckHeaderStandard(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkImages)
+        private static void CheckHeaderAlternate(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkRulerLines)
         {
             try
             {
-                bool hasMotto = false;
+                bool hasPartyTitle = false;
                 bool hasNumber = false;
 
                 if (doc.Tables.Count >= 1)
@@ -781,8 +779,8 @@ namespace DALNELOR.TheThucVanBan
                             string upper = text.ToUpper();
                             if (upper.Contains(StringTable.BA()))
                             {
-                                hasMotto = true;
-                                CheckMottoLine(paragraph.Range, text, findings, doc);
+                                hasPartyTitle = true;
+                                CheckPartyTitle(paragraph.Range, text, findings, doc);
                             }
 
                             if (upper.Contains(StringTable.Bh()) || upper.Contains(StringTable.BI()) || upper.Contains(StringTable.Bi()) || (upper.Contains(StringTable.BJ()) && upper.Contains(StringTable.Bj())))
@@ -795,15 +793,15 @@ namespace DALNELOR.TheThucVanBan
 
                     try
                     {
-                        if (table.Rows.Count >= 2) CheckDateLine(table.Cell(2, 2).Range, findings);
-                        else CheckDateLine(table.Cell(1, 2).Range, findings);
+                        if (table.Rows.Count >= 2) CheckDateLineAlternate(table.Cell(2, 2).Range, findings);
+                        else CheckDateLineAlternate(table.Cell(1, 2).Range, findings);
                     }
                     catch { }
                     
                     try
                     {
                         Microsoft.Office.Interop.Word.Cell leftCell = table.Cell(1, 1);
-                        CheckIssuerBlock(leftCell.Range, findings);
+                        CheckIssuerBlockAlternate(leftCell.Range, findings);
                     }
                     catch { }
 
@@ -831,7 +829,7 @@ namespace DALNELOR.TheThucVanBan
                     catch { }
                 }
 
-                if (!hasMotto || !hasNumber)
+                if (!hasPartyTitle || !hasNumber)
                 {
                     int limit = Math.Min(doc.Paragraphs.Count, 25);
                     for (int index = 1; index <= limit; index++)
@@ -840,9 +838,9 @@ namespace DALNELOR.TheThucVanBan
                         string raw = paragraph.Range.Text ?? StringTable.A();
                         string upper = CleanText(raw).ToUpper();
 
-                        if (!hasMotto && upper.Contains(StringTable.BA()))
+                        if (!hasPartyTitle && upper.Contains(StringTable.BA()))
                         {
-                            hasMotto = true;
+                            hasPartyTitle = true;
                             try
                             {
                                 Microsoft.Office.Interop.Word.Range found = paragraph.Range.Duplicate;
@@ -853,16 +851,16 @@ namespace DALNELOR.TheThucVanBan
 
                                 if (found.Find.Execute())
                                 {
-                                    CheckMottoLine(found, StringTable.BA(), findings, doc);
+                                    CheckPartyTitle(found, StringTable.BA(), findings, doc);
                                 }
                                 else
                                 {
-                                    CheckMottoLine(paragraph.Range, StringTable.BA(), findings, doc);
+                                    CheckPartyTitle(paragraph.Range, StringTable.BA(), findings, doc);
                                 }
                             }
                             catch 
                             {
-                                CheckMottoLine(paragraph.Range, StringTable.BA(), findings, doc);
+                                CheckPartyTitle(paragraph.Range, StringTable.BA(), findings, doc);
                             }
                         }
                         
@@ -877,7 +875,7 @@ namespace DALNELOR.TheThucVanBan
                     }
                 }
 
-                if (!hasMotto)
+                if (!hasPartyTitle)
                 {
                     findings.Add(new Record(StringTable.i(), StringTable.A(), StringTable.Bn(), StringTable.BO(), StringTable.BA(), StringTable.Bo(), StringTable.A()));
                 }
@@ -890,7 +888,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckDateLine(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
+        private static void CheckDateLineAlternate(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
         {
             try
             {
@@ -934,7 +932,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckIssuerBlock(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
+        private static void CheckIssuerBlockAlternate(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
         {
             try
             {
@@ -1021,10 +1019,10 @@ namespace DALNELOR.TheThucVanBan
                 Match numberMatch = Regex.Match(text, StringTable.bM());
                 if (numberMatch.Success)
                 {
-                    string first = numberMatch.Groups[1].Value;
-                    string second = numberMatch.Groups[2].Value;
-                    string third = numberMatch.Groups[3].Value;
-                    string suggestion = string.Format(StringTable.bm(), first, second, third);
+                    string number = numberMatch.Groups[1].Value;
+                    string typeCode = numberMatch.Groups[2].Value;
+                    string issuerCode = numberMatch.Groups[3].Value;
+                    string suggestion = string.Format(StringTable.bm(), number, typeCode, issuerCode);
                     findings.Add(new Record(StringTable.Ba(), numberMatch.Value, StringTable.bN(), StringTable.bn() + suggestion + StringTable.BU(), suggestion, numberMatch.Value, StringTable.A()));
                 }
 
@@ -1048,11 +1046,11 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckHeader(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkImages)
+        private static void CheckHeader(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkRulerLines)
         {
             if (AppSettings.IsHd05())
             {
-                CheckHeaderStandard(doc, findings, checkImages);
+                CheckHeaderAlternate(doc, findings, checkRulerLines);
                 return;
             }
 
@@ -1113,15 +1111,15 @@ namespace DALNELOR.TheThucVanBan
 
                     try
                     {
-                        if (table.Rows.Count >= 2) CheckDateLineAlternate(table.Cell(2, 2).Range, findings);
-                        else CheckDateLineAlternate(table.Cell(1, 2).Range, findings);
+                        if (table.Rows.Count >= 2) CheckDateLine(table.Cell(2, 2).Range, findings);
+                        else CheckDateLine(table.Cell(1, 2).Range, findings);
                     }
                     catch { }
 
                     try
                     {
                         Microsoft.Office.Interop.Word.Cell leftCell = table.Cell(1, 1);
-                        CheckIssuerBlockAlternate(leftCell.Range, findings);
+                        CheckIssuerBlock(leftCell.Range, findings);
                     }
                     catch { }
 
@@ -1178,7 +1176,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckDateLineAlternate(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
+        private static void CheckDateLine(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
         {
             try
             {
@@ -1222,7 +1220,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckIssuerBlockAlternate(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
+        private static void CheckIssuerBlock(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
         {
             try
             {
@@ -1372,7 +1370,7 @@ namespace DALNELOR.TheThucVanBan
                     };
                 }
 
-                List<Microsoft.Office.Interop.Word.Paragraph> listItems = new List<Microsoft.Office.Interop.Word.Paragraph>();
+                List<Microsoft.Office.Interop.Word.Paragraph> recitals = new List<Microsoft.Office.Interop.Word.Paragraph>();
 
                 int closingCount = 0;
                 Microsoft.Office.Interop.Word.Table signatureTable = null;
@@ -1474,7 +1472,7 @@ namespace DALNELOR.TheThucVanBan
                     if (text.Length < 3) continue;
 
                     if (text.StartsWith(StringTable.Cr(), StringComparison.OrdinalIgnoreCase))
-                        listItems.Add(paragraph);
+                        recitals.Add(paragraph);
 
                     if (text.IndexOf(StringTable.cH(), StringComparison.OrdinalIgnoreCase) >= 0)
                     {
@@ -1522,18 +1520,18 @@ namespace DALNELOR.TheThucVanBan
 
                     if (raw.Contains(StringTable.ct()))
                     {
-                        CheckMarkerFormatting(paragraph, findings);
+                        CheckCompanyNameFormatting(paragraph, findings);
                     }
 
                     if (text.IndexOf(StringTable.Cy(), StringComparison.OrdinalIgnoreCase) >= 0 || text.IndexOf(StringTable.Cz(), StringComparison.OrdinalIgnoreCase) >= 0 || text.IndexOf(StringTable.CZ(), StringComparison.OrdinalIgnoreCase) >= 0 || text.IndexOf(StringTable.cU(), StringComparison.OrdinalIgnoreCase) >= 0)
                     {
-                        Match citation = Regex.Match(text, StringTable.cu(), RegexOptions.None);
-                        if (citation.Success)
+                        Match authority = Regex.Match(text, StringTable.cu(), RegexOptions.None);
+                        if (authority.Success)
                         {
-                            string found = citation.Value;
-                            string kind = citation.Groups[1].Value;
-                            string number = citation.Groups[2].Value;
-                            string suggestion = kind + StringTable.cV() + number;
+                            string found = authority.Value;
+                            string kind = authority.Groups[1].Value;
+                            string title = authority.Groups[2].Value;
+                            string suggestion = kind + StringTable.cV() + title;
                             findings.Add(new Record(StringTable.cJ(), found, StringTable.cv(), StringTable.cW(), suggestion, found, StringTable.A()));
                         }
                     }
@@ -1621,14 +1619,14 @@ namespace DALNELOR.TheThucVanBan
                     findings.Add(new Record(StringTable.cJ(), StringTable.cz(), StringTable.DE(), StringTable.Du(), StringTable.DV(), string.Format(StringTable.Dv(), closingCount), StringTable.A()));
                 }
 
-                if (listItems.Count > 0)
+                if (recitals.Count > 0)
                 {
                     if (AppSettings.IsHd05())
                     {
-                        for (int i = 0; i < listItems.Count; i++)
+                        for (int i = 0; i < recitals.Count; i++)
                         {
-                            string itemText = CleanText(listItems[i].Range.Text).Replace(StringTable.a(), StringTable.A()).Replace(StringTable.b(), StringTable.A()).Trim();
-                            bool isLast = (i == listItems.Count - 1);
+                            string itemText = CleanText(recitals[i].Range.Text).Replace(StringTable.a(), StringTable.A()).Replace(StringTable.b(), StringTable.A()).Trim();
+                            bool isLast = (i == recitals.Count - 1);
 
                             if (!itemText.StartsWith(StringTable.DW()) && !itemText.StartsWith(StringTable.Dw()))
                             {
@@ -1658,10 +1656,10 @@ namespace DALNELOR.TheThucVanBan
                     }
                     else
                     {
-                        for (int i = 0; i < listItems.Count; i++)
+                        for (int i = 0; i < recitals.Count; i++)
                         {
-                            string itemText = CleanText(listItems[i].Range.Text).Replace(StringTable.a(), StringTable.A()).Replace(StringTable.b(), StringTable.A()).Trim();
-                            bool isLast = (i == listItems.Count - 1);
+                            string itemText = CleanText(recitals[i].Range.Text).Replace(StringTable.a(), StringTable.A()).Replace(StringTable.b(), StringTable.A()).Trim();
+                            bool isLast = (i == recitals.Count - 1);
 
                             string body;
                             char ending;
@@ -1688,7 +1686,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckMarkerFormatting(Microsoft.Office.Interop.Word.Paragraph paragraph, List<Record> findings)
+        private static void CheckCompanyNameFormatting(Microsoft.Office.Interop.Word.Paragraph paragraph, List<Record> findings)
         {
             try
             {
@@ -2139,7 +2137,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckCitations(Microsoft.Office.Interop.Word.Document doc, List<Record> findings)
+        private static void CheckSigningAuthority(Microsoft.Office.Interop.Word.Document doc, List<Record> findings)
         {
             try
             {
@@ -2158,9 +2156,9 @@ namespace DALNELOR.TheThucVanBan
                     if (match.Success)
                     {
                         string code = match.Groups[1].Value;
-                        string number = match.Groups[2].Value;
+                        string title = match.Groups[2].Value;
                         string suggestion = code[0] + StringTable.eH() + code[1];
-                        findings.Add(new Record(StringTable.cJ(), match.Value, StringTable.eh(), StringTable.eI() + suggestion + StringTable.ei() + code + StringTable.eJ(), suggestion + StringTable.B() + number, match.Value, StringTable.A()));
+                        findings.Add(new Record(StringTable.cJ(), match.Value, StringTable.eh(), StringTable.eI() + suggestion + StringTable.ei() + code + StringTable.eJ(), suggestion + StringTable.B() + title, match.Value, StringTable.A()));
                     }
                     return;
                 }
@@ -2178,15 +2176,15 @@ namespace DALNELOR.TheThucVanBan
                     return; 
                 }
 
-                string prefixPart = StringTable.eM();
-                string numberPart = StringTable.em();
+                string titlePart = StringTable.eM();
+                string wordPart = StringTable.em();
 
-                Regex primaryPattern = new Regex(StringTable.eN() + numberPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
-                Regex prefixedPattern = new Regex(StringTable.eo() + prefixPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
-                Regex secondPattern = new Regex(StringTable.eP() + numberPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
-                Regex thirdPattern = new Regex(StringTable.ep() + numberPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
-                Regex fourthPattern = new Regex(StringTable.eQ() + numberPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
-                Regex prefixedFifthPattern = new Regex(StringTable.eq() + prefixPart + StringTable.en() + numberPart + StringTable.eO(), RegexOptions.None);
+                Regex missingSpacePattern = new Regex(StringTable.eN() + wordPart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
+                Regex actingMissingSpacePattern = new Regex(StringTable.eo() + titlePart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
+                Regex spaceBeforeDotPattern = new Regex(StringTable.eP() + wordPart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
+                Regex extraSpacePattern = new Regex(StringTable.ep() + wordPart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
+                Regex lowerCasePattern = new Regex(StringTable.eQ() + wordPart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
+                Regex missingDotPattern = new Regex(StringTable.eq() + titlePart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
 
                 HashSet<string> reported = new HashSet<string>();
 
@@ -2211,19 +2209,19 @@ namespace DALNELOR.TheThucVanBan
                                 {
                                     reported.Add(value);
                                     string kind = usePrefix ? StringTable.sp() : found.Groups[1].Value.ToUpper();
-                                    string number = found.Groups[2].Value.Trim();
-                                    string suggestion = kind + StringTable.cV() + number;
+                                    string title = found.Groups[2].Value.Trim();
+                                    string suggestion = kind + StringTable.cV() + title;
                                     findings.Add(new Record(StringTable.cJ(), value, StringTable.cv(), description, suggestion, value, source));
                                 }
                             }
                         };
 
-                        report.Invoke(primaryPattern, StringTable.cW(), false);
-                        report.Invoke(prefixedPattern, StringTable.cW(), true);
-                        report.Invoke(secondPattern, StringTable.sn(), false);
-                        report.Invoke(thirdPattern, StringTable.sO(), false);
-                        report.Invoke(fourthPattern, StringTable.so(), false);
-                        report.Invoke(prefixedFifthPattern, StringTable.sP(), false);
+                        report.Invoke(missingSpacePattern, StringTable.cW(), false);
+                        report.Invoke(actingMissingSpacePattern, StringTable.cW(), true);
+                        report.Invoke(spaceBeforeDotPattern, StringTable.sn(), false);
+                        report.Invoke(extraSpacePattern, StringTable.sO(), false);
+                        report.Invoke(lowerCasePattern, StringTable.so(), false);
+                        report.Invoke(missingDotPattern, StringTable.sP(), false);
                     }
                 };
 
@@ -2438,17 +2436,17 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckRecitals(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, string content)
+        private static void CheckAddressee(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, string content)
         {
             try
             {
                 if (string.IsNullOrEmpty(content) || (content.IndexOf(StringTable.Df(), StringComparison.OrdinalIgnoreCase) < 0 && content.IndexOf(StringTable.FQ(), StringComparison.OrdinalIgnoreCase) < 0)) return;
 
-                bool needsPlural = false;
+                bool isSubmission = false;
                 if (AppSettings.IsHd05())
                 {
                     string upperContent = content.ToUpper();
-                    needsPlural = upperContent.Contains(StringTable.cB()) || upperContent.Contains(StringTable.Fq()) || upperContent.Contains(StringTable.FR());
+                    isSubmission = upperContent.Contains(StringTable.cB()) || upperContent.Contains(StringTable.Fq()) || upperContent.Contains(StringTable.FR());
                 }
 
                 List<Microsoft.Office.Interop.Word.Paragraph> paragraphs = new List<Microsoft.Office.Interop.Word.Paragraph>();
@@ -2462,7 +2460,7 @@ namespace DALNELOR.TheThucVanBan
 
                 Microsoft.Office.Interop.Word.Paragraph heading = null;
                 int headingIndex = -1;
-                bool isPlural = false;
+                bool isSubmitHeading = false;
 
                 for (int index = 0; index < paragraphs.Count; index++)
                 {
@@ -2473,14 +2471,14 @@ namespace DALNELOR.TheThucVanBan
                     {
                         heading = candidate;
                         headingIndex = index;
-                        isPlural = false;
+                        isSubmitHeading = false;
                         break;
                     }
                     else if (text.StartsWith(StringTable.Fs(), StringComparison.OrdinalIgnoreCase) || text.StartsWith(StringTable.FT(), StringComparison.OrdinalIgnoreCase))
                     {
                         heading = candidate;
                         headingIndex = index;
-                        isPlural = true;
+                        isSubmitHeading = true;
                         break;
                     }
                 }
@@ -2489,15 +2487,15 @@ namespace DALNELOR.TheThucVanBan
 
                 if (AppSettings.IsHd05())
                 {
-                    if (needsPlural && !isPlural)
+                    if (isSubmission && !isSubmitHeading)
                         findings.Add(new Record(StringTable.cJ(), StringTable.Fr(), StringTable.Ft(), StringTable.FU(), StringTable.Fs(), StringTable.Fr(), StringTable.A()));
 
                     float size = heading.Range.Font.Size;
                     if (size < 13.5f || size > 15.5f)
-                        findings.Add(new Record(StringTable.cJ(), isPlural ? StringTable.Fs() : StringTable.Fr(), StringTable.Fu(), StringTable.FV(), StringTable.bA(), string.Format(StringTable.Bd(), size), StringTable.A()));
+                        findings.Add(new Record(StringTable.cJ(), isSubmitHeading ? StringTable.Fs() : StringTable.Fr(), StringTable.Fu(), StringTable.FV(), StringTable.bA(), string.Format(StringTable.Bd(), size), StringTable.A()));
 
                     if (heading.Range.Font.Italic == 0)
-                        findings.Add(new Record(StringTable.cJ(), isPlural ? StringTable.Fs() : StringTable.Fr(), StringTable.Fu(), StringTable.Fv(), StringTable.BY(), StringTable.ew(), StringTable.A()));
+                        findings.Add(new Record(StringTable.cJ(), isSubmitHeading ? StringTable.Fs() : StringTable.Fr(), StringTable.Fu(), StringTable.Fv(), StringTable.BY(), StringTable.ew(), StringTable.A()));
                 }
 
                 string headingText = CleanText(heading.Range.Text).Trim();
@@ -2555,7 +2553,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckAddresseeLine(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, string content)
+        private static void CheckAppendixHeading(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, string content)
         {
             try
             {
@@ -2768,7 +2766,7 @@ namespace DALNELOR.TheThucVanBan
                 if (!string.IsNullOrEmpty(titleKind))
                 {
                     string upperContent = content.ToUpper();
-                    bool hasSignature = upperContent.Contains(StringTable.GO()) || upperContent.Contains(StringTable.Go());
+                    bool hasAddressee = upperContent.Contains(StringTable.GO()) || upperContent.Contains(StringTable.Go());
                     bool alternate = AppSettings.IsHd05();
 
                     if (titleKind == StringTable.cb())
@@ -2788,7 +2786,7 @@ namespace DALNELOR.TheThucVanBan
                             }
                         }
 
-                        if (!hasSignature)
+                        if (!hasAddressee)
                         {
                             findings.Add(new Record(StringTable.cJ(), StringTable.cb(), StringTable.Gu(), StringTable.GV(), StringTable.Gv(), StringTable.Bo(), StringTable.A()));
                         }
@@ -2810,7 +2808,7 @@ namespace DALNELOR.TheThucVanBan
                             }
                         }
 
-                        if (!hasSignature)
+                        if (!hasAddressee)
                         {
                             findings.Add(new Record(StringTable.cJ(), StringTable.cB(), StringTable.Gu(), StringTable.ga(), StringTable.Gv(), StringTable.Bo(), StringTable.A()));
                         }
@@ -2832,7 +2830,7 @@ namespace DALNELOR.TheThucVanBan
                             }
                         }
 
-                        if (hasSignature)
+                        if (hasAddressee)
                         {
                             findings.Add(new Record(StringTable.cJ(), StringTable.cC(), StringTable.gG(), StringTable.gg(), StringTable.gH(), StringTable.gh(), StringTable.A()));
                         }
@@ -2854,7 +2852,7 @@ namespace DALNELOR.TheThucVanBan
                             }
                         }
 
-                        if (hasSignature)
+                        if (hasAddressee)
                         {
                             findings.Add(new Record(StringTable.cJ(), StringTable.cc(), StringTable.gG(), StringTable.gN(), StringTable.gH(), StringTable.gh(), StringTable.A()));
                         }
@@ -2921,13 +2919,11 @@ namespace DALNELOR.TheThucVanBan
 
                         while (search.Find.Execute())
                         {
-                            int start = search.Start;
-                            int end = search.End;
                             int paragraphStart = search.Paragraphs[1].Range.Start;
                             int paragraphEnd = search.Paragraphs[1].Range.End - 1;
 
-                            int from = Math.Max(paragraphStart, start - 5);
-                            int to = Math.Min(paragraphEnd, end + 5);
+                            int from = Math.Max(paragraphStart, search.Start - 5);
+                            int to = Math.Min(paragraphEnd, search.End + 5);
 
                             Microsoft.Office.Interop.Word.Range highlight = doc.Range(from, to);
                             highlight.HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdYellow;
@@ -2961,8 +2957,7 @@ namespace DALNELOR.TheThucVanBan
                             {
                                 try
                                 {
-                                    Microsoft.Office.Interop.Word.Table table = doc.Tables[tableNumber];
-                                    table.Range.HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdYellow;
+                                    doc.Tables[tableNumber].Range.HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdYellow;
                                 }
                                 catch { }
                                 count++;
