@@ -222,19 +222,19 @@ namespace DALNELOR.TheThucVanBan
             bool oldScreenUpdating = true;
             try { oldScreenUpdating = _wordApp.ScreenUpdating; _wordApp.ScreenUpdating = false; } catch {}
 
-            int fixedCount = 0;
-            List<Record> segments = null;
+            int highlightedCount = 0;
+            List<Record> findings = null;
             try
             {
-                segments = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
+                findings = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
                 System.Windows.Forms.Application.DoEvents();
 
-                fixedCount = DocumentChecker.HighlightFindings(doc, segments);
+                highlightedCount = DocumentChecker.HighlightFindings(doc, findings);
                 System.Windows.Forms.Application.DoEvents();
 
-                if (segments.Count > 0)
+                if (findings.Count > 0)
                 {
-                    DocumentChecker.AppendReport(doc, segments);
+                    DocumentChecker.AppendReport(doc, findings);
                     System.Windows.Forms.Application.DoEvents();
                 }
             }
@@ -245,7 +245,7 @@ namespace DALNELOR.TheThucVanBan
 
             _wordApp.StatusBar = StringTable.StatusBarReady();
 
-            if (segments.Count == 0)
+            if (findings.Count == 0)
             {
                 MessageBox.Show(string.Format(StringTable.StandardInfo(), std),
                     StringTable.SuccessPrefix() + std + StringTable.Pass(),
@@ -255,7 +255,7 @@ namespace DALNELOR.TheThucVanBan
 
             string msg = string.Format(
                 StringTable.StandardFixed(),
-                std, segments.Count, fixedCount);
+                std, findings.Count, highlightedCount);
 
             MessageBox.Show(msg, StringTable.FixedPrefix() + std + StringTable.Pass(),
                 MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -299,11 +299,11 @@ namespace DALNELOR.TheThucVanBan
             bool oldScreenUpdating = true;
             try { oldScreenUpdating = _wordApp.ScreenUpdating; _wordApp.ScreenUpdating = false; } catch {}
 
-            List<Record> segments;
+            List<Record> findings;
 
             try
             {
-                segments = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
+                findings = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
                 System.Windows.Forms.Application.DoEvents();
             }
             finally
@@ -311,7 +311,7 @@ namespace DALNELOR.TheThucVanBan
                 try { _wordApp.ScreenUpdating = oldScreenUpdating; } catch {}
             }
 
-            if (segments == null || segments.Count == 0)
+            if (findings == null || findings.Count == 0)
             {
                 _wordApp.StatusBar = StringTable.StatusBarReady();
                 MessageBox.Show(string.Format(StringTable.AutoFixNoErrors(), std),
@@ -323,7 +323,7 @@ namespace DALNELOR.TheThucVanBan
             _wordApp.StatusBar = totalStatusBar;
 
             // Show reporting dialog
-            var report = new SelectionDialog(segments);
+            var report = new SelectionDialog(findings);
             try
             {
                 // Đưa cửa sổ báo cáo về Word là cửa sổ cha
@@ -358,8 +358,8 @@ namespace DALNELOR.TheThucVanBan
                     _wordApp.StatusBar = StringTable.StatusBarCommit();
                     int fixedCount = 0;
 
-                    bool screenUpdatingBeforeCommit2 = true;
-                    try { screenUpdatingBeforeCommit2 = _wordApp.ScreenUpdating; _wordApp.ScreenUpdating = false; } catch {}
+                    bool screenUpdatingBeforeCommit = true;
+                    try { screenUpdatingBeforeCommit = _wordApp.ScreenUpdating; _wordApp.ScreenUpdating = false; } catch {}
 
                     try
                     {
@@ -369,19 +369,19 @@ namespace DALNELOR.TheThucVanBan
                         DocumentChecker.ClearHighlights(doc);
                         System.Windows.Forms.Application.DoEvents();
                         // Rehighlight (để highlight lại lỗi sai còn sót lại)
-                        List<Record> explicitSegments = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
+                        List<Record> remainingFindings = DocumentChecker.Check(doc, AppSettings.AutoSave(), AppSettings.Opacity());
                         System.Windows.Forms.Application.DoEvents();
-                        if (explicitSegments.Count > 0)
+                        if (remainingFindings.Count > 0)
                         {
-                            DocumentChecker.HighlightFindings(doc, explicitSegments);
+                            DocumentChecker.HighlightFindings(doc, remainingFindings);
                             System.Windows.Forms.Application.DoEvents();
-                            DocumentChecker.AppendReport(doc, explicitSegments);
+                            DocumentChecker.AppendReport(doc, remainingFindings);
                             System.Windows.Forms.Application.DoEvents();
                         }
                     }
                     finally
                     {
-                        try { _wordApp.ScreenUpdating = screenUpdatingBeforeCommit2; } catch {}
+                        try { _wordApp.ScreenUpdating = screenUpdatingBeforeCommit; } catch {}
                         _wordApp.StatusBar = StringTable.StatusBarReady();
                         
                         // Đóng gói nhóm Undo
@@ -582,14 +582,14 @@ namespace DALNELOR.TheThucVanBan
 
             bool oldScreenUpdating = true;
             try { oldScreenUpdating = _wordApp.ScreenUpdating; } catch {}
-            var spellSegments = new List<Record>();
+            var spellFindings = new List<Record>();
 
             try
             {
                 try { _wordApp.ScreenUpdating = false; } catch {}
-                SpellCheckService.ScanDocument(doc, spellSegments, delegate (string msg){ try { _wordApp.StatusBar = msg; System.Windows.Forms.Application.DoEvents(); } catch {}});
+                SpellCheckService.ScanDocument(doc, spellFindings, delegate (string msg){ try { _wordApp.StatusBar = msg; System.Windows.Forms.Application.DoEvents(); } catch {}});
                 System.Windows.Forms.Application.DoEvents();
-                DocumentChecker.HighlightFindings(doc, spellSegments);
+                DocumentChecker.HighlightFindings(doc, spellFindings);
                 System.Windows.Forms.Application.DoEvents();
             }
             finally
@@ -598,7 +598,7 @@ namespace DALNELOR.TheThucVanBan
                 _wordApp.StatusBar = StringTable.StatusBarReady();
             }
 
-            if (spellSegments.Count == 0)
+            if (spellFindings.Count == 0)
             {
                 MessageBox.Show(StringTable.SpellCheckSuccess(),
                     StringTable.SpellCheckTitle(), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -606,7 +606,7 @@ namespace DALNELOR.TheThucVanBan
             }
 
             MessageBox.Show(
-                string.Format(StringTable.SpellCheckFoundErrors(), spellSegments.Count),
+                string.Format(StringTable.SpellCheckFoundErrors(), spellFindings.Count),
                 StringTable.SpellCheckResultTitle(), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
