@@ -444,8 +444,8 @@ namespace DALNELOR.TheThucVanBan
                                 using (MemoryStream ms = new MemoryStream(buffer))
                                 using (Image srcImg = Image.FromStream(ms))
                                 {
-                                    Bitmap img2 = new Bitmap(srcImg);
-                                    loadedPages.Add(img2);
+                                    Bitmap page = new Bitmap(srcImg);
+                                    loadedPages.Add(page);
                                 }
                             }
                         }
@@ -460,18 +460,18 @@ namespace DALNELOR.TheThucVanBan
                 var physicalPaths = GetPreviewImagePaths(item.PdfFileName);
                 if (physicalPaths != null)
                 {
-                    foreach (string p in physicalPaths)
+                    foreach (string path in physicalPaths)
                     {
-                        if (File.Exists(p))
+                        if (File.Exists(path))
                         {
                             try
                             {
-                                byte[] bytes = File.ReadAllBytes(p);
+                                byte[] bytes = File.ReadAllBytes(path);
                                 using (MemoryStream ms = new MemoryStream(bytes))
                                 using (Image srcImg = Image.FromStream(ms))
                                 {
-                                    Bitmap img2 = new Bitmap(srcImg);
-                                    loadedPages.Add(img2);
+                                    Bitmap page = new Bitmap(srcImg);
+                                    loadedPages.Add(page);
                                 }
                             }
                             catch { }

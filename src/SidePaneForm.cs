@@ -58,21 +58,21 @@ namespace DALNELOR.TheThucVanBan
                 IntPtr wordHwnd = new IntPtr(wordApp.ActiveWindow.Hwnd);
                 if (!IsWindow(wordHwnd)) return;
 
-                if (GetWindowRect(wordHwnd, out NativeRect r))
+                if (GetWindowRect(wordHwnd, out NativeRect wordRect))
                 {
-                    int wordHeight = r.Bottom - r.Top;
+                    int wordHeight = wordRect.Bottom - wordRect.Top;
                     int currentWidth = this.Width;
 
                     // Desired properties: Docked to the right of Word, full height
                     int newHeight = wordHeight - 60;
                     if (newHeight < 400) newHeight = 400;
 
-                    int newX = r.Right - currentWidth - 10;
-                    int newY = r.Top + 40;
+                    int newX = wordRect.Right - currentWidth - 10;
+                    int newY = wordRect.Top + 40;
 
-                    if (newX < r.Left + 200)
+                    if (newX < wordRect.Left + 200)
                     {
-                        newX = r.Right - currentWidth;
+                        newX = wordRect.Right - currentWidth;
                     }
 
                     // Only update if there is a visible change to prevent recursive refresh loop (UI zig-zag)
