@@ -39,7 +39,7 @@ namespace DALNELOR.TheThucVanBan
             // Pdf resource path inside embedded assembly
             public string ResourceName { get; set; }
             // Preview image resource path(s) inside embedded assembly (pages)
-            public string[] ResourceNames { get; set; }
+            public string[] PreviewResourceNames { get; set; }
         }
 
         public SampleViewerControl()
@@ -67,7 +67,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.Rp(),
                     Summary = StringTable.RQ(),
                     ResourceName = StringTable.Rq(),
-                    ResourceNames = new[] { StringTable.RR() }
+                    PreviewResourceNames = new[] { StringTable.RR() }
                 },
                 new SampleItem {
                     Name = StringTable.Rr(),
@@ -75,7 +75,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.Rs(),
                     Summary = StringTable.RT(),
                     ResourceName = StringTable.Rt(),
-                    ResourceNames = new[] { StringTable.RU() }
+                    PreviewResourceNames = new[] { StringTable.RU() }
                 },
                 new SampleItem {
                     Name = StringTable.Ru(),
@@ -83,7 +83,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.Rv(),
                     Summary = StringTable.RW(),
                     ResourceName = StringTable.Rw(),
-                    ResourceNames = new[] { StringTable.RX() }
+                    PreviewResourceNames = new[] { StringTable.RX() }
                 },
                 new SampleItem {
                     Name = StringTable.Rx(),
@@ -91,7 +91,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.Ry(),
                     Summary = StringTable.RZ(),
                     ResourceName = StringTable.Rz(),
-                    ResourceNames = new[] { StringTable.rA() }
+                    PreviewResourceNames = new[] { StringTable.rA() }
                 },
                 new SampleItem {
                     Name = StringTable.ra(),
@@ -99,7 +99,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.rb(),
                     Summary = StringTable.rC(),
                     ResourceName = StringTable.rc(),
-                    ResourceNames = new[] { StringTable.rD() }
+                    PreviewResourceNames = new[] { StringTable.rD() }
                 },
                 new SampleItem {
                     Name = StringTable.rd(),
@@ -107,7 +107,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.re(),
                     Summary = StringTable.rF(),
                     ResourceName = StringTable.rf(),
-                    ResourceNames = new[] { StringTable.rG() }
+                    PreviewResourceNames = new[] { StringTable.rG() }
                 },
                 new SampleItem {
                     Name = StringTable.rg(),
@@ -115,7 +115,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.rh(),
                     Summary = StringTable.rI(),
                     ResourceName = StringTable.ri(),
-                    ResourceNames = new[] { StringTable.rJ() }
+                    PreviewResourceNames = new[] { StringTable.rJ() }
                 },
                 new SampleItem {
                     Name = StringTable.rj(),
@@ -123,7 +123,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.rk(),
                     Summary = StringTable.rL(),
                     ResourceName = StringTable.rl(),
-                    ResourceNames = new[] { StringTable.rM() }
+                    PreviewResourceNames = new[] { StringTable.rM() }
                 },
                 new SampleItem {
                     Name = StringTable.rm(),
@@ -131,7 +131,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.rn(),
                     Summary = StringTable.rO(),
                     ResourceName = StringTable.ro(),
-                    ResourceNames = new[] { StringTable.rP() }
+                    PreviewResourceNames = new[] { StringTable.rP() }
                 },
                 new SampleItem {
                     Name = StringTable.rp(),
@@ -139,7 +139,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.rq(),
                     Summary = StringTable.rR(),
                     ResourceName = StringTable.rr(),
-                    ResourceNames = new[] { StringTable.rS() }
+                    PreviewResourceNames = new[] { StringTable.rS() }
                 },
                 new SampleItem {
                     Name = StringTable.rs(),
@@ -147,7 +147,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.rt(),
                     Summary = StringTable.rU(),
                     ResourceName = StringTable.ru(),
-                    ResourceNames = new[] { StringTable.rV() }
+                    PreviewResourceNames = new[] { StringTable.rV() }
                 },
                 new SampleItem {
                     Name = StringTable.rv(),
@@ -155,7 +155,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.rw(),
                     Summary = StringTable.rX(),
                     ResourceName = StringTable.rx(),
-                    ResourceNames = new[] { StringTable.rY() }
+                    PreviewResourceNames = new[] { StringTable.rY() }
                 },
                 new SampleItem {
                     Name = StringTable.ry(),
@@ -163,7 +163,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.rz(),
                     Summary = StringTable.SA(),
                     ResourceName = StringTable.Sa(),
-                    ResourceNames = new[] { StringTable.SB() }
+                    PreviewResourceNames = new[] { StringTable.SB() }
                 },
                 new SampleItem {
                     Name = StringTable.Sb(),
@@ -171,7 +171,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.Sc(),
                     Summary = StringTable.SD(),
                     ResourceName = StringTable.Sd(),
-                    ResourceNames = new[] { StringTable.SE() }
+                    PreviewResourceNames = new[] { StringTable.SE() }
                 },
                 new SampleItem {
                     Name = StringTable.Se(),
@@ -179,7 +179,7 @@ namespace DALNELOR.TheThucVanBan
                     Description = StringTable.Sf(),
                     Summary = StringTable.SG(),
                     ResourceName = StringTable.Sg(),
-                    ResourceNames = new[] {
+                    PreviewResourceNames = new[] {
                         StringTable.SH(),
                         StringTable.Sh()
                     }
@@ -428,10 +428,10 @@ namespace DALNELOR.TheThucVanBan
             List<Image> loadedPages = new List<Image>();
 
             // 1. Load high-resolution pages from Embedded Resources first (EXE)
-            if (item.ResourceNames != null && item.ResourceNames.Length > 0)
+            if (item.PreviewResourceNames != null && item.PreviewResourceNames.Length > 0)
             {
                 var assembly = Assembly.GetExecutingAssembly();
-                foreach (string resName in item.ResourceNames)
+                foreach (string resName in item.PreviewResourceNames)
                 {
                     try
                     {
