@@ -67,7 +67,7 @@ namespace DALNELOR.TheThucVanBan
  
         private void BuildLayout(List<Record> records)
         {
-            this.Text = string.Format(StringTable.jk(), ((object)AppSettings.ModeLabel()));
+            this.Text = string.Format(StringTable.jk(), AppSettings.ModeLabel());
             this.ClientSize = new Size(820, 520);
             this.MinimumSize = new Size(720, 420);
             StartPosition = FormStartPosition.CenterScreen;
@@ -82,7 +82,7 @@ namespace DALNELOR.TheThucVanBan
             headerPanel.Height = 65;
             headerPanel.BackColor = Color.FromArgb(248, 249, 250);
             titleLabel = new Label();
-            titleLabel.Text = string.Format(StringTable.jL(), ((object)count), ((object)AppSettings.ModeLabel().ToUpper()));
+            titleLabel.Text = string.Format(StringTable.jL(), count, AppSettings.ModeLabel().ToUpper());
             titleLabel.Font = new Font(StringTable.iI(), 11.5F, FontStyle.Bold);
             titleLabel.ForeColor = Color.FromArgb(16, 54, 115);
             titleLabel.Location = new Point(18, 12);
@@ -205,7 +205,7 @@ namespace DALNELOR.TheThucVanBan
         {
             int checkedCount = listView.CheckedItems.Count;
             int totalCount = listView.Items.Count;
-            countLabel.Text = string.Format(StringTable.jP(), ((object)checkedCount), ((object)totalCount));
+            countLabel.Text = string.Format(StringTable.jP(), checkedCount, totalCount);
             if (checkedCount == 0)
             {
                 countLabel.ForeColor = Color.FromArgb(220, 53, 69);
