@@ -319,8 +319,7 @@ namespace DALNELOR.TheThucVanBan
                 return;
             }
 
-            string totalStatusBar = StringTable.StatusBarReady();
-            _wordApp.StatusBar = totalStatusBar;
+            _wordApp.StatusBar = StringTable.StatusBarReady();
 
             // Show reporting dialog
             var report = new SelectionDialog(findings);
