@@ -2906,8 +2906,8 @@ namespace DALNELOR.TheThucVanBan
 
                 foreach (Record finding in findings)
                 {
-                    string kind = finding.FirstValue();
-                    string key = finding.SecondValue();
+                    string kind = finding.Type();
+                    string key = finding.Target();
                     
                     if (kind == StringTable.i() || string.IsNullOrEmpty(key)) continue;
 
@@ -3130,12 +3130,12 @@ namespace DALNELOR.TheThucVanBan
                     int row = index + 2;
                     try { table.Rows[row].AllowBreakAcrossPages = 0; } catch { }
 
-                    string issue = Truncate(finding.FourthValue(), 80);
-                    string expected = Truncate(finding.FifthValue(), 60);
-                    string actual = Truncate(finding.SixthValue(), 60);
+                    string issue = Truncate(finding.Desc(), 80);
+                    string expected = Truncate(finding.Expected(), 60);
+                    string actual = Truncate(finding.Actual(), 60);
 
                     table.Cell(row, 1).Range.Text = (index + 1).ToString();
-                    table.Cell(row, 2).Range.Text = finding.ThirdValue();
+                    table.Cell(row, 2).Range.Text = finding.Code();
                     table.Cell(row, 3).Range.Text = issue;
                     table.Cell(row, 4).Range.Text = expected;
                     table.Cell(row, 5).Range.Text = actual;
@@ -3148,7 +3148,7 @@ namespace DALNELOR.TheThucVanBan
 
                     Microsoft.Office.Interop.Word.Range kindCell = table.Cell(row, 2).Range;
                     kindCell.Font.Bold = 1;
-                    if (finding.FirstValue() == StringTable.cJ() || finding.FirstValue() == StringTable.aY() || finding.FirstValue() == StringTable.Ba())
+                    if (finding.Type() == StringTable.cJ() || finding.Type() == StringTable.aY() || finding.Type() == StringTable.Ba())
                     {
                         kindCell.Font.Color = Microsoft.Office.Interop.Word.WdColor.wdColorRed;
                     }

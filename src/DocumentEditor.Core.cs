@@ -35,7 +35,7 @@ namespace DALNELOR.TheThucVanBan
 
         private static bool FixItem(Document l, Record item, FixOptions kind, Dictionary<string, string> edits)
         {
-            string code = item.ThirdValue() ?? StringTable.A();
+            string code = item.Code() ?? StringTable.A();
             string content = l.Content.Text;
             if (MatchesRule8(item) || kind == FixOptions.BangTranLe) return FixTableWidths(l);
             if (kind == FixOptions.PageSetup || MatchesRule1(item))
@@ -56,14 +56,14 @@ namespace DALNELOR.TheThucVanBan
             if (MatchesRule14(item) || kind == FixOptions.XoaTrangTrang) return RemoveTrailingBlanks(l);
             if (MatchesRule4(item) || MatchesRule6(item) || kind == FixOptions.DuongKe) return RedrawHeaderLines(l);
             if (code == StringTable.cv()) return NormalizeSigningAuthority(l, content);
-            if (code == StringTable.eD() || code == StringTable.eF()) return FixSignatureGap(l, item.SecondValue());
-            if (kind == FixOptions.KhoangTrangThua || item.FifthValue() == StringTable.cy())
+            if (code == StringTable.eD() || code == StringTable.eF()) return FixSignatureGap(l, item.Target());
+            if (kind == FixOptions.KhoangTrangThua || item.Expected() == StringTable.cy())
             {
                 while (l.Content.Text.Contains(StringTable.DoubleSpace())) ReplaceExact(l, StringTable.DoubleSpace(), StringTable.B());
                 return true;
             }
-            string expected = item.FifthValue() ?? StringTable.A();
-            string actual = item.SixthValue() ?? StringTable.A();
+            string expected = item.Expected() ?? StringTable.A();
+            string actual = item.Actual() ?? StringTable.A();
             // Văn bản Đảng không có tiêu ngữ: bỏ dòng tiêu ngữ (cùng dấu ngắt đoạn trước nó), dòng quốc hiệu đã thay là tiêu đề duy nhất
             if (code == StringTable.BK() && actual.ToUpper().Contains(StringTable.BJ()) && actual.ToUpper().Contains(StringTable.Bj()))
             {
@@ -262,7 +262,7 @@ namespace DALNELOR.TheThucVanBan
 
         private static bool ApplyFormat(Document l, Record item, Dictionary<string, string> edits)
         {
-            string target = DocumentChecker.CleanText(item.SecondValue());
+            string target = DocumentChecker.CleanText(item.Target());
             // Dòng đã bị một lỗi trước sửa chữ: tìm theo chữ mới
             foreach (KeyValuePair<string, string> edit in edits) target = target.Replace(edit.Key, edit.Value);
             if (target.Length == 0) return false;
@@ -270,7 +270,7 @@ namespace DALNELOR.TheThucVanBan
             found.Find.MatchCase = true;
             if (!found.Find.Execute(target)) return false;
             Range range = found.Paragraphs[1].Range;
-            string rule = ((item.FourthValue() ?? StringTable.A()) + StringTable.B() + (item.FifthValue() ?? StringTable.A())).ToLower();
+            string rule = ((item.Desc() ?? StringTable.A()) + StringTable.B() + (item.Expected() ?? StringTable.A())).ToLower();
             bool any = false;
             if (Regex.IsMatch(rule, StringTable.FormatNotBold())) { range.Font.Bold = 0; any = true; }
             else if (rule.Contains(StringTable.FormatBold())) { range.Font.Bold = 1; any = true; }

@@ -13,84 +13,84 @@ namespace DALNELOR.TheThucVanBan
         #region Predicate functions
         private static bool MatchesRule1(Record l)
         {
-            return l.FourthValue() != null && l.FourthValue().Contains(StringTable.IW());
+            return l.Desc() != null && l.Desc().Contains(StringTable.IW());
         }
 
         private static bool MatchesRule2(Record l)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.cj(), StringComparison.OrdinalIgnoreCase);
+            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.cj(), StringComparison.OrdinalIgnoreCase);
         }
 
         private static bool MatchesRule3(Record l)
         {
-            return ((l.ThirdValue() ?? StringTable.A()) == StringTable.de()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.ct()));
+            return ((l.Code() ?? StringTable.A()) == StringTable.de()) || (l.Desc() != null && l.Desc().Contains(StringTable.ct()));
         }
 
         private static bool MatchesRule4(Record l)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.r()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.Iw()) && l.FourthValue().Contains(StringTable.IX()));
+            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.r()) || (l.Desc() != null && l.Desc().Contains(StringTable.Iw()) && l.Desc().Contains(StringTable.IX()));
         }
 
         private static bool MatchesRule5(Record l)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.r()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.Iw()) && l.FourthValue().Contains(StringTable.IX()));
+            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.r()) || (l.Desc() != null && l.Desc().Contains(StringTable.Iw()) && l.Desc().Contains(StringTable.IX()));
         }
 
         private static bool MatchesRule6(Record l)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.IY()) && l.FourthValue().Contains(StringTable.IX()));
+            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (l.Desc() != null && l.Desc().Contains(StringTable.IY()) && l.Desc().Contains(StringTable.IX()));
         }
 
         private static bool MatchesRule7(Record l)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.IY()) && l.FourthValue().Contains(StringTable.IX()));
+            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (l.Desc() != null && l.Desc().Contains(StringTable.IY()) && l.Desc().Contains(StringTable.IX()));
         }
 
         private static bool MatchesRule8(Record l)
         {
-            return ((l.ThirdValue() == StringTable.ao() || l.FirstValue() == StringTable.aY()) && l.FourthValue() != null && (l.FourthValue().Contains(StringTable.Iy()) || l.FourthValue().Contains(StringTable.IZ()) || l.FourthValue().Contains(StringTable.Iz())));
+            return ((l.Code() == StringTable.ao() || l.Type() == StringTable.aY()) && l.Desc() != null && (l.Desc().Contains(StringTable.Iy()) || l.Desc().Contains(StringTable.IZ()) || l.Desc().Contains(StringTable.Iz())));
         }
 
         private static bool MatchesRule9(Record l)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iA(), StringComparison.OrdinalIgnoreCase) || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.ia(), StringComparison.OrdinalIgnoreCase);
+            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.iA(), StringComparison.OrdinalIgnoreCase) || (l.Code() ?? StringTable.A()).StartsWith(StringTable.ia(), StringComparison.OrdinalIgnoreCase);
         }
 
         private static bool MatchesRule10(Record l)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iB(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.ib(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iC(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.ic(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iD(), StringComparison.OrdinalIgnoreCase) 
-                || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.id()));
+            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.iB(), StringComparison.OrdinalIgnoreCase) 
+                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.ib(), StringComparison.OrdinalIgnoreCase) 
+                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.iC(), StringComparison.OrdinalIgnoreCase) 
+                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.ic(), StringComparison.OrdinalIgnoreCase) 
+                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.iD(), StringComparison.OrdinalIgnoreCase) 
+                || (l.Desc() != null && l.Desc().Contains(StringTable.id()));
         }
 
         private static bool MatchesRule11(Record l)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iE(), StringComparison.OrdinalIgnoreCase);
+            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.iE(), StringComparison.OrdinalIgnoreCase);
         }
 
         private static bool MatchesRule12(Record l)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.ie(), StringComparison.OrdinalIgnoreCase);
+            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.ie(), StringComparison.OrdinalIgnoreCase);
         }
 
         private static bool MatchesRule13(Record l)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iF(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.@if(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iG(), StringComparison.OrdinalIgnoreCase);
+            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.iF(), StringComparison.OrdinalIgnoreCase) 
+                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.@if(), StringComparison.OrdinalIgnoreCase) 
+                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.iG(), StringComparison.OrdinalIgnoreCase);
         }
 
         private static bool MatchesRule14(Record l)
         {
-            return (l.ThirdValue() == StringTable.at()) || (l.FourthValue() != null && (l.FourthValue().Contains(StringTable.ig()) || l.FourthValue().Contains(StringTable.iH())));
+            return (l.Code() == StringTable.at()) || (l.Desc() != null && (l.Desc().Contains(StringTable.ig()) || l.Desc().Contains(StringTable.iH())));
         }
 
         private static bool MatchesRule15(Record l)
         {
-            return ((l.ThirdValue() ?? StringTable.A()) == StringTable.de()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.ct()));
+            return ((l.Code() ?? StringTable.A()) == StringTable.de()) || (l.Desc() != null && l.Desc().Contains(StringTable.ct()));
         }
         #endregion
 

@@ -1,34 +1,34 @@
 namespace DALNELOR.TheThucVanBan {
     public class Record {
-        private string firstField;
-        public string FirstValue() { return firstField; }
+        private string typeField;
+        public string Type() { return typeField; }
 
-        private string secondField;
-        public string SecondValue() { return secondField; }
+        private string targetField;
+        public string Target() { return targetField; }
 
-        private string thirdField;
-        public string ThirdValue() { return thirdField; }
+        private string codeField;
+        public string Code() { return codeField; }
 
-        private string fourthField;
-        public string FourthValue() { return fourthField; }
+        private string descField;
+        public string Desc() { return descField; }
 
-        private string fifthField;
-        public string FifthValue() { return fifthField; }
+        private string expectedField;
+        public string Expected() { return expectedField; }
 
-        private string sixthField;
-        public string SixthValue() { return sixthField; }
+        private string actualField;
+        public string Actual() { return actualField; }
 
-        private string seventhField;
-        public string SeventhValue() { return seventhField; }
+        private string locationField;
+        public string Location() { return locationField; }
 
-        public Record(string first, string second, string third, string fourth, string fifth = "", string sixth = "", string seventh = "") {
-            firstField = first;
-            secondField = second;
-            thirdField = third;
-            fourthField = fourth;
-            fifthField = fifth;
-            sixthField = sixth;
-            seventhField = seventh;
+        public Record(string type, string target, string code, string desc, string expected = "", string actual = "", string location = "") {
+            typeField = type;
+            targetField = target;
+            codeField = code;
+            descField = desc;
+            expectedField = expected;
+            actualField = actual;
+            locationField = location;
         }
     }
 }

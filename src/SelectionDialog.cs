@@ -20,9 +20,9 @@ namespace DALNELOR.TheThucVanBan
         public static FixOptions ClassifyItem(Record record)
         {
             if (record == null) return FixOptions.None;
-            string code = (record.ThirdValue() ?? StringTable.A());
+            string code = (record.Code() ?? StringTable.A());
             code = code.ToUpper();
-            string text = (record.FourthValue() ?? StringTable.A());
+            string text = (record.Desc() ?? StringTable.A());
             text = text.ToLower();
             if (code.StartsWith(StringTable.Jn()) || code.StartsWith(StringTable.JO()) || text.Contains(StringTable.Jo()) || text.Contains(StringTable.JP()) || text.Contains(StringTable.Jp()))
             {
@@ -175,9 +175,9 @@ namespace DALNELOR.TheThucVanBan
                 {
                     Record record = records[i];
                     ListViewItem item = new ListViewItem((i + 1).ToString());
-                    item.SubItems.Add(record.ThirdValue() ?? StringTable.A());
-                    item.SubItems.Add(record.FourthValue() ?? StringTable.A());
-                    string detail = !string.IsNullOrEmpty(record.SixthValue()) ? record.SixthValue() : (!string.IsNullOrEmpty(record.SeventhValue()) ? record.SeventhValue() : StringTable.A());
+                    item.SubItems.Add(record.Code() ?? StringTable.A());
+                    item.SubItems.Add(record.Desc() ?? StringTable.A());
+                    string detail = !string.IsNullOrEmpty(record.Actual()) ? record.Actual() : (!string.IsNullOrEmpty(record.Location()) ? record.Location() : StringTable.A());
                     item.SubItems.Add(detail);
                     item.Tag = record;
                     item.Checked = true;

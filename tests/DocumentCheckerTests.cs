@@ -12,7 +12,7 @@ namespace TheThucVanBan.Tests
     {
         public DocumentCheckerTests() { Ui.ResetStoredSettings(); }
 
-        private static string Row(Record r) { return r.ThirdValue() + " | " + r.FifthValue() + " | " + r.SixthValue(); }
+        private static string Row(Record r) { return r.Code() + " | " + r.Expected() + " | " + r.Actual(); }
 
         [Fact]
         public void FaultyDocumentGivesEachRuleItsRecord()
@@ -24,7 +24,7 @@ namespace TheThucVanBan.Tests
             Assert.Contains("QH02 | 12 - 13pt | 11pt", rows);
             Assert.Contains("QH08 | Độc lập - Tự do - Hạnh phúc | Độc lập - Tự do - Hạnh Phúc", rows);
             Assert.Contains("SK05 | In nghiêng | Không in nghiêng", rows);
-            Assert.Contains(found, r => r.ThirdValue() == "CQ02" && r.FirstValue() == "HEADER");
+            Assert.Contains(found, r => r.Code() == "CQ02" && r.Type() == "HEADER");
             Assert.Contains("F01 | Times New Roman | Arial", rows);
             Assert.Contains("CT01 | xử lý | sử lý", rows);
             Assert.Equal(8, found.Count);
@@ -38,7 +38,7 @@ namespace TheThucVanBan.Tests
             AppSettings.Mode(Toggle.On);
             List<Record> found = DocumentChecker.Check(Docs.Open("congvan_dung.docx"));
             Assert.Contains("P03B | 15.0mm | 20.0mm (lệch 5.0mm)", found.Select(Row));
-            Assert.Contains(found, r => r.ThirdValue() == "DQH00");
+            Assert.Contains(found, r => r.Code() == "DQH00");
         }
 
         [Fact]
@@ -49,9 +49,9 @@ namespace TheThucVanBan.Tests
             end.Collapse(WdCollapseDirection.wdCollapseEnd);
             end.InsertBreak(WdBreakType.wdPageBreak);
             end.InsertAfter("Phụ lục kèm theo.");
-            Assert.Contains(DocumentChecker.Check(doc), r => r.ThirdValue() == "ST01");
+            Assert.Contains(DocumentChecker.Check(doc), r => r.Code() == "ST01");
             doc.Sections[1].Headers[1].PageNumbers.Add();
-            Assert.DoesNotContain(DocumentChecker.Check(doc), r => r.ThirdValue() == "ST01");
+            Assert.DoesNotContain(DocumentChecker.Check(doc), r => r.Code() == "ST01");
         }
 
         [Fact]
@@ -61,11 +61,11 @@ namespace TheThucVanBan.Tests
             doc.Content.InsertAfter("QUYẾT ĐỊNH\rVề việc ban hành quy chế\rCăn cứ Luật Điện lực;\rQUYẾT ĐỊNH\rĐiều 1. Ban hành quy chế.");
             doc.Paragraphs[2].Range.Font.Bold = 1;
             List<Record> found = DocumentChecker.Check(doc);
-            Assert.Single(found, r => r.ThirdValue() == "QD10" && r.FirstValue() == "TEXT");
+            Assert.Single(found, r => r.Code() == "QD10" && r.Type() == "TEXT");
             // Trích yếu "Về việc" dưới tên loại văn bản in đậm: không phải trích yếu công văn
-            Assert.DoesNotContain(found, r => r.ThirdValue() == "VV02");
+            Assert.DoesNotContain(found, r => r.Code() == "VV02");
             doc.Range(doc.Paragraphs[4].Range.End - 1, doc.Paragraphs[4].Range.End - 1).InsertAfter(":");
-            Assert.DoesNotContain(DocumentChecker.Check(doc), r => r.ThirdValue() == "QD10");
+            Assert.DoesNotContain(DocumentChecker.Check(doc), r => r.Code() == "QD10");
         }
 
         [Fact]

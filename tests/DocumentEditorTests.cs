@@ -14,7 +14,7 @@ namespace TheThucVanBan.Tests
     {
         public DocumentEditorTests() { Ui.ResetStoredSettings(); }
 
-        private static string[] Codes(List<Record> found) { return found.Select(r => r.ThirdValue()).ToArray(); }
+        private static string[] Codes(List<Record> found) { return found.Select(r => r.Code()).ToArray(); }
 
         [Fact]
         public void SelectedFixesAreGoneAndUnselectedOneRemains()
@@ -24,7 +24,7 @@ namespace TheThucVanBan.Tests
             var dialog = new SelectionDialog(found);
             dialog.Show();
             foreach (ListViewItem item in Ui.Get<ListView>(dialog, "listView").Items)
-                item.Checked = ((Record)item.Tag).ThirdValue() != "CT01";
+                item.Checked = ((Record)item.Tag).Code() != "CT01";
             ((Button)dialog.AcceptButton).PerformClick();
 
             int fixedCount = DocumentEditor.CountMatches(doc, dialog.GetSelectedItems(), dialog.GetSelectedCategory());

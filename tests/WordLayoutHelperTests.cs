@@ -71,7 +71,7 @@ namespace TheThucVanBan.Tests
             // Bảng cuối HD05 qua chính lệnh chèn: nơi nhận qua được quy tắc NN04 của bộ soát.
             Assert.True(WordLayoutHelper.FormatInfoTable(app));
             Assert.Contains("Văn phòng Đảng ủy", app.ActiveDocument.Content.Text);
-            Assert.DoesNotContain("NN04", DocumentChecker.Check(app.ActiveDocument).Select(r => r.ThirdValue()));
+            Assert.DoesNotContain("NN04", DocumentChecker.Check(app.ActiveDocument).Select(r => r.Code()));
         }
 
         [Fact]
