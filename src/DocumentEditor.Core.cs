@@ -37,8 +37,8 @@ namespace DALNELOR.TheThucVanBan
         {
             string code = item.Code() ?? StringTable.A();
             string content = l.Content.Text;
-            if (MatchesRule8(item) || kind == FixOptions.BangTranLe) return FixTableWidths(l);
-            if (kind == FixOptions.PageSetup || MatchesRule1(item))
+            if (IsTableOverflowFinding(item) || kind == FixOptions.BangTranLe) return FixTableWidths(l);
+            if (kind == FixOptions.PageSetup || IsRightMarginFinding(item))
             {
                 if (code == StringTable.ff())
                 {
@@ -53,8 +53,8 @@ namespace DALNELOR.TheThucVanBan
                 FixPageSetup(l);
                 return true;
             }
-            if (MatchesRule14(item) || kind == FixOptions.XoaTrangTrang) return RemoveTrailingBlanks(l);
-            if (MatchesRule4(item) || MatchesRule6(item) || kind == FixOptions.DuongKe) return RedrawHeaderLines(l);
+            if (IsBlankPageFinding(item) || kind == FixOptions.XoaTrangTrang) return RemoveTrailingBlanks(l);
+            if (IsIssuerLineFinding(item) || IsMottoLineFinding(item) || kind == FixOptions.DuongKe) return RedrawHeaderLines(l);
             if (code == StringTable.cv()) return NormalizeSigningAuthority(l, content);
             if (code == StringTable.eD() || code == StringTable.eF()) return FixSignatureGap(l, item.Target());
             if (kind == FixOptions.KhoangTrangThua || item.Expected() == StringTable.cy())

@@ -11,86 +11,86 @@ namespace DALNELOR.TheThucVanBan
     public partial class DocumentEditor
     {
         #region Predicate functions
-        private static bool MatchesRule1(Record l)
+        private static bool IsRightMarginFinding(Record finding)
         {
-            return l.Desc() != null && l.Desc().Contains(StringTable.IW());
+            return finding.Desc() != null && finding.Desc().Contains(StringTable.IW());
         }
 
-        private static bool MatchesRule2(Record l)
+        private static bool IsCorporationNameFinding(Record finding)
         {
-            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.cj(), StringComparison.OrdinalIgnoreCase);
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.cj(), StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool MatchesRule3(Record l)
+        private static bool IsEvnNpcFinding(Record finding)
         {
-            return ((l.Code() ?? StringTable.A()) == StringTable.de()) || (l.Desc() != null && l.Desc().Contains(StringTable.ct()));
+            return ((finding.Code() ?? StringTable.A()) == StringTable.de()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.ct()));
         }
 
-        private static bool MatchesRule4(Record l)
+        private static bool IsIssuerLineFinding(Record finding)
         {
-            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.r()) || (l.Desc() != null && l.Desc().Contains(StringTable.Iw()) && l.Desc().Contains(StringTable.IX()));
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.r()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.Iw()) && finding.Desc().Contains(StringTable.IX()));
         }
 
-        private static bool MatchesRule5(Record l)
+        private static bool IsIssuerUnderlineFinding(Record finding)
         {
-            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.r()) || (l.Desc() != null && l.Desc().Contains(StringTable.Iw()) && l.Desc().Contains(StringTable.IX()));
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.r()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.Iw()) && finding.Desc().Contains(StringTable.IX()));
         }
 
-        private static bool MatchesRule6(Record l)
+        private static bool IsMottoLineFinding(Record finding)
         {
-            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (l.Desc() != null && l.Desc().Contains(StringTable.IY()) && l.Desc().Contains(StringTable.IX()));
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.IY()) && finding.Desc().Contains(StringTable.IX()));
         }
 
-        private static bool MatchesRule7(Record l)
+        private static bool IsMottoUnderlineFinding(Record finding)
         {
-            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (l.Desc() != null && l.Desc().Contains(StringTable.IY()) && l.Desc().Contains(StringTable.IX()));
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.IY()) && finding.Desc().Contains(StringTable.IX()));
         }
 
-        private static bool MatchesRule8(Record l)
+        private static bool IsTableOverflowFinding(Record finding)
         {
-            return ((l.Code() == StringTable.ao() || l.Type() == StringTable.aY()) && l.Desc() != null && (l.Desc().Contains(StringTable.Iy()) || l.Desc().Contains(StringTable.IZ()) || l.Desc().Contains(StringTable.Iz())));
+            return ((finding.Code() == StringTable.ao() || finding.Type() == StringTable.aY()) && finding.Desc() != null && (finding.Desc().Contains(StringTable.Iy()) || finding.Desc().Contains(StringTable.IZ()) || finding.Desc().Contains(StringTable.Iz())));
         }
 
-        private static bool MatchesRule9(Record l)
+        private static bool IsRecipientsFinding(Record finding)
         {
-            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.iA(), StringComparison.OrdinalIgnoreCase) || (l.Code() ?? StringTable.A()).StartsWith(StringTable.ia(), StringComparison.OrdinalIgnoreCase);
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iA(), StringComparison.OrdinalIgnoreCase) || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.ia(), StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool MatchesRule10(Record l)
+        private static bool IsSubjectLineFinding(Record finding)
         {
-            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.iB(), StringComparison.OrdinalIgnoreCase) 
-                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.ib(), StringComparison.OrdinalIgnoreCase) 
-                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.iC(), StringComparison.OrdinalIgnoreCase) 
-                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.ic(), StringComparison.OrdinalIgnoreCase) 
-                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.iD(), StringComparison.OrdinalIgnoreCase) 
-                || (l.Desc() != null && l.Desc().Contains(StringTable.id()));
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iB(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.ib(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iC(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.ic(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iD(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Desc() != null && finding.Desc().Contains(StringTable.id()));
         }
 
-        private static bool MatchesRule11(Record l)
+        private static bool IsDecisionFinding(Record finding)
         {
-            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.iE(), StringComparison.OrdinalIgnoreCase);
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iE(), StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool MatchesRule12(Record l)
+        private static bool IsAppendixFinding(Record finding)
         {
-            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.ie(), StringComparison.OrdinalIgnoreCase);
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.ie(), StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool MatchesRule13(Record l)
+        private static bool IsSignatureFinding(Record finding)
         {
-            return (l.Code() ?? StringTable.A()).StartsWith(StringTable.iF(), StringComparison.OrdinalIgnoreCase) 
-                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.@if(), StringComparison.OrdinalIgnoreCase) 
-                || (l.Code() ?? StringTable.A()).StartsWith(StringTable.iG(), StringComparison.OrdinalIgnoreCase);
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iF(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.@if(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iG(), StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool MatchesRule14(Record l)
+        private static bool IsBlankPageFinding(Record finding)
         {
-            return (l.Code() == StringTable.at()) || (l.Desc() != null && (l.Desc().Contains(StringTable.ig()) || l.Desc().Contains(StringTable.iH())));
+            return (finding.Code() == StringTable.at()) || (finding.Desc() != null && (finding.Desc().Contains(StringTable.ig()) || finding.Desc().Contains(StringTable.iH())));
         }
 
-        private static bool MatchesRule15(Record l)
+        private static bool IsEvnNpcItalicFinding(Record finding)
         {
-            return ((l.Code() ?? StringTable.A()) == StringTable.de()) || (l.Desc() != null && l.Desc().Contains(StringTable.ct()));
+            return ((finding.Code() ?? StringTable.A()) == StringTable.de()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.ct()));
         }
         #endregion
 
