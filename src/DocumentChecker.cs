@@ -109,7 +109,7 @@ namespace DALNELOR.TheThucVanBan
             CheckDocumentTitle(doc, findings, content);
             CheckFontFamily(doc, findings);
 
-            ProofReader.a(doc, findings);
+            ProofReader.CheckSpelling(doc, findings);
 
             if (checkImages) CheckHeaderImages(doc, findings, tolerancePercent);
         }

@@ -210,7 +210,7 @@ namespace DALNELOR.TheThucVanBan
     /// <summary>Soát chính tả cho DocumentChecker: quy tắc của SpellingChecker, kết quả dạng Record.</summary>
     public static class ProofReader
     {
-        public static void a(Microsoft.Office.Interop.Word.Document doc, List<Record> findings)
+        public static void CheckSpelling(Microsoft.Office.Interop.Word.Document doc, List<Record> findings)
         {
             List<DALNELOR.TheThucVanBan.ErrorInfo> errors = new List<DALNELOR.TheThucVanBan.ErrorInfo>();
             DALNELOR.TheThucVanBan.SpellingChecker.CheckSpelling(doc, errors);
@@ -224,7 +224,7 @@ namespace DALNELOR.TheThucVanBan
     {
         public static void ScanDocument(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, Action<string> progress)
         {
-            ProofReader.a(doc, findings);
+            ProofReader.CheckSpelling(doc, findings);
         }
     }
 }
