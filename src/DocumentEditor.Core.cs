@@ -13,7 +13,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Sửa các lỗi đã chọn thuộc các nhóm trong m (items null → soát lại cả văn bản). Trả về số lỗi đã sửa.
         /// </summary>
-        public static int CountMatches(Document l, List<Record> items, FixOptions m)
+        public static int FixErrors(Document l, List<Record> items, FixOptions m)
         {
             if (l == null || m == FixOptions.None) return 0;
             if (items == null) items = DocumentChecker.Check(l);
@@ -29,7 +29,7 @@ namespace DALNELOR.TheThucVanBan
                 }
                 catch { }
             }
-            if ((m & FixOptions.TenCoQuan) != 0) ItalicizeMatches(l);
+            if ((m & FixOptions.TenCoQuan) != 0) FixEvnNpcItalic(l);
             return count;
         }
 
@@ -237,7 +237,7 @@ namespace DALNELOR.TheThucVanBan
             foreach (Paragraph p in cell.Paragraphs)
             {
                 string text = DocumentChecker.CleanText(p.Range.Text);
-                if (p.Range.End <= found.Start || MatchesKnownPattern(text)) continue;
+                if (p.Range.End <= found.Start || IsSignerTitle(text)) continue;
                 if (text.Length == 0) blanks++;
                 else { name = p; break; }
             }

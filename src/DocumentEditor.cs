@@ -12,17 +12,17 @@ namespace DALNELOR.TheThucVanBan
     {
         public const float PointsPerCentimeter = 2.83465f;
 
-        public static int CountMatches(Document l)
+        public static int FixErrors(Document l)
         {
-            return CountMatches(l, FixOptions.All);
+            return FixErrors(l, FixOptions.All);
         }
 
-        public static int CountMatches(Document l, FixOptions m)
+        public static int FixErrors(Document l, FixOptions m)
         {
-            return CountMatches(l, null, m);
+            return FixErrors(l, null, m);
         }
 
-        public static void ItalicizeMatches(Document l)
+        public static void FixEvnNpcItalic(Document l)
         {
             try
             {
@@ -75,7 +75,7 @@ namespace DALNELOR.TheThucVanBan
             }
         }
 
-        private static bool MatchesKnownPattern(string l)
+        private static bool IsSignerTitle(string l)
         {
             if (string.IsNullOrEmpty(l))
             {

@@ -122,7 +122,7 @@ namespace TheThucVanBan.Tests
             var report = new SelectionDialog(segments);
             Ui.Answer(DialogResult.OK, () => report.ShowDialog(), form => ((Button)form.AcceptButton).PerformClick());
             app.UndoRecord.StartCustomRecord(StringTable.UndoRecordName());
-            int fixedCount = DocumentEditor.CountMatches(doc, report.GetSelectedItems(), report.GetSelectedCategory());
+            int fixedCount = DocumentEditor.FixErrors(doc, report.GetSelectedItems(), report.GetSelectedCategory());
             DocumentChecker.ClearHighlights(doc);
             CheckAsTheCallback(doc);
             app.UndoRecord.EndCustomRecord();

@@ -27,7 +27,7 @@ namespace TheThucVanBan.Tests
                 item.Checked = ((Record)item.Tag).Code() != "CT01";
             ((Button)dialog.AcceptButton).PerformClick();
 
-            int fixedCount = DocumentEditor.CountMatches(doc, dialog.GetSelectedItems(), dialog.GetSelectedCategory());
+            int fixedCount = DocumentEditor.FixErrors(doc, dialog.GetSelectedItems(), dialog.GetSelectedCategory());
 
             Assert.Equal(found.Count - 1, fixedCount);
             Assert.Equal(new[] { "CT01" }, Codes(DocumentChecker.Check(doc)));
@@ -44,7 +44,7 @@ namespace TheThucVanBan.Tests
             Assert.Contains("DSK02", Codes(found));
             Assert.Contains("DSK06", Codes(found));
 
-            DocumentEditor.CountMatches(doc, found, FixOptions.All);
+            DocumentEditor.FixErrors(doc, found, FixOptions.All);
 
             string header = doc.Tables[1].Range.Text;
             Assert.Single(Regex.Matches(header, "ĐẢNG CỘNG SẢN VIỆT NAM"));
@@ -57,7 +57,7 @@ namespace TheThucVanBan.Tests
         {
             Document doc = new Microsoft.Office.Interop.Word.Application().Documents.Add();
             doc.Content.InsertAfter("QUYẾT ĐỊNH\rVề việc ban hành quy chế\rCăn cứ Luật Điện lực;\rQUYẾT ĐỊNH\rĐiều 1. Ban hành quy chế.");
-            DocumentEditor.CountMatches(doc, DocumentChecker.Check(doc), FixOptions.All);
+            DocumentEditor.FixErrors(doc, DocumentChecker.Check(doc), FixOptions.All);
             Assert.StartsWith("QUYẾT ĐỊNH\r", doc.Content.Text);
             Assert.Contains("\rQUYẾT ĐỊNH:\r", doc.Content.Text);
             Assert.DoesNotContain("QD10", Codes(DocumentChecker.Check(doc)));
@@ -77,7 +77,7 @@ namespace TheThucVanBan.Tests
             List<Record> found = DocumentChecker.Check(doc, true);
             Assert.Equal(new[] { "TR01", "P03", "KY04", "ST01", "CQ04_MISS", "QH07_MISS" }, Codes(found));
 
-            Assert.Equal(6, DocumentEditor.CountMatches(doc, found, FixOptions.All));
+            Assert.Equal(6, DocumentEditor.FixErrors(doc, found, FixOptions.All));
             Assert.Empty(DocumentChecker.Check(doc, true));
         }
 
@@ -87,7 +87,7 @@ namespace TheThucVanBan.Tests
             Document doc = Docs.Open("congvan_sai.docx");
             string before = doc.Content.Text;
             List<Record> found = DocumentChecker.Check(doc);
-            Assert.Equal(0, DocumentEditor.CountMatches(doc, found, FixOptions.None));
+            Assert.Equal(0, DocumentEditor.FixErrors(doc, found, FixOptions.None));
             Assert.Equal(before, doc.Content.Text);
             Assert.Equal(found.Count, DocumentChecker.Check(doc).Count);
         }
@@ -100,7 +100,7 @@ namespace TheThucVanBan.Tests
             string before = doc.Content.Text;
             int count = DocumentChecker.Check(doc).Count;
             app.UndoRecord.StartCustomRecord("Tự động sửa lỗi");
-            DocumentEditor.CountMatches(doc);
+            DocumentEditor.FixErrors(doc);
             app.UndoRecord.EndCustomRecord();
             Assert.NotEqual(before, doc.Content.Text);
 

@@ -363,7 +363,7 @@ namespace DALNELOR.TheThucVanBan
 
                     try
                     {
-                        fixedCount = DocumentEditor.CountMatches(doc, report.GetSelectedItems(), report.GetSelectedCategory());
+                        fixedCount = DocumentEditor.FixErrors(doc, report.GetSelectedItems(), report.GetSelectedCategory());
                         System.Windows.Forms.Application.DoEvents();
                         
                         DocumentChecker.ClearHighlights(doc);
