@@ -205,20 +205,20 @@ namespace DALNELOR.TheThucVanBan
         // ── Quyền hạn ký (KT. / TM. / TL. / TUQ.): cùng các mẫu mà DocumentChecker dùng để phát hiện ──
         private static bool NormalizeSigningAuthority(Document l, string content)
         {
-            string prefixPart = StringTable.eM();
-            string numberPart = StringTable.em();
+            string titlePart = StringTable.eM();
+            string wordPart = StringTable.em();
             DocumentHolder holder = new DocumentHolder { Document = l };
             RangeFilter filter = new RangeFilter { Holder = holder, Text = content, Ranges = new List<Tuple<int, int>>() };
             MatchCollector collector = new MatchCollector
             {
                 Filter = filter,
                 Holder = holder,
-                PrimaryPattern = new Regex(StringTable.eN() + numberPart + StringTable.en() + numberPart + StringTable.eO()),
-                SecondaryPattern = new Regex(StringTable.eo() + prefixPart + StringTable.en() + numberPart + StringTable.eO()),
-                TertiaryPattern = new Regex(StringTable.eP() + numberPart + StringTable.en() + numberPart + StringTable.eO()),
-                QuaternaryPattern = new Regex(StringTable.ep() + numberPart + StringTable.en() + numberPart + StringTable.eO()),
-                QuinaryPattern = new Regex(StringTable.eQ() + numberPart + StringTable.en() + numberPart + StringTable.eO()),
-                SenaryPattern = new Regex(StringTable.eq() + prefixPart + StringTable.en() + numberPart + StringTable.eO()),
+                NoSpaceAfterDotPattern = new Regex(StringTable.eN() + wordPart + StringTable.en() + wordPart + StringTable.eO()),
+                ActingTitlePattern = new Regex(StringTable.eo() + titlePart + StringTable.en() + wordPart + StringTable.eO()),
+                SpaceBeforeDotPattern = new Regex(StringTable.eP() + wordPart + StringTable.en() + wordPart + StringTable.eO()),
+                ExtraSpacesAfterDotPattern = new Regex(StringTable.ep() + wordPart + StringTable.en() + wordPart + StringTable.eO()),
+                LowerCasePrefixPattern = new Regex(StringTable.eQ() + wordPart + StringTable.en() + wordPart + StringTable.eO()),
+                MissingDotPattern = new Regex(StringTable.eq() + titlePart + StringTable.en() + wordPart + StringTable.eO()),
                 SeenMatches = new HashSet<string>()
             };
             foreach (string line in content.Split(new char[] { '\r', '\n', '\a' }, StringSplitOptions.RemoveEmptyEntries)) collector.ProcessLine(line);

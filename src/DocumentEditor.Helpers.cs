@@ -122,7 +122,7 @@ namespace DALNELOR.TheThucVanBan
         {
             public RangeFilter Filter;
             public DocumentHolder Holder;
-            public Regex PrimaryPattern, SecondaryPattern, TertiaryPattern, QuaternaryPattern, QuinaryPattern, SenaryPattern;
+            public Regex NoSpaceAfterDotPattern, ActingTitlePattern, SpaceBeforeDotPattern, ExtraSpacesAfterDotPattern, LowerCasePrefixPattern, MissingDotPattern;
             public HashSet<string> SeenMatches;
 
             public void ProcessLine(string l)
@@ -158,12 +158,12 @@ namespace DALNELOR.TheThucVanBan
                         }
                     }
                 };
-                m(PrimaryPattern, false);
-                m(SecondaryPattern, true);
-                m(TertiaryPattern, false);
-                m(QuaternaryPattern, false);
-                m(QuinaryPattern, false);
-                m(SenaryPattern, false);
+                m(NoSpaceAfterDotPattern, false);
+                m(ActingTitlePattern, true);
+                m(SpaceBeforeDotPattern, false);
+                m(ExtraSpacesAfterDotPattern, false);
+                m(LowerCasePrefixPattern, false);
+                m(MissingDotPattern, false);
             }
         }
     }
