@@ -105,11 +105,11 @@ namespace DALNELOR.TheThucVanBan
             public string Text;
             public List<Tuple<int, int>> Ranges;
 
-            public bool IsInRange(int l)
+            public bool IsInRange(int position)
             {
-                for (int m = 0; m < Ranges.Count; m++)
+                for (int i = 0; i < Ranges.Count; i++)
                 {
-                    if (l >= Ranges[m].Item1 && l < Ranges[m].Item2)
+                    if (position >= Ranges[i].Item1 && position < Ranges[i].Item2)
                     {
                         return true;
                     }
@@ -125,45 +125,45 @@ namespace DALNELOR.TheThucVanBan
             public Regex NoSpaceAfterDotPattern, ActingTitlePattern, SpaceBeforeDotPattern, ExtraSpacesAfterDotPattern, LowerCasePrefixPattern, MissingDotPattern;
             public HashSet<string> SeenMatches;
 
-            public void ProcessLine(string l)
+            public void ProcessLine(string line)
             {
-                if (string.IsNullOrEmpty(l))
+                if (string.IsNullOrEmpty(line))
                 {
                     return;
                 }
-                l = l.Trim();
-                if (l.StartsWith(StringTable.DW()) || l.StartsWith(StringTable.Dw()) || l.Contains(StringTable.du()) || l.Contains(StringTable.sN()) || l.Contains(StringTable.dV()))
+                line = line.Trim();
+                if (line.StartsWith(StringTable.DW()) || line.StartsWith(StringTable.Dw()) || line.Contains(StringTable.du()) || line.Contains(StringTable.sN()) || line.Contains(StringTable.dV()))
                 {
                     return;
                 }
-                if (l.Contains(StringTable.Cc()))
+                if (line.Contains(StringTable.Cc()))
                 {
                     return;
                 }
 
                 RangeFilter filter = Filter;
                 DocumentHolder holder = Holder;
-                Action<Regex, bool> m = (n, o) =>
+                Action<Regex, bool> normalize = (pattern, acting) =>
                 {
-                    foreach (Match p in n.Matches(l))
+                    foreach (Match match in pattern.Matches(line))
                     {
-                        string q = p.Value.Trim();
-                        if (!SeenMatches.Contains(q))
+                        string matched = match.Value.Trim();
+                        if (!SeenMatches.Contains(matched))
                         {
-                            SeenMatches.Add(q);
-                            string r = o ? StringTable.sp() : p.Groups[1].Value.ToUpper();
-                            string s = (o ? p.Groups[2].Value : p.Groups[2].Value).Trim();
-                            string t = r + StringTable.cV() + s;
-                            DocumentEditor.ReplaceExact(holder.Document, q, t, filter.Text);
+                            SeenMatches.Add(matched);
+                            string prefix = acting ? StringTable.sp() : match.Groups[1].Value.ToUpper();
+                            string title = (acting ? match.Groups[2].Value : match.Groups[2].Value).Trim();
+                            string corrected = prefix + StringTable.cV() + title;
+                            DocumentEditor.ReplaceExact(holder.Document, matched, corrected, filter.Text);
                         }
                     }
                 };
-                m(NoSpaceAfterDotPattern, false);
-                m(ActingTitlePattern, true);
-                m(SpaceBeforeDotPattern, false);
-                m(ExtraSpacesAfterDotPattern, false);
-                m(LowerCasePrefixPattern, false);
-                m(MissingDotPattern, false);
+                normalize(NoSpaceAfterDotPattern, false);
+                normalize(ActingTitlePattern, true);
+                normalize(SpaceBeforeDotPattern, false);
+                normalize(ExtraSpacesAfterDotPattern, false);
+                normalize(LowerCasePrefixPattern, false);
+                normalize(MissingDotPattern, false);
             }
         }
     }
