@@ -11,55 +11,55 @@ namespace DALNELOR.TheThucVanBan
     public partial class DocumentEditor
     {
         /// <summary>
-        /// Sửa các lỗi đã chọn thuộc các nhóm trong m (items null → soát lại cả văn bản). Trả về số lỗi đã sửa.
+        /// Sửa các lỗi đã chọn thuộc các nhóm trong categories (items null → soát lại cả văn bản). Trả về số lỗi đã sửa.
         /// </summary>
-        public static int FixErrors(Document l, List<Record> items, FixOptions m)
+        public static int FixErrors(Document doc, List<Record> items, FixOptions categories)
         {
-            if (l == null || m == FixOptions.None) return 0;
-            if (items == null) items = DocumentChecker.Check(l);
+            if (doc == null || categories == FixOptions.None) return 0;
+            if (items == null) items = DocumentChecker.Check(doc);
             int count = 0;
             Dictionary<string, string> edits = new Dictionary<string, string>();
             foreach (Record item in items)
             {
                 FixOptions kind = SelectionDialog.ClassifyItem(item);
-                if (item == null || (kind & m) == 0) continue;
+                if (item == null || (kind & categories) == 0) continue;
                 try
                 {
-                    if (FixItem(l, item, kind, edits)) count++;
+                    if (FixItem(doc, item, kind, edits)) count++;
                 }
                 catch { }
             }
-            if ((m & FixOptions.TenCoQuan) != 0) FixEvnNpcItalic(l);
+            if ((categories & FixOptions.TenCoQuan) != 0) FixEvnNpcItalic(doc);
             return count;
         }
 
-        private static bool FixItem(Document l, Record item, FixOptions kind, Dictionary<string, string> edits)
+        private static bool FixItem(Document doc, Record item, FixOptions kind, Dictionary<string, string> edits)
         {
             string code = item.Code() ?? StringTable.A();
-            string content = l.Content.Text;
-            if (IsTableOverflowFinding(item) || kind == FixOptions.BangTranLe) return FixTableWidths(l);
+            string content = doc.Content.Text;
+            if (IsTableOverflowFinding(item) || kind == FixOptions.BangTranLe) return FixTableWidths(doc);
             if (kind == FixOptions.PageSetup || IsRightMarginFinding(item))
             {
                 if (code == StringTable.ff())
                 {
-                    l.Sections[1].Headers[1].PageNumbers.Add();
+                    doc.Sections[1].Headers[1].PageNumbers.Add();
                     return true;
                 }
                 if (code == StringTable.eS())
                 {
-                    ForEachBodyParagraph(l, p => p.Range.Font.Name = StringTable.eT());
+                    ForEachBodyParagraph(doc, p => p.Range.Font.Name = StringTable.eT());
                     return true;
                 }
-                FixPageSetup(l);
+                FixPageSetup(doc);
                 return true;
             }
-            if (IsBlankPageFinding(item) || kind == FixOptions.XoaTrangTrang) return RemoveTrailingBlanks(l);
-            if (IsIssuerLineFinding(item) || IsMottoLineFinding(item) || kind == FixOptions.DuongKe) return RedrawHeaderLines(l);
-            if (code == StringTable.cv()) return NormalizeSigningAuthority(l, content);
-            if (code == StringTable.eD() || code == StringTable.eF()) return FixSignatureGap(l, item.Target());
+            if (IsBlankPageFinding(item) || kind == FixOptions.XoaTrangTrang) return RemoveTrailingBlanks(doc);
+            if (IsIssuerLineFinding(item) || IsMottoLineFinding(item) || kind == FixOptions.DuongKe) return RedrawHeaderLines(doc);
+            if (code == StringTable.cv()) return NormalizeSigningAuthority(doc, content);
+            if (code == StringTable.eD() || code == StringTable.eF()) return FixSignatureGap(doc, item.Target());
             if (kind == FixOptions.KhoangTrangThua || item.Expected() == StringTable.cy())
             {
-                while (l.Content.Text.Contains(StringTable.DoubleSpace())) ReplaceExact(l, StringTable.DoubleSpace(), StringTable.B());
+                while (doc.Content.Text.Contains(StringTable.DoubleSpace())) ReplaceExact(doc, StringTable.DoubleSpace(), StringTable.B());
                 return true;
             }
             string expected = item.Expected() ?? StringTable.A();
@@ -67,20 +67,20 @@ namespace DALNELOR.TheThucVanBan
             // Văn bản Đảng không có tiêu ngữ: bỏ dòng tiêu ngữ (cùng dấu ngắt đoạn trước nó), dòng quốc hiệu đã thay là tiêu đề duy nhất
             if (code == StringTable.BK() && actual.ToUpper().Contains(StringTable.BJ()) && actual.ToUpper().Contains(StringTable.Bj()))
             {
-                Range found = l.Content;
+                Range found = doc.Content;
                 if (!found.Find.Execute(actual)) return false;
                 Range line = found.Paragraphs[1].Range;
-                l.Range(line.Start - 1, line.End - 1).Delete();
+                doc.Range(line.Start - 1, line.End - 1).Delete();
                 return true;
             }
             // Dòng "QUYẾT ĐỊNH" đầu tiên là tên loại văn bản: dấu hai chấm chỉ thêm vào dòng lệnh sau nó
             if (code == StringTable.gO())
             {
                 bool titleSeen = false;
-                foreach (Paragraph p in l.Paragraphs)
+                foreach (Paragraph p in doc.Paragraphs)
                 {
                     if (DocumentChecker.CleanText(p.Range.Text).Trim() != actual) continue;
-                    if (titleSeen) { l.Range(p.Range.End - 1, p.Range.End - 1).InsertAfter(StringTable.CV()); return true; }
+                    if (titleSeen) { doc.Range(p.Range.End - 1, p.Range.End - 1).InsertAfter(StringTable.CV()); return true; }
                     titleSeen = true;
                 }
                 return false;
@@ -88,19 +88,19 @@ namespace DALNELOR.TheThucVanBan
             if (kind == FixOptions.ChinhTa || (!IsFormatDescription(expected) && actual.Length > 0 && content.Contains(actual)))
             {
                 if (actual.Length == 0 || expected.Length == 0 || !content.Contains(actual)) return false;
-                ReplaceExact(l, actual, expected, content);
+                ReplaceExact(doc, actual, expected, content);
                 edits[actual] = expected;
                 return true;
             }
-            return ApplyFormat(l, item, edits);
+            return ApplyFormat(doc, item, edits);
         }
 
         // ── Khổ giấy và lề theo cấu hình (hoặc cố định theo HD05) ──
-        private static void FixPageSetup(Document l)
+        private static void FixPageSetup(Document doc)
         {
             AppSettings.EnsureLoaded();
             bool alternate = AppSettings.IsAlternateMode();
-            foreach (Section section in l.Sections)
+            foreach (Section section in doc.Sections)
             {
                 PageSetup setup = section.PageSetup;
                 bool landscape = setup.PageWidth > setup.PageHeight;
@@ -114,12 +114,12 @@ namespace DALNELOR.TheThucVanBan
         }
 
         // ── Bảng tràn lề: thu các cột theo tỉ lệ cho vừa chiều rộng vùng chữ ──
-        private static bool FixTableWidths(Document l)
+        private static bool FixTableWidths(Document doc)
         {
             bool changed = false;
-            for (int i = 1; i <= l.Tables.Count; i++)
+            for (int i = 1; i <= doc.Tables.Count; i++)
             {
-                Table table = l.Tables[i];
+                Table table = doc.Tables[i];
                 if (DocumentChecker.IsReportTable(table)) continue;
                 PageSetup setup = table.Range.Sections[1].PageSetup;
                 float available = setup.PageWidth - setup.LeftMargin - setup.RightMargin;
@@ -136,13 +136,13 @@ namespace DALNELOR.TheThucVanBan
         }
 
         // ── Trang trắng thừa cuối văn bản: xoá các đoạn trống và ngắt trang ở cuối ──
-        private static bool RemoveTrailingBlanks(Document l)
+        private static bool RemoveTrailingBlanks(Document doc)
         {
             bool changed = false;
-            int reportStart = DocumentChecker.GetReportStart(l);
-            for (int i = l.Paragraphs.Count; i >= 2; i--)
+            int reportStart = DocumentChecker.GetReportStart(doc);
+            for (int i = doc.Paragraphs.Count; i >= 2; i--)
             {
-                Range range = l.Paragraphs[i].Range;
+                Range range = doc.Paragraphs[i].Range;
                 if (range.Start >= reportStart) continue;
                 if ((bool)range.get_Information(WdInformation.wdWithInTable)) break;
                 string text = range.Text.Replace(StringTable.a(), StringTable.A()).Replace(StringTable.aT(), StringTable.A()).Replace(StringTable.aS(), StringTable.A()).Trim();
@@ -154,13 +154,13 @@ namespace DALNELOR.TheThucVanBan
         }
 
         // ── Đường kẻ dưới tên cơ quan (1/3 - 1/2 độ dài) và dưới tiêu ngữ (bằng độ dài tiêu ngữ) ──
-        private static bool RedrawHeaderLines(Document l)
+        private static bool RedrawHeaderLines(Document doc)
         {
-            if (l.Tables.Count < 1 || l.Tables[1].Columns.Count < 2) return false;
-            Table table = l.Tables[1];
-            for (int i = l.Shapes.Count; i >= 1; i--)
+            if (doc.Tables.Count < 1 || doc.Tables[1].Columns.Count < 2) return false;
+            Table table = doc.Tables[1];
+            for (int i = doc.Shapes.Count; i >= 1; i--)
             {
-                Shape shape = l.Shapes[i];
+                Shape shape = doc.Shapes[i];
                 if (shape.Type == Microsoft.Office.Core.MsoShapeType.msoLine && shape.Anchor.Start >= table.Range.Start && shape.Anchor.End <= table.Range.End) shape.Delete();
             }
             Paragraph issuer = LastTextParagraph(table.Cell(1, 1).Range);
@@ -178,9 +178,9 @@ namespace DALNELOR.TheThucVanBan
                 Characters chars = issuer.Range.Characters;
                 left = Convert.ToSingle(chars[1].get_Information(WdInformation.wdHorizontalPositionRelativeToTextBoundary));
                 right = Convert.ToSingle(chars[chars.Count - 1].get_Information(WdInformation.wdHorizontalPositionRelativeToTextBoundary)) + 8f;
-                AddLine(l, issuer, right > left ? left + (right - left - lineWidth) / 2f : (table.Cell(1, 1).Width - lineWidth) / 2f, lineWidth);
+                AddLine(doc, issuer, right > left ? left + (right - left - lineWidth) / 2f : (table.Cell(1, 1).Width - lineWidth) / 2f, lineWidth);
             }
-            if (motto != null && DocumentChecker.TryGetTextBounds(motto, out left, out right, out width)) AddLine(l, motto, left, width);
+            if (motto != null && DocumentChecker.TryGetTextBounds(motto, out left, out right, out width)) AddLine(doc, motto, left, width);
             return true;
         }
 
@@ -192,10 +192,10 @@ namespace DALNELOR.TheThucVanBan
             return last;
         }
 
-        private static void AddLine(Document l, Paragraph anchor, float left, float width)
+        private static void AddLine(Document doc, Paragraph anchor, float left, float width)
         {
             object range = anchor.Range;
-            Shape line = l.Shapes.AddLine(0, 0, width, 0, ref range);
+            Shape line = doc.Shapes.AddLine(0, 0, width, 0, ref range);
             line.RelativeHorizontalPosition = WdRelativeHorizontalPosition.wdRelativeHorizontalPositionColumn;
             line.RelativeVerticalPosition = WdRelativeVerticalPosition.wdRelativeVerticalPositionParagraph;
             line.Left = left;
@@ -203,11 +203,11 @@ namespace DALNELOR.TheThucVanBan
         }
 
         // ── Quyền hạn ký (KT. / TM. / TL. / TUQ.): cùng các mẫu mà DocumentChecker dùng để phát hiện ──
-        private static bool NormalizeSigningAuthority(Document l, string content)
+        private static bool NormalizeSigningAuthority(Document doc, string content)
         {
             string titlePart = StringTable.eM();
             string wordPart = StringTable.em();
-            DocumentHolder holder = new DocumentHolder { Document = l };
+            DocumentHolder holder = new DocumentHolder { Document = doc };
             RangeFilter filter = new RangeFilter { Holder = holder, Text = content, Ranges = new List<Tuple<int, int>>() };
             MatchCollector collector = new MatchCollector
             {
@@ -226,10 +226,10 @@ namespace DALNELOR.TheThucVanBan
         }
 
         // ── Khoảng trống chữ ký: 6 dòng trống giữa chức vụ và họ tên người ký ──
-        private static bool FixSignatureGap(Document l, string title)
+        private static bool FixSignatureGap(Document doc, string title)
         {
             if (string.IsNullOrEmpty(title)) return false;
-            Range found = l.Content;
+            Range found = doc.Content;
             if (!found.Find.Execute(title) || !(bool)found.get_Information(WdInformation.wdWithInTable)) return false;
             Range cell = found.Cells[1].Range;
             int blanks = 0;
@@ -247,7 +247,7 @@ namespace DALNELOR.TheThucVanBan
             for (; blanks < 6; blanks++) at.InsertBefore(StringTable.a());
             for (; blanks > 7; blanks--)
             {
-                Range blank = l.Range(name.Range.Start - 1, name.Range.Start);
+                Range blank = doc.Range(name.Range.Start - 1, name.Range.Start);
                 blank.Delete();
             }
             return true;
@@ -260,13 +260,13 @@ namespace DALNELOR.TheThucVanBan
             return Regex.IsMatch(t, StringTable.FormatWords());
         }
 
-        private static bool ApplyFormat(Document l, Record item, Dictionary<string, string> edits)
+        private static bool ApplyFormat(Document doc, Record item, Dictionary<string, string> edits)
         {
             string target = DocumentChecker.CleanText(item.Target());
             // Dòng đã bị một lỗi trước sửa chữ: tìm theo chữ mới
             foreach (KeyValuePair<string, string> edit in edits) target = target.Replace(edit.Key, edit.Value);
             if (target.Length == 0) return false;
-            Range found = l.Content;
+            Range found = doc.Content;
             found.Find.MatchCase = true;
             if (!found.Find.Execute(target)) return false;
             Range range = found.Paragraphs[1].Range;
@@ -279,9 +279,9 @@ namespace DALNELOR.TheThucVanBan
             if (rule.Contains(StringTable.FormatUnderline())) { range.Font.Underline = WdUnderline.wdUnderlineSingle; any = true; }
             if (Regex.IsMatch(rule, StringTable.FormatUpper()) && !Regex.IsMatch(rule, StringTable.FormatNotUpper()))
             {
-                Range text = l.Range(range.Start, range.End - 1);
+                Range text = doc.Range(range.Start, range.End - 1);
                 string upper = text.Text.ToUpper();
-                if (upper != text.Text) { ReplaceExact(l, text.Text, upper); any = true; }
+                if (upper != text.Text) { ReplaceExact(doc, text.Text, upper); any = true; }
             }
             Match size = Regex.Match(rule, StringTable.FormatSize());
             if (size.Success)
@@ -296,10 +296,10 @@ namespace DALNELOR.TheThucVanBan
             return any;
         }
 
-        private static void ForEachBodyParagraph(Document l, Action<Paragraph> action)
+        private static void ForEachBodyParagraph(Document doc, Action<Paragraph> action)
         {
-            int reportStart = DocumentChecker.GetReportStart(l);
-            foreach (Paragraph p in l.Paragraphs)
+            int reportStart = DocumentChecker.GetReportStart(doc);
+            foreach (Paragraph p in doc.Paragraphs)
                 if (p.Range.Start < reportStart) action(p);
         }
     }

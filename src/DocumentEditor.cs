@@ -12,14 +12,14 @@ namespace DALNELOR.TheThucVanBan
     {
         public const float PointsPerCentimeter = 2.83465f;
 
-        public static int FixErrors(Document l)
+        public static int FixErrors(Document doc)
         {
-            return FixErrors(l, FixOptions.All);
+            return FixErrors(doc, FixOptions.All);
         }
 
-        public static int FixErrors(Document l, FixOptions m)
+        public static int FixErrors(Document doc, FixOptions categories)
         {
-            return FixErrors(l, null, m);
+            return FixErrors(doc, null, categories);
         }
 
         public static void FixEvnNpcItalic(Document l)
