@@ -22,51 +22,51 @@ namespace DALNELOR.TheThucVanBan
             return FixErrors(doc, null, categories);
         }
 
-        public static void FixEvnNpcItalic(Document l)
+        public static void FixEvnNpcItalic(Document doc)
         {
             try
             {
-                foreach (Microsoft.Office.Interop.Word.Range m in ((_Document)l).StoryRanges)
+                foreach (Microsoft.Office.Interop.Word.Range story in ((_Document)doc).StoryRanges)
                 {
-                    Microsoft.Office.Interop.Word.Range n = m;
-                    while (n != null)
+                    Microsoft.Office.Interop.Word.Range range = story;
+                    while (range != null)
                     {
                         try
                         {
-                            string o = n.Text;
-                            if (string.IsNullOrEmpty(o) || o.IndexOf(StringTable.ct(), StringComparison.Ordinal) < 0)
+                            string text = range.Text;
+                            if (string.IsNullOrEmpty(text) || text.IndexOf(StringTable.ct(), StringComparison.Ordinal) < 0)
                             {
-                                n = n.NextStoryRange;
+                                range = range.NextStoryRange;
                                 continue;
                             }
 
-                            Microsoft.Office.Interop.Word.Range p = n.Duplicate;
-                            p.Find.ClearFormatting();
-                            p.Find.Text = StringTable.ct();
-                            p.Find.MatchCase = true;
-                            p.Find.Forward = true;
-                            p.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindStop;
-                            while (p.Find.Execute())
+                            Microsoft.Office.Interop.Word.Range found = range.Duplicate;
+                            found.Find.ClearFormatting();
+                            found.Find.Text = StringTable.ct();
+                            found.Find.MatchCase = true;
+                            found.Find.Forward = true;
+                            found.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindStop;
+                            while (found.Find.Execute())
                             {
-                                Microsoft.Office.Interop.Word.Range q = p.Duplicate;
-                                q.End = p.Start + 3;
-                                Microsoft.Office.Interop.Word.Range r = p.Duplicate;
-                                r.Start = p.Start + 3;
-                                if (((_Font)q.Font).Italic != 0)
+                                Microsoft.Office.Interop.Word.Range evnPart = found.Duplicate;
+                                evnPart.End = found.Start + 3;
+                                Microsoft.Office.Interop.Word.Range npcPart = found.Duplicate;
+                                npcPart.Start = found.Start + 3;
+                                if (((_Font)evnPart.Font).Italic != 0)
                                 {
-                                    ((_Font)q.Font).Italic = 0;
+                                    ((_Font)evnPart.Font).Italic = 0;
                                 }
-                                if (((_Font)r.Font).Italic == 0)
+                                if (((_Font)npcPart.Font).Italic == 0)
                                 {
-                                    ((_Font)r.Font).Italic = -1;
+                                    ((_Font)npcPart.Font).Italic = -1;
                                 }
-                                p.Collapse(Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseEnd);
+                                found.Collapse(Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseEnd);
                             }
                         }
                         catch
                         {
                         }
-                        n = n.NextStoryRange;
+                        range = range.NextStoryRange;
                     }
                 }
             }
@@ -75,66 +75,66 @@ namespace DALNELOR.TheThucVanBan
             }
         }
 
-        private static bool IsSignerTitle(string l)
+        private static bool IsSignerTitle(string text)
         {
-            if (string.IsNullOrEmpty(l))
+            if (string.IsNullOrEmpty(text))
             {
                 return false;
             }
-            string m = l.ToUpper();
-            return m.Contains(StringTable.Cv()) || m.Contains(StringTable.CW()) || m.Contains(StringTable.Cw()) || m.Contains(StringTable.CX()) || m.Contains(StringTable.Cx()) || m.StartsWith(StringTable.Cy()) || m.StartsWith(StringTable.CZ()) || m.StartsWith(StringTable.Cz()) || m.StartsWith(StringTable.cU());
+            string upper = text.ToUpper();
+            return upper.Contains(StringTable.Cv()) || upper.Contains(StringTable.CW()) || upper.Contains(StringTable.Cw()) || upper.Contains(StringTable.CX()) || upper.Contains(StringTable.Cx()) || upper.StartsWith(StringTable.Cy()) || upper.StartsWith(StringTable.CZ()) || upper.StartsWith(StringTable.Cz()) || upper.StartsWith(StringTable.cU());
         }
 
-        private static void ReplaceExact(Document l, string m, string n, string o = null)
+        private static void ReplaceExact(Document doc, string oldText, string newText, string content = null)
         {
-            if (string.IsNullOrEmpty(m) || m == n)
+            if (string.IsNullOrEmpty(oldText) || oldText == newText)
             {
                 return;
             }
-            if (o != null && o.IndexOf(m, StringComparison.Ordinal) < 0)
+            if (content != null && content.IndexOf(oldText, StringComparison.Ordinal) < 0)
             {
                 return;
             }
             try
             {
-                Microsoft.Office.Interop.Word.Range p = ((_Document)l).Content;
-                p.Find.ClearFormatting();
-                p.Find.Replacement.ClearFormatting();
-                p.Find.Text = m;
-                p.Find.Replacement.Text = n;
-                p.Find.MatchCase = true;
-                p.Find.Forward = true;
-                p.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindContinue;
-                object q = Microsoft.Office.Interop.Word.WdReplace.wdReplaceAll;
-                p.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, q, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                Microsoft.Office.Interop.Word.Range range = ((_Document)doc).Content;
+                range.Find.ClearFormatting();
+                range.Find.Replacement.ClearFormatting();
+                range.Find.Text = oldText;
+                range.Find.Replacement.Text = newText;
+                range.Find.MatchCase = true;
+                range.Find.Forward = true;
+                range.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindContinue;
+                object replaceAll = Microsoft.Office.Interop.Word.WdReplace.wdReplaceAll;
+                range.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, replaceAll, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             }
             catch
             {
             }
         }
 
-        private static void ReplaceIgnoreCase(Document l, string m, string n, string o = null)
+        private static void ReplaceIgnoreCase(Document doc, string oldText, string newText, string content = null)
         {
-            if (string.IsNullOrEmpty(m) || m == n)
+            if (string.IsNullOrEmpty(oldText) || oldText == newText)
             {
                 return;
             }
-            if (o != null && o.IndexOf(m, StringComparison.OrdinalIgnoreCase) < 0)
+            if (content != null && content.IndexOf(oldText, StringComparison.OrdinalIgnoreCase) < 0)
             {
                 return;
             }
             try
             {
-                Microsoft.Office.Interop.Word.Range p = ((_Document)l).Content;
-                p.Find.ClearFormatting();
-                p.Find.Replacement.ClearFormatting();
-                p.Find.Text = m;
-                p.Find.Replacement.Text = n;
-                p.Find.MatchCase = false;
-                p.Find.Forward = true;
-                p.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindContinue;
-                object q = Microsoft.Office.Interop.Word.WdReplace.wdReplaceAll;
-                p.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, q, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                Microsoft.Office.Interop.Word.Range range = ((_Document)doc).Content;
+                range.Find.ClearFormatting();
+                range.Find.Replacement.ClearFormatting();
+                range.Find.Text = oldText;
+                range.Find.Replacement.Text = newText;
+                range.Find.MatchCase = false;
+                range.Find.Forward = true;
+                range.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindContinue;
+                object replaceAll = Microsoft.Office.Interop.Word.WdReplace.wdReplaceAll;
+                range.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, replaceAll, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             }
             catch
             {
