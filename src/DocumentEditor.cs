@@ -26,7 +26,7 @@ namespace DALNELOR.TheThucVanBan
         {
             try
             {
-                foreach (Microsoft.Office.Interop.Word.Range story in ((_Document)doc).StoryRanges)
+                foreach (Microsoft.Office.Interop.Word.Range story in doc.StoryRanges)
                 {
                     Microsoft.Office.Interop.Word.Range range = story;
                     while (range != null)
@@ -52,13 +52,13 @@ namespace DALNELOR.TheThucVanBan
                                 evnPart.End = found.Start + 3;
                                 Microsoft.Office.Interop.Word.Range npcPart = found.Duplicate;
                                 npcPart.Start = found.Start + 3;
-                                if (((_Font)evnPart.Font).Italic != 0)
+                                if (evnPart.Font.Italic != 0)
                                 {
-                                    ((_Font)evnPart.Font).Italic = 0;
+                                    evnPart.Font.Italic = 0;
                                 }
-                                if (((_Font)npcPart.Font).Italic == 0)
+                                if (npcPart.Font.Italic == 0)
                                 {
-                                    ((_Font)npcPart.Font).Italic = -1;
+                                    npcPart.Font.Italic = -1;
                                 }
                                 found.Collapse(Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseEnd);
                             }
@@ -97,7 +97,7 @@ namespace DALNELOR.TheThucVanBan
             }
             try
             {
-                Microsoft.Office.Interop.Word.Range range = ((_Document)doc).Content;
+                Microsoft.Office.Interop.Word.Range range = doc.Content;
                 range.Find.ClearFormatting();
                 range.Find.Replacement.ClearFormatting();
                 range.Find.Text = oldText;
@@ -125,7 +125,7 @@ namespace DALNELOR.TheThucVanBan
             }
             try
             {
-                Microsoft.Office.Interop.Word.Range range = ((_Document)doc).Content;
+                Microsoft.Office.Interop.Word.Range range = doc.Content;
                 range.Find.ClearFormatting();
                 range.Find.Replacement.ClearFormatting();
                 range.Find.Text = oldText;
