@@ -141,8 +141,6 @@ namespace DALNELOR.TheThucVanBan
                     return;
                 }
 
-                RangeFilter filter = Filter;
-                DocumentHolder holder = Holder;
                 Action<Regex, bool> normalize = (pattern, acting) =>
                 {
                     foreach (Match match in pattern.Matches(line))
@@ -154,7 +152,7 @@ namespace DALNELOR.TheThucVanBan
                             string prefix = acting ? StringTable.sp() : match.Groups[1].Value.ToUpper();
                             string title = (acting ? match.Groups[2].Value : match.Groups[2].Value).Trim();
                             string corrected = prefix + StringTable.cV() + title;
-                            DocumentEditor.ReplaceExact(holder.Document, matched, corrected, filter.Text);
+                            DocumentEditor.ReplaceExact(Holder.Document, matched, corrected, Filter.Text);
                         }
                     }
                 };
