@@ -104,12 +104,12 @@ namespace DALNELOR.TheThucVanBan
             {
                 PageSetup setup = section.PageSetup;
                 bool landscape = setup.PageWidth > setup.PageHeight;
-                setup.PageWidth = (landscape ? 297f : 210f) * PointsPerCentimeter;
-                setup.PageHeight = (landscape ? 210f : 297f) * PointsPerCentimeter;
-                setup.TopMargin = (alternate ? 20f : AppSettings.TopMarginMm()) * PointsPerCentimeter;
-                setup.BottomMargin = (alternate ? 20f : AppSettings.BottomMarginMm()) * PointsPerCentimeter;
-                setup.LeftMargin = (alternate ? 30f : AppSettings.LeftMarginMm()) * PointsPerCentimeter;
-                setup.RightMargin = (alternate ? 15f : AppSettings.RightMarginMm()) * PointsPerCentimeter;
+                setup.PageWidth = (landscape ? 297f : 210f) * PointsPerMillimetre;
+                setup.PageHeight = (landscape ? 210f : 297f) * PointsPerMillimetre;
+                setup.TopMargin = (alternate ? 20f : AppSettings.TopMarginMm()) * PointsPerMillimetre;
+                setup.BottomMargin = (alternate ? 20f : AppSettings.BottomMarginMm()) * PointsPerMillimetre;
+                setup.LeftMargin = (alternate ? 30f : AppSettings.LeftMarginMm()) * PointsPerMillimetre;
+                setup.RightMargin = (alternate ? 15f : AppSettings.RightMarginMm()) * PointsPerMillimetre;
             }
         }
 

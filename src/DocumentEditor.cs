@@ -10,7 +10,7 @@ namespace DALNELOR.TheThucVanBan
     #region ChuanHoaVanBanPhatHanh
     public partial class DocumentEditor
     {
-        public const float PointsPerCentimeter = 2.83465f;
+        public const float PointsPerMillimetre = 2.83465f;
 
         public static int FixErrors(Document doc)
         {
