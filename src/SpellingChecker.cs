@@ -212,9 +212,9 @@ namespace DALNELOR.TheThucVanBan
     {
         public static void CheckSpelling(Microsoft.Office.Interop.Word.Document doc, List<Record> findings)
         {
-            List<DALNELOR.TheThucVanBan.ErrorInfo> errors = new List<DALNELOR.TheThucVanBan.ErrorInfo>();
-            DALNELOR.TheThucVanBan.SpellingChecker.CheckSpelling(doc, errors);
-            foreach (DALNELOR.TheThucVanBan.ErrorInfo e in errors)
+            List<ErrorInfo> errors = new List<ErrorInfo>();
+            SpellingChecker.CheckSpelling(doc, errors);
+            foreach (ErrorInfo e in errors)
                 findings.Add(new Record(e.Type, e.Target, e.Code, e.Desc, e.Expected, e.Actual, e.Location));
         }
     }
