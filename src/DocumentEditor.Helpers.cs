@@ -150,7 +150,7 @@ namespace DALNELOR.TheThucVanBan
                         {
                             SeenMatches.Add(matched);
                             string prefix = acting ? StringTable.sp() : match.Groups[1].Value.ToUpper();
-                            string title = (acting ? match.Groups[2].Value : match.Groups[2].Value).Trim();
+                            string title = match.Groups[2].Value.Trim();
                             string corrected = prefix + StringTable.cV() + title;
                             DocumentEditor.ReplaceExact(Holder.Document, matched, corrected, Filter.Text);
                         }
