@@ -256,8 +256,8 @@ namespace DALNELOR.TheThucVanBan
         // ── Định dạng chữ và đoạn theo lỗi: in đậm, nghiêng, gạch chân, in hoa, cỡ chữ, căn lề ──
         private static bool IsFormatDescription(string text)
         {
-            string t = (text ?? StringTable.A()).ToLower();
-            return Regex.IsMatch(t, StringTable.FormatWords());
+            string lower = (text ?? StringTable.A()).ToLower();
+            return Regex.IsMatch(lower, StringTable.FormatWords());
         }
 
         private static bool ApplyFormat(Document doc, Record item, Dictionary<string, string> edits)
