@@ -11,86 +11,86 @@ namespace DALNELOR.TheThucVanBan
     public partial class DocumentEditor
     {
         #region Predicate functions
-        private static bool MatchesRule1(Record l)
+        private static bool IsRightMarginFinding(Record finding)
         {
-            return l.FourthValue() != null && l.FourthValue().Contains(StringTable.IW());
+            return finding.Desc() != null && finding.Desc().Contains(StringTable.IW());
         }
 
-        private static bool MatchesRule2(Record l)
+        private static bool IsCorporationNameFinding(Record finding)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.cj(), StringComparison.OrdinalIgnoreCase);
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.cj(), StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool MatchesRule3(Record l)
+        private static bool IsEvnNpcFinding(Record finding)
         {
-            return ((l.ThirdValue() ?? StringTable.A()) == StringTable.de()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.ct()));
+            return ((finding.Code() ?? StringTable.A()) == StringTable.de()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.ct()));
         }
 
-        private static bool MatchesRule4(Record l)
+        private static bool IsIssuerLineFinding(Record finding)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.r()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.Iw()) && l.FourthValue().Contains(StringTable.IX()));
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.r()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.Iw()) && finding.Desc().Contains(StringTable.IX()));
         }
 
-        private static bool MatchesRule5(Record l)
+        private static bool IsIssuerUnderlineFinding(Record finding)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.r()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.Iw()) && l.FourthValue().Contains(StringTable.IX()));
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.r()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.Iw()) && finding.Desc().Contains(StringTable.IX()));
         }
 
-        private static bool MatchesRule6(Record l)
+        private static bool IsMottoLineFinding(Record finding)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.IY()) && l.FourthValue().Contains(StringTable.IX()));
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.IY()) && finding.Desc().Contains(StringTable.IX()));
         }
 
-        private static bool MatchesRule7(Record l)
+        private static bool IsMottoUnderlineFinding(Record finding)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.IY()) && l.FourthValue().Contains(StringTable.IX()));
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.Ix()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.IY()) && finding.Desc().Contains(StringTable.IX()));
         }
 
-        private static bool MatchesRule8(Record l)
+        private static bool IsTableOverflowFinding(Record finding)
         {
-            return ((l.ThirdValue() == StringTable.ao() || l.FirstValue() == StringTable.aY()) && l.FourthValue() != null && (l.FourthValue().Contains(StringTable.Iy()) || l.FourthValue().Contains(StringTable.IZ()) || l.FourthValue().Contains(StringTable.Iz())));
+            return ((finding.Code() == StringTable.ao() || finding.Type() == StringTable.aY()) && finding.Desc() != null && (finding.Desc().Contains(StringTable.Iy()) || finding.Desc().Contains(StringTable.IZ()) || finding.Desc().Contains(StringTable.Iz())));
         }
 
-        private static bool MatchesRule9(Record l)
+        private static bool IsRecipientsFinding(Record finding)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iA(), StringComparison.OrdinalIgnoreCase) || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.ia(), StringComparison.OrdinalIgnoreCase);
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iA(), StringComparison.OrdinalIgnoreCase) || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.ia(), StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool MatchesRule10(Record l)
+        private static bool IsSubjectLineFinding(Record finding)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iB(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.ib(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iC(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.ic(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iD(), StringComparison.OrdinalIgnoreCase) 
-                || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.id()));
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iB(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.ib(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iC(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.ic(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iD(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Desc() != null && finding.Desc().Contains(StringTable.id()));
         }
 
-        private static bool MatchesRule11(Record l)
+        private static bool IsDecisionFinding(Record finding)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iE(), StringComparison.OrdinalIgnoreCase);
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iE(), StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool MatchesRule12(Record l)
+        private static bool IsAppendixFinding(Record finding)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.ie(), StringComparison.OrdinalIgnoreCase);
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.ie(), StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool MatchesRule13(Record l)
+        private static bool IsSignatureFinding(Record finding)
         {
-            return (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iF(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.@if(), StringComparison.OrdinalIgnoreCase) 
-                || (l.ThirdValue() ?? StringTable.A()).StartsWith(StringTable.iG(), StringComparison.OrdinalIgnoreCase);
+            return (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iF(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.@if(), StringComparison.OrdinalIgnoreCase) 
+                || (finding.Code() ?? StringTable.A()).StartsWith(StringTable.iG(), StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool MatchesRule14(Record l)
+        private static bool IsBlankPageFinding(Record finding)
         {
-            return (l.ThirdValue() == StringTable.at()) || (l.FourthValue() != null && (l.FourthValue().Contains(StringTable.ig()) || l.FourthValue().Contains(StringTable.iH())));
+            return (finding.Code() == StringTable.at()) || (finding.Desc() != null && (finding.Desc().Contains(StringTable.ig()) || finding.Desc().Contains(StringTable.iH())));
         }
 
-        private static bool MatchesRule15(Record l)
+        private static bool IsEvnNpcItalicFinding(Record finding)
         {
-            return ((l.ThirdValue() ?? StringTable.A()) == StringTable.de()) || (l.FourthValue() != null && l.FourthValue().Contains(StringTable.ct()));
+            return ((finding.Code() ?? StringTable.A()) == StringTable.de()) || (finding.Desc() != null && finding.Desc().Contains(StringTable.ct()));
         }
         #endregion
 
@@ -105,11 +105,11 @@ namespace DALNELOR.TheThucVanBan
             public string Text;
             public List<Tuple<int, int>> Ranges;
 
-            public bool IsInRange(int l)
+            public bool IsInRange(int position)
             {
-                for (int m = 0; m < Ranges.Count; m++)
+                for (int i = 0; i < Ranges.Count; i++)
                 {
-                    if (l >= Ranges[m].Item1 && l < Ranges[m].Item2)
+                    if (position >= Ranges[i].Item1 && position < Ranges[i].Item2)
                     {
                         return true;
                     }
@@ -122,48 +122,46 @@ namespace DALNELOR.TheThucVanBan
         {
             public RangeFilter Filter;
             public DocumentHolder Holder;
-            public Regex PrimaryPattern, SecondaryPattern, TertiaryPattern, QuaternaryPattern, QuinaryPattern, SenaryPattern;
+            public Regex NoSpaceAfterDotPattern, ActingTitlePattern, SpaceBeforeDotPattern, ExtraSpacesAfterDotPattern, LowerCasePrefixPattern, MissingDotPattern;
             public HashSet<string> SeenMatches;
 
-            public void ProcessLine(string l)
+            public void ProcessLine(string line)
             {
-                if (string.IsNullOrEmpty(l))
+                if (string.IsNullOrEmpty(line))
                 {
                     return;
                 }
-                l = l.Trim();
-                if (l.StartsWith(StringTable.DW()) || l.StartsWith(StringTable.Dw()) || l.Contains(StringTable.du()) || l.Contains(StringTable.sN()) || l.Contains(StringTable.dV()))
+                line = line.Trim();
+                if (line.StartsWith(StringTable.DW()) || line.StartsWith(StringTable.Dw()) || line.Contains(StringTable.du()) || line.Contains(StringTable.sN()) || line.Contains(StringTable.dV()))
                 {
                     return;
                 }
-                if (l.Contains(StringTable.Cc()))
+                if (line.Contains(StringTable.Cc()))
                 {
                     return;
                 }
 
-                RangeFilter filter = Filter;
-                DocumentHolder holder = Holder;
-                Action<Regex, bool> m = (n, o) =>
+                Action<Regex, bool> normalize = (pattern, acting) =>
                 {
-                    foreach (Match p in n.Matches(l))
+                    foreach (Match match in pattern.Matches(line))
                     {
-                        string q = p.Value.Trim();
-                        if (!SeenMatches.Contains(q))
+                        string matched = match.Value.Trim();
+                        if (!SeenMatches.Contains(matched))
                         {
-                            SeenMatches.Add(q);
-                            string r = o ? StringTable.sp() : p.Groups[1].Value.ToUpper();
-                            string s = (o ? p.Groups[2].Value : p.Groups[2].Value).Trim();
-                            string t = r + StringTable.cV() + s;
-                            DocumentEditor.ReplaceExact(holder.Document, q, t, filter.Text);
+                            SeenMatches.Add(matched);
+                            string prefix = acting ? StringTable.sp() : match.Groups[1].Value.ToUpper();
+                            string title = match.Groups[2].Value.Trim();
+                            string corrected = prefix + StringTable.cV() + title;
+                            DocumentEditor.ReplaceExact(Holder.Document, matched, corrected, Filter.Text);
                         }
                     }
                 };
-                m(PrimaryPattern, false);
-                m(SecondaryPattern, true);
-                m(TertiaryPattern, false);
-                m(QuaternaryPattern, false);
-                m(QuinaryPattern, false);
-                m(SenaryPattern, false);
+                normalize(NoSpaceAfterDotPattern, false);
+                normalize(ActingTitlePattern, true);
+                normalize(SpaceBeforeDotPattern, false);
+                normalize(ExtraSpacesAfterDotPattern, false);
+                normalize(LowerCasePrefixPattern, false);
+                normalize(MissingDotPattern, false);
             }
         }
     }

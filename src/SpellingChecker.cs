@@ -210,11 +210,11 @@ namespace DALNELOR.TheThucVanBan
     /// <summary>Soát chính tả cho DocumentChecker: quy tắc của SpellingChecker, kết quả dạng Record.</summary>
     public static class ProofReader
     {
-        public static void a(Microsoft.Office.Interop.Word.Document doc, List<Record> findings)
+        public static void CheckSpelling(Microsoft.Office.Interop.Word.Document doc, List<Record> findings)
         {
-            List<DALNELOR.TheThucVanBan.ErrorInfo> errors = new List<DALNELOR.TheThucVanBan.ErrorInfo>();
-            DALNELOR.TheThucVanBan.SpellingChecker.CheckSpelling(doc, errors);
-            foreach (DALNELOR.TheThucVanBan.ErrorInfo e in errors)
+            List<ErrorInfo> errors = new List<ErrorInfo>();
+            SpellingChecker.CheckSpelling(doc, errors);
+            foreach (ErrorInfo e in errors)
                 findings.Add(new Record(e.Type, e.Target, e.Code, e.Desc, e.Expected, e.Actual, e.Location));
         }
     }
@@ -224,7 +224,7 @@ namespace DALNELOR.TheThucVanBan
     {
         public static void ScanDocument(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, Action<string> progress)
         {
-            ProofReader.a(doc, findings);
+            ProofReader.CheckSpelling(doc, findings);
         }
     }
 }
