@@ -50,7 +50,7 @@ namespace DALNELOR.TheThucVanBan
         public static void RulerTolerancePct(int value) { rulerTolerancePct = value; }
 
         /// <summary>
-        /// Font preference hiện tại (load từ Registry lần đầu; cache cho lần sau).
+        /// Chuẩn hiện tại (ND30/HD05) (load từ Registry lần đầu; cache cho lần sau).
         /// Khi đặt giá trị thì ghi Registry ngay.
         /// </summary>
         public static Toggle StandardMode()
@@ -71,7 +71,7 @@ namespace DALNELOR.TheThucVanBan
         }
 
         /// <summary>
-        /// Tên font mặc định theo preference.
+        /// Nhãn của chuẩn hiện tại (ND30/HD05).
         /// </summary>
         public static string StandardLabel()
         {
@@ -79,7 +79,7 @@ namespace DALNELOR.TheThucVanBan
         }
 
         /// <summary>
-        /// Nếu chế độ thay thế → 2.0 (bỏ qua cấu hình). Ngược lại → giá trị đã cấu hình.
+        /// Nếu chuẩn HD05 → 2.0 (bỏ qua cấu hình). Ngược lại → giá trị đã cấu hình.
         /// </summary>
         public static float TopMargin()
         {
@@ -126,7 +126,7 @@ namespace DALNELOR.TheThucVanBan
         }
 
         /// <summary>
-        /// Cờ bật/tắt (luôn tắt ở chế độ thay thế).
+        /// Dùng lề tự cấu hình (luôn tắt ở chuẩn HD05).
         /// </summary>
         public static bool UseCustomMargins
         {
@@ -250,7 +250,7 @@ namespace DALNELOR.TheThucVanBan
         }
 
         /// <summary>
-        /// Ghi font preference hiện tại xuống Registry HKCU.
+        /// Ghi chuẩn hiện tại xuống Registry HKCU.
         /// </summary>
         public static void SaveStandardMode()
         {
@@ -258,7 +258,7 @@ namespace DALNELOR.TheThucVanBan
         }
 
         /// <summary>
-        /// Ghi riêng giá trị Font preference xuống Registry.
+        /// Ghi riêng giá trị chuẩn xuống Registry.
         /// </summary>
         public static void StoreStandardMode(Toggle value)
         {
