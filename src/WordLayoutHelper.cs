@@ -112,8 +112,8 @@ namespace DALNELOR.TheThucVanBan
                 catch { }
 
                 var paragraphsToFormat = new System.Collections.Generic.List<Microsoft.Office.Interop.Word.Paragraph>();
-                bool isFirstParaSB = false;
-                Microsoft.Office.Interop.Word.Paragraph firstParaSB = null;
+                bool hasStarLine = false;
+                Microsoft.Office.Interop.Word.Paragraph starPara = null;
 
                 foreach (Microsoft.Office.Interop.Word.Paragraph para in cell.Range.Paragraphs)
                 {
@@ -123,8 +123,8 @@ namespace DALNELOR.TheThucVanBan
 
                     if (paraText == StringTables.StringTable.bc() || paraText == StringTables.StringTable.Pn() || paraText == StringTables.StringTable.PO())
                     {
-                        isFirstParaSB = true;
-                        firstParaSB = para;
+                        hasStarLine = true;
+                        starPara = para;
                         break;
                     }
                     else if (paraText.StartsWith(StringTables.StringTable.BL(), StringComparison.OrdinalIgnoreCase) ||
@@ -231,18 +231,18 @@ namespace DALNELOR.TheThucVanBan
                     }
                 }
 
-                if (isFirstParaSB && firstParaSB != null)
+                if (hasStarLine && starPara != null)
                 {
-                    firstParaSB.Range.Font.Name = StringTables.StringTable.eT();
-                    firstParaSB.Range.Font.Size = 14f;
-                    firstParaSB.Range.Font.Bold = 0;
-                    firstParaSB.Range.Font.Italic = 0;
-                    UnboldWholeRange(firstParaSB.Range);
+                    starPara.Range.Font.Name = StringTables.StringTable.eT();
+                    starPara.Range.Font.Size = 14f;
+                    starPara.Range.Font.Bold = 0;
+                    starPara.Range.Font.Italic = 0;
+                    UnboldWholeRange(starPara.Range);
 
-                    firstParaSB.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
-                    firstParaSB.Range.ParagraphFormat.LineSpacingRule = Microsoft.Office.Interop.Word.WdLineSpacing.wdLineSpaceSingle;
-                    firstParaSB.Range.ParagraphFormat.SpaceBefore = 0f;
-                    firstParaSB.Range.ParagraphFormat.SpaceAfter = 0f;
+                    starPara.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
+                    starPara.Range.ParagraphFormat.LineSpacingRule = Microsoft.Office.Interop.Word.WdLineSpacing.wdLineSpaceSingle;
+                    starPara.Range.ParagraphFormat.SpaceBefore = 0f;
+                    starPara.Range.ParagraphFormat.SpaceAfter = 0f;
                 }
             }
             catch { }

@@ -109,17 +109,17 @@ namespace TheThucVanBan.Tests
         private static List<Record> CheckAsTheCallback(Document doc)
         {
             DocumentChecker.ClearHighlights(doc);
-            List<Record> segments = DocumentChecker.Check(doc, AppSettings.CheckRulerLines(), AppSettings.RulerTolerancePct());
-            DocumentChecker.HighlightFindings(doc, segments);
-            if (segments.Count > 0) DocumentChecker.AppendReport(doc, segments);
-            return segments;
+            List<Record> findings = DocumentChecker.Check(doc, AppSettings.CheckRulerLines(), AppSettings.RulerTolerancePct());
+            DocumentChecker.HighlightFindings(doc, findings);
+            if (findings.Count > 0) DocumentChecker.AppendReport(doc, findings);
+            return findings;
         }
 
         // Phần việc sau kiểm tra bản quyền, chạy đúng như OnTuDongSuaClicked chạy (hộp chọn lỗi: chọn tất cả).
         private int AutoFixAsTheCallback(Document doc)
         {
-            List<Record> segments = DocumentChecker.Check(doc, AppSettings.CheckRulerLines(), AppSettings.RulerTolerancePct());
-            var report = new SelectionDialog(segments);
+            List<Record> findings = DocumentChecker.Check(doc, AppSettings.CheckRulerLines(), AppSettings.RulerTolerancePct());
+            var report = new SelectionDialog(findings);
             Ui.Answer(DialogResult.OK, () => report.ShowDialog(), form => ((Button)form.AcceptButton).PerformClick());
             app.UndoRecord.StartCustomRecord(StringTable.UndoRecordName());
             int fixedCount = DocumentEditor.FixErrors(doc, report.GetSelectedItems(), report.GetSelectedCategory());
@@ -134,10 +134,10 @@ namespace TheThucVanBan.Tests
         {
             Start();
             Document doc = app.ActiveDocument;
-            List<Record> segments = CheckAsTheCallback(doc);
-            Assert.Equal(8, segments.Count);
+            List<Record> findings = CheckAsTheCallback(doc);
+            Assert.Equal(8, findings.Count);
             Assert.Equal(3, doc.Tables.Count);
-            Assert.Equal(segments.Count + 1, doc.Tables[3].Rows.Count);
+            Assert.Equal(findings.Count + 1, doc.Tables[3].Rows.Count);
             Assert.Empty(CheckAsTheCallback(Docs.Open("congvan_dung.docx", app)));
         }
 

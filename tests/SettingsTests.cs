@@ -10,7 +10,7 @@ namespace TheThucVanBan.Tests
         public SettingsTests() { Ui.ResetStoredSettings(); }
 
         [Fact]
-        public void SaveKeepsModeMarginAndPresetAfterReload()
+        public void SaveKeepsStandardMarginAndPresetAfterReload()
         {
             var form = new SettingsForm();
             form.Show();
@@ -93,7 +93,7 @@ namespace TheThucVanBan.Tests
         }
 
         [Fact]
-        public void AlternateModeOverridesMargins()
+        public void Hd05OverridesMargins()
         {
             string error;
             Assert.True(AppSettings.SaveMargins(2.5f, 2.5f, 3.5f, 2.0f, false, out error));

@@ -75,7 +75,7 @@ namespace TheThucVanBan.Tests
         }
 
         [Fact]
-        public void FormalTitleKeepsItsConfiguredSizes()
+        public void SignatureTableKeepsItsConfiguredSizes()
         {
             Application app = Blank(false);
             Assert.True(WordLayoutHelper.InsertSignatureTable(app, "Phòng Kỹ thuật", "ĐẢNG BỘ CÔNG TY", "Tổ an toàn", 15f, 16f, 10f, 9f));
