@@ -203,10 +203,7 @@ namespace DALNELOR.TheThucVanBan
             }
         }
     }
-}
 
-namespace DALNELOR.TheThucVanBan
-{
     /// <summary>Soát chính tả cho DocumentChecker: quy tắc của SpellingChecker, kết quả dạng Record.</summary>
     public static class ProofReader
     {

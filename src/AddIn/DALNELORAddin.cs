@@ -644,10 +644,7 @@ namespace DALNELOR.TheThucVanBan
                 MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
-}
 
-namespace DALNELOR.TheThucVanBan
-{
     /// <summary>
     /// IWin32Window wrapper cho HWND Word - dùng để đưa dialog về cửa sổ Word.
     /// </summary>
