@@ -525,11 +525,11 @@ namespace DALNELOR.TheThucVanBan
             try
             {
                 AppSettings.EnsureLoaded();
-                bool alternate = AppSettings.IsHd05();
-                float expectedTop = alternate ? 20f : AppSettings.TopMarginMm();
-                float expectedBottom = alternate ? 20f : AppSettings.BottomMarginMm();
-                float expectedLeft = alternate ? 30f : AppSettings.LeftMarginMm();
-                float expectedRight = alternate ? 15f : AppSettings.RightMarginMm();
+                bool isHd05 = AppSettings.IsHd05();
+                float expectedTop = isHd05 ? 20f : AppSettings.TopMarginMm();
+                float expectedBottom = isHd05 ? 20f : AppSettings.BottomMarginMm();
+                float expectedLeft = isHd05 ? 30f : AppSettings.LeftMarginMm();
+                float expectedRight = isHd05 ? 15f : AppSettings.RightMarginMm();
 
                 int sectionIndex = 0;
                 foreach (Microsoft.Office.Interop.Word.Section section in doc.Sections)
@@ -547,7 +547,7 @@ namespace DALNELOR.TheThucVanBan
                     bool isLandscapeA4 = (Math.Abs(pageWidth - 297f) <= 6f) && (Math.Abs(pageHeight - 210f) <= 6f);
 
                     string sectionLabel = doc.Sections.Count > 1 ? string.Format(StringTable.ag(), sectionIndex) : StringTable.A();
-                    string modeLabel = alternate ? StringTable.ah() : StringTable.aH();
+                    string modeLabel = isHd05 ? StringTable.ah() : StringTable.aH();
 
                     if (!isPortraitA4 && !isLandscapeA4)
                     {
@@ -560,7 +560,7 @@ namespace DALNELOR.TheThucVanBan
                     float rightDiff = Math.Abs(right - expectedRight);
                     if (rightDiff > 1f)
                     {
-                        string rightTitle = alternate ? StringTable.aP() : StringTable.ao();
+                        string rightTitle = isHd05 ? StringTable.aP() : StringTable.ao();
                         findings.Add(new Record(StringTable.i(), StringTable.A(), rightTitle, StringTable.ap() + sectionLabel + string.Format(StringTable.am(), expectedRight, modeLabel), string.Format(StringTable.aN(), expectedRight), string.Format(StringTable.an(), right, rightDiff), StringTable.aO()));
                     }
 
@@ -757,7 +757,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckHeaderAlternate(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkRulerLines)
+        private static void CheckHeaderHd05(Microsoft.Office.Interop.Word.Document doc, List<Record> findings, bool checkRulerLines)
         {
             try
             {
@@ -793,15 +793,15 @@ namespace DALNELOR.TheThucVanBan
 
                     try
                     {
-                        if (table.Rows.Count >= 2) CheckDateLineAlternate(table.Cell(2, 2).Range, findings);
-                        else CheckDateLineAlternate(table.Cell(1, 2).Range, findings);
+                        if (table.Rows.Count >= 2) CheckDateLineHd05(table.Cell(2, 2).Range, findings);
+                        else CheckDateLineHd05(table.Cell(1, 2).Range, findings);
                     }
                     catch { }
                     
                     try
                     {
                         Microsoft.Office.Interop.Word.Cell leftCell = table.Cell(1, 1);
-                        CheckIssuerBlockAlternate(leftCell.Range, findings);
+                        CheckIssuerBlockHd05(leftCell.Range, findings);
                     }
                     catch { }
 
@@ -888,7 +888,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckDateLineAlternate(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
+        private static void CheckDateLineHd05(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
         {
             try
             {
@@ -932,7 +932,7 @@ namespace DALNELOR.TheThucVanBan
             catch { }
         }
 
-        private static void CheckIssuerBlockAlternate(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
+        private static void CheckIssuerBlockHd05(Microsoft.Office.Interop.Word.Range range, List<Record> findings)
         {
             try
             {
@@ -1050,7 +1050,7 @@ namespace DALNELOR.TheThucVanBan
         {
             if (AppSettings.IsHd05())
             {
-                CheckHeaderAlternate(doc, findings, checkRulerLines);
+                CheckHeaderHd05(doc, findings, checkRulerLines);
                 return;
             }
 
@@ -2080,9 +2080,9 @@ namespace DALNELOR.TheThucVanBan
                     if (titleParagraph != null && !string.IsNullOrEmpty(titleText))
                     {
                         bool isUpper = (titleText == titleText.ToUpper());
-                        bool alternate = AppSettings.IsHd05();
+                        bool isHd05 = AppSettings.IsHd05();
 
-                        if (alternate)
+                        if (isHd05)
                         {
                             if (titleParagraph.Range.Font.Bold == 0)
                                 findings.Add(new Record(StringTable.cJ(), titleText, StringTable.Ep(), StringTable.EQ(), StringTable.Eq(), titleText + StringTable.ER(), StringTable.A()));
@@ -2148,9 +2148,9 @@ namespace DALNELOR.TheThucVanBan
                 }
                 catch { }
 
-                bool alternate = AppSettings.IsHd05();
+                bool isHd05 = AppSettings.IsHd05();
 
-                if (alternate)
+                if (isHd05)
                 {
                     Match match = Regex.Match(content, StringTable.eg());
                     if (match.Success)
@@ -2767,11 +2767,11 @@ namespace DALNELOR.TheThucVanBan
                 {
                     string upperContent = content.ToUpper();
                     bool hasAddressee = upperContent.Contains(StringTable.GO()) || upperContent.Contains(StringTable.Go());
-                    bool alternate = AppSettings.IsHd05();
+                    bool isHd05 = AppSettings.IsHd05();
 
                     if (titleKind == StringTable.cb())
                     {
-                        if (alternate)
+                        if (isHd05)
                         {
                             if (!Regex.IsMatch(upperContent, StringTable.GP()))
                             {
@@ -2793,7 +2793,7 @@ namespace DALNELOR.TheThucVanBan
                     }
                     else if (titleKind == StringTable.cB())
                     {
-                        if (alternate)
+                        if (isHd05)
                         {
                             if (!Regex.IsMatch(upperContent, StringTable.GW()))
                             {
@@ -2815,7 +2815,7 @@ namespace DALNELOR.TheThucVanBan
                     }
                     else if (titleKind == StringTable.cC())
                     {
-                        if (alternate)
+                        if (isHd05)
                         {
                             if (!Regex.IsMatch(upperContent, StringTable.gB()))
                             {
@@ -2837,7 +2837,7 @@ namespace DALNELOR.TheThucVanBan
                     }
                     else if (titleKind == StringTable.cc())
                     {
-                        if (alternate)
+                        if (isHd05)
                         {
                             if (!Regex.IsMatch(upperContent, StringTable.gI()))
                             {

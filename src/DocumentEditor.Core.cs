@@ -99,17 +99,17 @@ namespace DALNELOR.TheThucVanBan
         private static void FixPageSetup(Document doc)
         {
             AppSettings.EnsureLoaded();
-            bool alternate = AppSettings.IsHd05();
+            bool isHd05 = AppSettings.IsHd05();
             foreach (Section section in doc.Sections)
             {
                 PageSetup setup = section.PageSetup;
                 bool landscape = setup.PageWidth > setup.PageHeight;
                 setup.PageWidth = (landscape ? 297f : 210f) * PointsPerMillimetre;
                 setup.PageHeight = (landscape ? 210f : 297f) * PointsPerMillimetre;
-                setup.TopMargin = (alternate ? 20f : AppSettings.TopMarginMm()) * PointsPerMillimetre;
-                setup.BottomMargin = (alternate ? 20f : AppSettings.BottomMarginMm()) * PointsPerMillimetre;
-                setup.LeftMargin = (alternate ? 30f : AppSettings.LeftMarginMm()) * PointsPerMillimetre;
-                setup.RightMargin = (alternate ? 15f : AppSettings.RightMarginMm()) * PointsPerMillimetre;
+                setup.TopMargin = (isHd05 ? 20f : AppSettings.TopMarginMm()) * PointsPerMillimetre;
+                setup.BottomMargin = (isHd05 ? 20f : AppSettings.BottomMarginMm()) * PointsPerMillimetre;
+                setup.LeftMargin = (isHd05 ? 30f : AppSettings.LeftMarginMm()) * PointsPerMillimetre;
+                setup.RightMargin = (isHd05 ? 15f : AppSettings.RightMarginMm()) * PointsPerMillimetre;
             }
         }
 

@@ -717,7 +717,7 @@ namespace DALNELOR.TheThucVanBan
 
                 if (AppSettings.IsHd05())
                 {
-                    return InsertAlternateHeaderTable(WordApp, doc, range, isLandscape);
+                    return InsertHd05HeaderTable(WordApp, doc, range, isLandscape);
                 }
 
                 float leftColW, rightColW;
@@ -1050,7 +1050,7 @@ namespace DALNELOR.TheThucVanBan
 
                 if (AppSettings.IsHd05())
                 {
-                    return InsertAlternateInfoTable(WordApp, doc, range, isLandscape);
+                    return InsertHd05InfoTable(WordApp, doc, range, isLandscape);
                 }
 
                 float leftColW, rightColW;
@@ -1291,7 +1291,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Dựng bảng thể thức hai dòng hai cột theo chế độ thay thế
         /// </summary>
-        private static bool InsertAlternateHeaderTable(Microsoft.Office.Interop.Word.Application WordApp, Microsoft.Office.Interop.Word.Document doc, Microsoft.Office.Interop.Word.Range range, bool isLandscape)
+        private static bool InsertHd05HeaderTable(Microsoft.Office.Interop.Word.Application WordApp, Microsoft.Office.Interop.Word.Document doc, Microsoft.Office.Interop.Word.Range range, bool isLandscape)
         {
             try
             {
@@ -1382,7 +1382,7 @@ namespace DALNELOR.TheThucVanBan
         /// <summary>
         /// Dựng bảng một dòng hai cột theo chế độ thay thế
         /// </summary>
-        private static bool InsertAlternateInfoTable(Microsoft.Office.Interop.Word.Application WordApp, Microsoft.Office.Interop.Word.Document doc, Microsoft.Office.Interop.Word.Range range, bool isLandscape)
+        private static bool InsertHd05InfoTable(Microsoft.Office.Interop.Word.Application WordApp, Microsoft.Office.Interop.Word.Document doc, Microsoft.Office.Interop.Word.Range range, bool isLandscape)
         {
             try
             {
