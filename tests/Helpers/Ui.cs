@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
+using DALNELOR.TheThucVanBan;
 using Microsoft.Win32;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -57,11 +58,11 @@ namespace TheThucVanBan.Tests
             try { Registry.CurrentUser.DeleteSubKeyTree(StringTables.StringTable.SettingsKeyPath(), false); } catch { }
             string dir = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), StringTables.StringTable.QB());
             try { System.IO.File.Delete(System.IO.Path.Combine(dir, StringTables.StringTable.Qb())); } catch { }
-            DALNELOR.TheThucVanBan.AppSettings.StandardMode(DALNELOR.TheThucVanBan.Toggle.Off);
-            DALNELOR.TheThucVanBan.AppSettings.SaveRulerCheckOptions(false, 0);
-            DALNELOR.TheThucVanBan.AppSettings.SaveFontSize(13f);
-            DALNELOR.TheThucVanBan.AppSettings.ResetDefaults();
-            DALNELOR.TheThucVanBan.LayoutStore.ResetSettings();
+            AppSettings.StandardMode(Toggle.Off);
+            AppSettings.SaveRulerCheckOptions(false, 0);
+            AppSettings.SaveFontSize(13f);
+            AppSettings.ResetDefaults();
+            LayoutStore.ResetSettings();
         }
     }
 }
