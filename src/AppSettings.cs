@@ -40,14 +40,14 @@ namespace DALNELOR.TheThucVanBan
         private static float fontSize = 13.0f;         // pt
 
         public static float FontSize() { EnsureLoaded(); return fontSize; }
-        public static void FontSize(float value) { fontSize = value; }
+        public static void FontSize(float value) { EnsureLoaded(); fontSize = value; }
 
         public static bool CheckRulerLines() { EnsureLoaded(); return checkRulerLines; }
-        public static void CheckRulerLines(bool value) { checkRulerLines = value; }
+        public static void CheckRulerLines(bool value) { EnsureLoaded(); checkRulerLines = value; }
 
         /// <summary>Tỷ lệ (0-100%)</summary>
         public static int RulerTolerancePct() { EnsureLoaded(); return rulerTolerancePct; }
-        public static void RulerTolerancePct(int value) { rulerTolerancePct = value; }
+        public static void RulerTolerancePct(int value) { EnsureLoaded(); rulerTolerancePct = value; }
 
         /// <summary>
         /// Chuẩn hiện tại (ND30/HD05) (load từ Registry lần đầu; cache cho lần sau).
@@ -89,6 +89,7 @@ namespace DALNELOR.TheThucVanBan
 
         public static void TopMargin(float value)
         {
+                EnsureLoaded();
                 topMargin = value;
         }
 
@@ -100,6 +101,7 @@ namespace DALNELOR.TheThucVanBan
 
         public static void BottomMargin(float value)
         {
+                EnsureLoaded();
                 bottomMargin = value;
         }
 
@@ -111,6 +113,7 @@ namespace DALNELOR.TheThucVanBan
 
         public static void LeftMargin(float value)
         {
+                EnsureLoaded();
                 leftMargin = value;
         }
 
@@ -122,6 +125,7 @@ namespace DALNELOR.TheThucVanBan
 
         public static void RightMargin(float value)
         {
+                EnsureLoaded();
                 rightMargin = value;
         }
 
@@ -137,6 +141,7 @@ namespace DALNELOR.TheThucVanBan
             }
             set
             {
+                EnsureLoaded();
                 useCustomMargins = value;
             }
         }
@@ -358,6 +363,7 @@ namespace DALNELOR.TheThucVanBan
         /// </summary>
         public static void SaveCurrent()
         {
+            EnsureLoaded();
             string tmp;
             SaveMargins(topMargin, bottomMargin, leftMargin, rightMargin, useCustomMargins, out tmp);
         }

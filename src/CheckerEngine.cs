@@ -347,6 +347,7 @@ namespace DALNELOR.TheThucVanBan
                                         float agencyLineMax = agencyTextWidth * 0.52f;
                                         if (agencyLineMin < 40f) agencyLineMin = 40f;
                                         if (agencyLineMax > 85f) agencyLineMax = 85f;
+                                        if (agencyLineMin > agencyLineMax) agencyLineMin = agencyLineMax;
 
                                         agencyLineMin *= (1.0f - rulerTolerancePct / 100.0f);
                                         agencyLineMax *= (1.0f + rulerTolerancePct / 100.0f);
@@ -1938,7 +1939,7 @@ namespace DALNELOR.TheThucVanBan
                 // Case 5: Thiếu dấu chấm sau chữ viết tắt (KT GIÁM ĐỐC, TL PHÓ PHÒNG...)
                 Regex rxMissingDot = new Regex(@"\b(KT|TM|TL|TUQ)\s+(" + positions + @"(?:\s+" + nameChars + @")*)");
 
-                var seen = new HashSet<string>();
+                var seen = new HashSet<string>(errors.Where(e => e.Code == "KY09").Select(e => e.Target));
 
                 Action<string, string> scanBlock = (rawText, loc) => {
                     if (string.IsNullOrEmpty(rawText)) return;
@@ -2560,6 +2561,7 @@ namespace DALNELOR.TheThucVanBan
                             rngHeader.Font.Color = WdColor.wdColorRed;
                             count++;
                             rngHeader.Collapse(WdCollapseDirection.wdCollapseEnd);
+                            rngHeader.End = doc.Tables[1].Range.End;
                         }
                     }
                     else if (type == "TABLE")

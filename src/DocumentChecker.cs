@@ -314,6 +314,7 @@ namespace DALNELOR.TheThucVanBan
                                         float maxWidth = issuerTextWidth * 0.52f;
                                         if (minWidth < 40f) minWidth = 40f;
                                         if (maxWidth > 85f) maxWidth = 85f;
+                                        if (minWidth > maxWidth) minWidth = maxWidth;
 
                                         minWidth *= (1.0f - tolerance);
                                         maxWidth *= (1.0f + tolerance);
@@ -2186,7 +2187,7 @@ namespace DALNELOR.TheThucVanBan
                 Regex lowerCasePattern = new Regex(StringTable.eQ() + wordPart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
                 Regex missingDotPattern = new Regex(StringTable.eq() + titlePart + StringTable.en() + wordPart + StringTable.eO(), RegexOptions.None);
 
-                HashSet<string> reported = new HashSet<string>();
+                HashSet<string> reported = new HashSet<string>(findings.Where(r => r.Code() == StringTable.cv()).Select(r => r.Target()));
 
                 Action<string, string> scan = delegate(string text, string source)
                 {
@@ -2932,7 +2933,7 @@ namespace DALNELOR.TheThucVanBan
                             search.Collapse(Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseEnd);
                         }
                     }
-                    else if (kind == StringTable.Ba() && doc.Tables.Count >= 1)
+                    else if (kind == StringTable.Ba() && doc.Tables.Count >= 1 && searched.Add(kind + key))
                     {
                         Microsoft.Office.Interop.Word.Range headerRange = doc.Tables[1].Range;
                         headerRange.Find.ClearFormatting();
@@ -2946,6 +2947,7 @@ namespace DALNELOR.TheThucVanBan
                             headerRange.HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdYellow;
                             count++;
                             headerRange.Collapse(Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseEnd);
+                            headerRange.End = doc.Tables[1].Range.End;
                         }
                     }
                     else if (kind == StringTable.aY())
@@ -3193,7 +3195,6 @@ namespace DALNELOR.TheThucVanBan
             try
             {
                 doc.Content.HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdNoHighlight;
-                doc.Content.Font.Color = Microsoft.Office.Interop.Word.WdColor.wdColorAutomatic; 
                 RemoveReport(doc);
             }
             catch { }

@@ -56,7 +56,7 @@ namespace DALNELOR.TheThucVanBan
                                 {
                                     evnPart.Font.Italic = 0;
                                 }
-                                if (npcPart.Font.Italic == 0)
+                                if (npcPart.Font.Italic != -1)
                                 {
                                     npcPart.Font.Italic = -1;
                                 }

@@ -71,7 +71,7 @@ namespace DALNELOR.TheThucVanBan
                                     evn.Font.Italic = (int)WdTriState.wdFalse;
 
                                 // Set font in nghiêng cho "NPC"
-                                if (npc.Font.Italic == (int)WdTriState.wdFalse)
+                                if (npc.Font.Italic != (int)WdTriState.wdTrue)
                                     npc.Font.Italic = (int)WdTriState.wdTrue;
 
                                 // Đã sửa xong chữ này, thu gọn về cuối chữ vừa tìm

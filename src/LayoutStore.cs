@@ -54,11 +54,12 @@ namespace DALNELOR.TheThucVanBan
                 {
                     var noiDungJson = File.ReadAllText(duongDan, Encoding.UTF8);
                     var boLuuTru = new JavaScriptSerializer();
-                    _cache = boLuuTru.Deserialize<LayoutConfig>(noiDungJson);
-                    if (_cache != null && _cache.HeaderFooters != null && _cache.HeaderFooters.Count > 0)
+                    var cauHinh = boLuuTru.Deserialize<LayoutConfig>(noiDungJson);
+                    if (cauHinh != null && cauHinh.HeaderFooters != null && cauHinh.HeaderFooters.Count > 0)
                     {
-                        MergeDefaults(_cache);
-                        ApplyMinimumSizes(_cache);
+                        MergeDefaults(cauHinh);
+                        ApplyMinimumSizes(cauHinh);
+                        _cache = cauHinh;
                         SaveSettings();
                         return;
                     }

@@ -503,7 +503,7 @@ namespace DALNELOR.TheThucVanBan
                         catch { }
                     }
                 }
-                previewPanel.Controls.Clear();
+                while (previewPanel.Controls.Count > 0) previewPanel.Controls[0].Dispose();
 
                 // Load page images (Embedded or Disk)
                 List<Image> pages = LoadImagesForSample(item);

@@ -1246,8 +1246,8 @@ namespace DALNELOR.TheThucVanBan
             if (MessageBox.Show(StringTable.JM(), StringTable.Jm(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 LayoutStore.ResetSettings();
-                SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.DefaultRightMargin);
                 nd30Radio.Checked     = true;
+                SetMargins(AppSettings.DefaultTopMargin, AppSettings.DefaultBottomMargin, AppSettings.DefaultLeftMargin, AppSettings.DefaultRightMargin);
                 checkRulerCheckBox.Checked     = false;
                 rulerToleranceInput.Value       = 0m;
                 fontSizeInput.Value       = 13.0m;

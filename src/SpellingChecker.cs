@@ -26,7 +26,7 @@ namespace DALNELOR.TheThucVanBan
             {"thưc hiện", "thực hiện"}, {"triên khai", "triển khai"}, {"căn cư", "căn cứ"}, {"trách nhiêm", "trách nhiệm"}, {"nhiêm vụ", "nhiệm vụ"},
             {"kế họach", "kế hoạch"}, {"họat động", "hoạt động"}, {"sản suất", "sản xuất"}, {"năng xuất", "năng suất"}, {"lăng suất", "năng suất"},
             {"sơ xuất", "sơ suất"}, {"sắp sếp", "sắp xếp"}, {"xắp xếp", "sắp xếp"}, {"sử lý", "xử lý"}, {"xử dụng", "sử dụng"}, {"xửa chữa", "sửa chữa"},
-            {"xát sao", "sát sao"}, {"sơ sài", "sơ sài"}, {"suất sắc", "xuất sắc"}, {"súc sắc", "xuất sắc"}, {"xuất ăn", "suất ăn"},
+            {"xát sao", "sát sao"}, {"sơ xài", "sơ sài"}, {"suất sắc", "xuất sắc"}, {"súc sắc", "xuất sắc"}, {"xuất ăn", "suất ăn"},
             {"chính sác", "chính xác"}, {"xơ sài", "sơ sài"}, {"xơ suất", "sơ suất"}, {"sai xót", "sai sót"}, {"thiếu xót", "thiếu sót"}, {"xơ khai", "sơ khai"},
             {"xơ kết", "sơ kết"}, {"sáng lạng", "xán lạn"}, {"xáng lạn", "xán lạn"}, {"giám xát", "giám sát"}, {"trân thành", "chân thành"}, {"chân trọng", "trân trọng"},
             {"chực ban", "trực ban"}, {"chực nhật", "trực nhật"}, {"chực chỉ huy", "trực chỉ huy"}, {"chực tiếp", "trực tiếp"}, {"chách nhiệm", "trách nhiệm"},

@@ -100,7 +100,7 @@ namespace DALNELOR.TheThucVanBan
 
         public static bool InsertHeaderTable(Word.Application app, bool? forceLandscape = null)
         {
-            if (app == null || app.ActiveDocument == null)
+            if (app == null || app.Documents.Count == 0)
             {
                 MessageBox.Show("Vui lòng mở một tài liệu Word để chèn bảng mẫu!", "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
@@ -154,6 +154,7 @@ namespace DALNELOR.TheThucVanBan
                 if (!string.IsNullOrEmpty(templatePath) && File.Exists(templatePath))
                 {
                     Word.Document sourceDoc = null;
+                    int openCount = app.Documents.Count; // tệp mẫu đang mở sẵn thì Open trả lại chính nó: không đóng
                     try
                     {
                         sourceDoc = app.Documents.Open(templatePath, ReadOnly: true, Visible: false);
@@ -187,7 +188,7 @@ namespace DALNELOR.TheThucVanBan
                     catch { }
                     finally
                     {
-                        if (sourceDoc != null)
+                        if (sourceDoc != null && app.Documents.Count > openCount)
                         {
                             try { sourceDoc.Close(Word.WdSaveOptions.wdDoNotSaveChanges); } catch { }
                         }
@@ -396,7 +397,7 @@ namespace DALNELOR.TheThucVanBan
 
         public static bool InsertFooterTable(Word.Application app, bool? forceLandscape = null)
         {
-            if (app == null || app.ActiveDocument == null)
+            if (app == null || app.Documents.Count == 0)
             {
                 MessageBox.Show("Vui lòng mở một tài liệu Word để chèn bảng mẫu!", "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
@@ -447,6 +448,7 @@ namespace DALNELOR.TheThucVanBan
                 if (!string.IsNullOrEmpty(templatePath) && File.Exists(templatePath))
                 {
                     Word.Document sourceDoc = null;
+                    int openCount = app.Documents.Count; // tệp mẫu đang mở sẵn thì Open trả lại chính nó: không đóng
                     try
                     {
                         sourceDoc = app.Documents.Open(templatePath, ReadOnly: true, Visible: false);
@@ -489,7 +491,7 @@ namespace DALNELOR.TheThucVanBan
                     catch { }
                     finally
                     {
-                        if (sourceDoc != null)
+                        if (sourceDoc != null && app.Documents.Count > openCount)
                         {
                             try { sourceDoc.Close(Word.WdSaveOptions.wdDoNotSaveChanges); } catch { }
                         }

@@ -47,35 +47,35 @@ namespace DALNELOR.TheThucVanBan
         public static float TopMarginCm
         {
             get { EnsureLoaded(); return _topCm; }
-            set { _topCm = value; }
+            set { EnsureLoaded(); _topCm = value; }
         }
 
         /// <summary>Lề Dưới (cm)</summary>
         public static float BottomMarginCm
         {
             get { EnsureLoaded(); return _bottomCm; }
-            set { _bottomCm = value; }
+            set { EnsureLoaded(); _bottomCm = value; }
         }
 
         /// <summary>Lề Trái (cm)</summary>
         public static float LeftMarginCm
         {
             get { EnsureLoaded(); return _leftCm; }
-            set { _leftCm = value; }
+            set { EnsureLoaded(); _leftCm = value; }
         }
 
         /// <summary>Lề Phải (cm)</summary>
         public static float RightMarginCm
         {
             get { EnsureLoaded(); return _rightCm; }
-            set { _rightCm = value; }
+            set { EnsureLoaded(); _rightCm = value; }
         }
 
         /// <summary>Cho phép ghi đè lề tự động tính toán bằng lề cấu hình này</summary>
         public static bool UseCustomMargins
         {
             get { EnsureLoaded(); return _useCustomMargins; }
-            set { _useCustomMargins = value; }
+            set { EnsureLoaded(); _useCustomMargins = value; }
         }
 
         // Chuyển đổi sang đơn vị mm và pt để các class xử lý lề sử dụng dễ dàng

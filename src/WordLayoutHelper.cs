@@ -697,7 +697,7 @@ namespace DALNELOR.TheThucVanBan
         /// </summary>
         public static bool FormatHeaderTable(Microsoft.Office.Interop.Word.Application WordApp, Nullable<bool> landscape = null)
         {
-            if (WordApp == null || WordApp.ActiveDocument == null)
+            if (WordApp == null || WordApp.Documents.Count == 0)
             {
                 System.Windows.Forms.MessageBox.Show(
                     StringTables.StringTable.Pv(), StringTables.StringTable.gb(),
@@ -760,6 +760,7 @@ namespace DALNELOR.TheThucVanBan
                 if (!string.IsNullOrEmpty(templatePath) && System.IO.File.Exists(templatePath))
                 {
                     Microsoft.Office.Interop.Word.Document templateDoc = null;
+                    int openCount = WordApp.Documents.Count; // tệp mẫu đang mở sẵn thì Open trả lại chính nó: không đóng
                     try
                     {
                         templateDoc = WordApp.Documents.Open(
@@ -792,7 +793,7 @@ namespace DALNELOR.TheThucVanBan
                     catch { }
                     finally
                     {
-                        if (templateDoc != null)
+                        if (templateDoc != null && WordApp.Documents.Count > openCount)
                         {
                             try { templateDoc.Close(SaveChanges: Microsoft.Office.Interop.Word.WdSaveOptions.wdDoNotSaveChanges); } catch { }
                         }
@@ -1030,7 +1031,7 @@ namespace DALNELOR.TheThucVanBan
         /// </summary>
         public static bool FormatInfoTable(Microsoft.Office.Interop.Word.Application WordApp, Nullable<bool> landscape = null)
         {
-            if (WordApp == null || WordApp.ActiveDocument == null)
+            if (WordApp == null || WordApp.Documents.Count == 0)
             {
                 System.Windows.Forms.MessageBox.Show(
                     StringTables.StringTable.Pv(), StringTables.StringTable.gb(),
@@ -1085,6 +1086,7 @@ namespace DALNELOR.TheThucVanBan
                 if (!string.IsNullOrEmpty(templatePath) && System.IO.File.Exists(templatePath))
                 {
                     Microsoft.Office.Interop.Word.Document templateDoc = null;
+                    int openCount = WordApp.Documents.Count; // tệp mẫu đang mở sẵn thì Open trả lại chính nó: không đóng
                     try
                     {
                         templateDoc = WordApp.Documents.Open(
@@ -1129,7 +1131,7 @@ namespace DALNELOR.TheThucVanBan
                     catch { }
                     finally
                     {
-                        if (templateDoc != null)
+                        if (templateDoc != null && WordApp.Documents.Count > openCount)
                         {
                             try { templateDoc.Close(SaveChanges: Microsoft.Office.Interop.Word.WdSaveOptions.wdDoNotSaveChanges); } catch { }
                         }

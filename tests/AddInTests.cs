@@ -164,11 +164,15 @@ namespace TheThucVanBan.Tests
             Ribbon ribbon = Start();
             Document doc = app.ActiveDocument;
             string before = doc.Content.Text;
+            Range blue = doc.Content;
+            Assert.True(blue.Find.Execute("Trân trọng"));
+            blue.Font.Color = WdColor.wdColorDarkBlue;
             CheckAsTheCallback(doc);
             List<string> shown = Ui.Answer(DialogResult.OK, () => ribbon.Call("btnXoaDanhDau", "onAction"));
             Assert.Contains(StringTable.RemoveHighlightsSuccess(), shown.Single());
             Assert.Equal(before, doc.Content.Text);
             Assert.Equal(WdColorIndex.wdNoHighlight, doc.Content.HighlightColorIndex);
+            Assert.Equal(WdColor.wdColorDarkBlue, blue.Font.Color);
         }
 
         [Fact]
@@ -182,7 +186,7 @@ namespace TheThucVanBan.Tests
             Assert.Equal(WdColorIndex.wdYellow, slip.HighlightColorIndex);
             Assert.Equal(StringTable.StatusBarReady(), app.StatusBar);
 
-            app.Documents.Add();
+            app.Documents.Add().Content.InsertAfter("Báo cáo còn sơ sài.");
             shown = Ui.Answer(DialogResult.OK, () => ribbon.Call("btnSoatChinhTa", "onAction"));
             Assert.Contains(StringTable.SpellCheckSuccess(), shown.Single());
 
@@ -220,6 +224,10 @@ namespace TheThucVanBan.Tests
             Assert.IsType<SampleViewerControl>(pane.ContentControl);
             Assert.True(pane.Visible);
             Assert.Equal(MsoCTPDockPosition.msoCTPDockPositionRight, pane.DockPosition);
+            // Phóng to: trang xem trước cũ được giải phóng, không chỉ gỡ khỏi panel.
+            Control page = Ui.Get<Panel>(pane.ContentControl, "previewPanel").Controls[0];
+            Ui.Get<Button>(pane.ContentControl, "btnZoomIn").PerformClick();
+            Assert.True(page.IsDisposed);
             ribbon.Call("btnXemMauND30", "onAction");
             Assert.False(pane.Visible);
             ribbon.Call("btnXemMauND30", "onAction");

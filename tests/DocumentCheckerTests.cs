@@ -69,14 +69,42 @@ namespace TheThucVanBan.Tests
         }
 
         [Fact]
+        public void StuckSigningAuthorityIsReportedOnce()
+        {
+            Document doc = new Application().Documents.Add();
+            doc.Content.InsertAfter("Nội dung.\rKT.GIÁM ĐỐC\rPHÓ GIÁM ĐỐC");
+            Assert.Single(DocumentChecker.Check(doc), r => r.Code() == "KY09");
+        }
+
+        [Fact]
+        public void LongIssuerNameLineCanBeRightLength()
+        {
+            var app = new Application();
+            app.Documents.Add();
+            WordLayoutHelper.FormatHeaderTable(app);
+            Document doc = app.ActiveDocument;
+            Range issuer = doc.Tables[1].Cell(1, 1).Range.Paragraphs[3].Range;
+            doc.Range(issuer.Start, issuer.End - 1).Text = "CÔNG TY TRÁCH NHIỆM HỮU HẠN MỘT THÀNH VIÊN ĐIỆN LỰC NINH BÌNH";
+            doc.Shapes[1].Width = 82f;
+            Assert.DoesNotContain(DocumentChecker.Check(doc, true, 5), r => r.Code() == "CQ04");
+        }
+
+        [Fact]
         public void HighlightReportAndClear()
         {
             Document doc = Docs.Open("congvan_sai.docx");
-            string original = doc.Content.Text;
+            doc.Tables[1].Cell(1, 2).Range.Paragraphs[1].Range.Font.Bold = 0;
             List<Record> found = DocumentChecker.Check(doc);
+            Range body = doc.Content;
+            body.Collapse(WdCollapseDirection.wdCollapseEnd);
+            body.InsertAfter("CỘNG HÒA XÃ HỘI CHỦ NGHĨA VIỆT NAM");
+            string original = doc.Content.Text;
 
+            // QH02 và QH03 cùng chỉ dòng Quốc hiệu: tô và đếm một lần, chỉ trong bảng đầu.
             int count = DocumentChecker.HighlightFindings(doc, found);
             Assert.True(count >= 5);
+            Assert.Equal(DocumentChecker.HighlightFindings(doc, found.Where(r => r.Code() != "QH03").ToList()), count);
+            Assert.Equal(WdColorIndex.wdNoHighlight, body.HighlightColorIndex);
             Range slip = doc.Content;
             Assert.True(slip.Find.Execute("sử lý"));
             Assert.Equal(WdColorIndex.wdYellow, slip.HighlightColorIndex);

@@ -64,14 +64,17 @@ namespace TheThucVanBan.Tests
             LayoutStore.Instance().HeaderFooters[0].HeaderText = "X";
             LayoutStore.Instance().HeaderFooters.RemoveAt(1);
             LayoutStore.SaveSettings();
+            string error;
+            Assert.True(AppSettings.SaveMargins(2.5f, 2.5f, 3.5f, 1.5f, true, out error));
             var form = new SettingsForm();
             form.Show();
             Ui.Get<NumericUpDown>(form, "fontSizeInput").Value = 20m;
-            Ui.Get<NumericUpDown>(form, "rightMarginInput").Value = 1.5m;
+            Ui.Get<RadioButton>(form, "hd05Radio").Checked = true;
             var shown = Ui.Answer(DialogResult.Yes, () => Ui.Get<Button>(form, "resetButton").PerformClick());
 
             Assert.Equal(2, shown.Count);
             Assert.Equal(13m, Ui.Get<NumericUpDown>(form, "fontSizeInput").Value);
+            Assert.Equal(2.0m, Ui.Get<NumericUpDown>(form, "topMarginInput").Value);
             Assert.Equal(2.0m, Ui.Get<NumericUpDown>(form, "rightMarginInput").Value);
             Assert.Equal(13f, AppSettings.FontSize());
             Assert.Equal(LayoutStore.CreateDefaults().HeaderFooters.Count, LayoutStore.Instance().HeaderFooters.Count);

@@ -205,7 +205,7 @@ namespace DALNELOR.TheThucVanBan
                 return;
             }
 
-            if (_wordApp == null || _wordApp.ActiveDocument == null)
+            if (_wordApp == null || _wordApp.Documents.Count == 0)
             {
                 MessageBox.Show(StringTable.NoDocumentForCheck(),
                     StringTable.TitleNoDocument(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -285,7 +285,7 @@ namespace DALNELOR.TheThucVanBan
                 return;
             }
 
-            if (_wordApp == null || _wordApp.ActiveDocument == null)
+            if (_wordApp == null || _wordApp.Documents.Count == 0)
             {
                 MessageBox.Show(StringTable.AutoFixDescription(),
                     StringTable.TitleNoDocument(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -400,7 +400,7 @@ namespace DALNELOR.TheThucVanBan
 
         public void OnHoanTacSuaClicked(IRibbonControl control)
         {
-            if (_wordApp == null || _wordApp.ActiveDocument == null)
+            if (_wordApp == null || _wordApp.Documents.Count == 0)
             {
                 MessageBox.Show(StringTable.UndoDescription(),
                     StringTable.TitleNoDocument(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -569,7 +569,7 @@ namespace DALNELOR.TheThucVanBan
 
         public void OnSoatChinhTaClicked(IRibbonControl control)
         {
-            if (_wordApp == null || _wordApp.ActiveDocument == null)
+            if (_wordApp == null || _wordApp.Documents.Count == 0)
             {
                 MessageBox.Show(StringTable.SpellCheckNoDocument(),
                     StringTable.TitleNoDocument(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -611,7 +611,7 @@ namespace DALNELOR.TheThucVanBan
 
         public void OnXoaDanhDauClicked(IRibbonControl control)
         {
-            if (_wordApp == null || _wordApp.ActiveDocument == null) return;
+            if (_wordApp == null || _wordApp.Documents.Count == 0) return;
             DocumentChecker.ClearHighlights(_wordApp.ActiveDocument);
             MessageBox.Show(StringTable.RemoveHighlightsSuccess(),
                 StringTable.TitleNoDocument(), MessageBoxButtons.OK, MessageBoxIcon.Information);
