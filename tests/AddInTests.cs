@@ -164,15 +164,15 @@ namespace TheThucVanBan.Tests
             Ribbon ribbon = Start();
             Document doc = app.ActiveDocument;
             string before = doc.Content.Text;
-            Range blue = doc.Content;
-            Assert.True(blue.Find.Execute("Trân trọng"));
-            blue.Font.Color = WdColor.wdColorDarkBlue;
+            Range coloured = doc.Content;
+            Assert.True(coloured.Find.Execute("Trân trọng"));
+            coloured.Font.Color = WdColor.wdColorDarkBlue;
             CheckAsTheCallback(doc);
             List<string> shown = Ui.Answer(DialogResult.OK, () => ribbon.Call("btnXoaDanhDau", "onAction"));
             Assert.Contains(StringTable.RemoveHighlightsSuccess(), shown.Single());
             Assert.Equal(before, doc.Content.Text);
             Assert.Equal(WdColorIndex.wdNoHighlight, doc.Content.HighlightColorIndex);
-            Assert.Equal(WdColor.wdColorDarkBlue, blue.Font.Color);
+            Assert.Equal(WdColor.wdColorDarkBlue, coloured.Font.Color);
         }
 
         [Fact]
